@@ -1,0 +1,37 @@
+using System;
+using System.Windows.Forms;
+using BellaTra.Collections;
+using BellaTra.Model;
+using BellaTra.Model.Base;
+
+namespace BellaTra
+{
+    public partial class frmAddDashboard : Form
+    {
+        public frmAddDashboard()
+        {
+            InitializeComponent();
+        }
+
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+        private void btnAdd_Click(object sender, EventArgs e)
+        {
+            // The new workspace is created and then switched to straight away, so the sidebar
+            // shows it before the dialog closes.
+            IDashboard dashboard = Program.p.Dashboards.Create(txtDashboard.Text);
+            Program.MainWindow.sidebar.SwitchDashboard(dashboard);
+            Close();
+        }
+
+        private void txtDashboard_TextChanged(object sender, EventArgs e)
+        {
+            // Add is enabled only for text that is not blank, so whitespace-only names can't be
+            // submitted through the button.
+            btnAdd.Enabled = !String.IsNullOrWhiteSpace(txtDashboard.Text);
+        }
+    }
+}
