@@ -29,8 +29,11 @@ namespace CoolControls
         /// </summary>
         private void ResizeTextBox()
         {
-            // Get the line count 
-            int lineCount = SendMessage(this.Handle, EM_GETLINECOUNT, IntPtr.Zero, IntPtr.Zero).ToInt32();
+            // Get the line count (Mono answers 0 to EM_GETLINECOUNT; its GetLineFromCharIndex
+            // counts wrapped lines and is 1-based, so the last character's line is the count)
+            int lineCount = Type.GetType("Mono.Runtime") != null
+                ? GetLineFromCharIndex(TextLength)
+                : SendMessage(this.Handle, EM_GETLINECOUNT, IntPtr.Zero, IntPtr.Zero).ToInt32();
 
             // Calculate the total height of the text
             int textHeight = lineCount * this.Font.Height;

@@ -337,7 +337,7 @@ namespace CoolControls
 			set
 			{
 				_Image = value;
-				CoolGDIHelper.ShrinkIcon(ref _Image, 22);
+				GDIHelper.ShrinkIcon(ref _Image, 22);
 				UpdateElementPositioning();
 			}
 		}
@@ -352,7 +352,7 @@ namespace CoolControls
 			set
 			{
 				_HoverImage = value;
-				CoolGDIHelper.ShrinkIcon(ref _HoverImage, 22);
+				GDIHelper.ShrinkIcon(ref _HoverImage, 22);
 				UpdateElementPositioning();
 			}
 		}
@@ -525,7 +525,7 @@ namespace CoolControls
 				}
 				if (BackgroundFade && !MenuOpened)
 				{
-					CoolGDIHelper.SimpleAlphaBlit(e.Graphics, bmBackgroundHover, 0, 0, BackgroundFadeStep / 100f);
+					GDIHelper.SimpleAlphaBlit(e.Graphics, bmBackgroundHover, 0, 0, BackgroundFadeStep / 100f);
 				}
 			}
 			else
@@ -641,20 +641,20 @@ namespace CoolControls
 			graphics.SmoothingMode = SmoothingMode.HighQuality;
 
 			// Setup everything else
-			Color lighter = CoolGDIHelper.BlendColors(c, Color.White, 0.4f);
-			Color darker = CoolGDIHelper.BlendColors(c, Color.Black, 0.07f);
+			Color lighter = GDIHelper.BlendColors(c, Color.White, 0.4f);
+			Color darker = GDIHelper.BlendColors(c, Color.Black, 0.07f);
 			LinearGradientBrush LiniarGradientBrush = new LinearGradientBrush(new Point(0, 0), new Point(0, this.ClientRectangle.Height), lighter, darker);
 
-			Pen BackPen = new Pen(CoolGDIHelper.BlendColors(c, Color.Black, 0.2f));
-			Pen highlightPen = new Pen(CoolGDIHelper.BlendColors(c, Color.White, 0.3f));
+			Pen BackPen = new Pen(GDIHelper.BlendColors(c, Color.Black, 0.2f));
+			Pen highlightPen = new Pen(GDIHelper.BlendColors(c, Color.White, 0.3f));
 
 			GraphicsPath GP;
 
 			if (ButtonPart == ButtonPartType.Whole)
 			{
-				CoolGDIHelper.DrawRoundRect(graphics, highlightPen, 0, 0, this.ClientRectangle.Width - 1, this.ClientRectangle.Height - 1, 3);
-				CoolGDIHelper.DrawRoundRect(graphics, BackPen, 0, 0, this.ClientRectangle.Width - 1, this.ClientRectangle.Height - 1, 3);
-				CoolGDIHelper.FillRoundRect(graphics, LiniarGradientBrush, 1, 1, this.ClientRectangle.Width - 3, this.ClientRectangle.Height - 3, 2);
+				GDIHelper.DrawRoundRect(graphics, highlightPen, 0, 0, this.ClientRectangle.Width - 1, this.ClientRectangle.Height - 1, 3);
+				GDIHelper.DrawRoundRect(graphics, BackPen, 0, 0, this.ClientRectangle.Width - 1, this.ClientRectangle.Height - 1, 3);
+				GDIHelper.FillRoundRect(graphics, LiniarGradientBrush, 1, 1, this.ClientRectangle.Width - 3, this.ClientRectangle.Height - 3, 2);
 			}
 			else if (ButtonPart == ButtonPartType.Middle)
 			{
@@ -665,14 +665,14 @@ namespace CoolControls
 			else if (ButtonPart == ButtonPartType.Left || ButtonPart == ButtonPartType.Right)
 			{
 				GP = ButtonPart == ButtonPartType.Left
-					? CoolGDIHelper.GenerateLeftButtonPiece(new RectangleF(0, 0, this.ClientRectangle.Width - 1, this.ClientRectangle.Height - 1), 3)
-					: CoolGDIHelper.GenerateRightButtonPiece(new RectangleF(0, 0, this.ClientRectangle.Width - 1, this.ClientRectangle.Height - 1), 3);
+					? GDIHelper.GenerateLeftButtonPiece(new RectangleF(0, 0, this.ClientRectangle.Width - 1, this.ClientRectangle.Height - 1), 3)
+					: GDIHelper.GenerateRightButtonPiece(new RectangleF(0, 0, this.ClientRectangle.Width - 1, this.ClientRectangle.Height - 1), 3);
 				graphics.DrawPath(highlightPen, GP);
 				graphics.DrawPath(BackPen, GP);
 
 				GP = ButtonPart == ButtonPartType.Left
-					? CoolGDIHelper.GenerateLeftButtonPiece(new RectangleF(1, 1, this.ClientRectangle.Width - 3, this.ClientRectangle.Height - 3), 2)
-					: CoolGDIHelper.GenerateRightButtonPiece(new RectangleF(1, 1, this.ClientRectangle.Width - 3, this.ClientRectangle.Height - 3), 2);
+					? GDIHelper.GenerateLeftButtonPiece(new RectangleF(1, 1, this.ClientRectangle.Width - 3, this.ClientRectangle.Height - 3), 2)
+					: GDIHelper.GenerateRightButtonPiece(new RectangleF(1, 1, this.ClientRectangle.Width - 3, this.ClientRectangle.Height - 3), 2);
 				graphics.FillPath(LiniarGradientBrush, GP);
 			}
 

@@ -528,7 +528,7 @@ namespace CoolControls
             // the implicit sides joining them.
             gpScrollArea.AddArc(new Rectangle(rcScrollArea.Left, rcScrollArea.Top, rcScrollArea.Width, rcScrollArea.Width), 180f, 180f);
             gpScrollArea.AddArc(new Rectangle(rcScrollArea.Left, rcScrollArea.Bottom - rcScrollArea.Width, rcScrollArea.Width, rcScrollArea.Width), 0f, 180f);
-            gpHandle.CloseFigure();
+            gpScrollArea.CloseFigure();
         }
 
         private void CreateHandleGP()

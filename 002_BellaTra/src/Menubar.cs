@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using CoolControls;
 using BellaTra.Model.Base;
 using BellaTra.Controllers;
-using BellaTra.Data;
 using BellaTra.Queue.Actions;
 using BellaTra.Properties;
 using BellaTra.Factories;

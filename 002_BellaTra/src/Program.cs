@@ -104,6 +104,7 @@ namespace BellaTra
                 {
                     System.Net.HttpWebRequest webrequest = (System.Net.HttpWebRequest)System.Net.WebRequest.Create("http://tracker.example/pdtv_install");
                     System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)webrequest.GetResponse();
+                    response.Close();
                     Properties.Settings.Default.InstallationReported = true;
                     BellaTra.Properties.Settings.Default.Save();
                 }
@@ -125,6 +126,7 @@ namespace BellaTra
                 {
                     System.Net.HttpWebRequest webrequest = (System.Net.HttpWebRequest)System.Net.WebRequest.Create("http://tracker.example/pdtv_signup");
                     System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)webrequest.GetResponse();
+                    response.Close();
                     Properties.Settings.Default.SignupsToReport--;
                     BellaTra.Properties.Settings.Default.Save();
                 }
@@ -316,7 +318,7 @@ namespace BellaTra
             Shutdown();
         }
 
-        private static void SyncUpdatesView(Queue.Actions.SynchronizeAction action)
+        internal static void SyncUpdatesView(Queue.Actions.SynchronizeAction action)
         {
             Action NotifyUpdates;
             Action UpdateNotifyUpdates;

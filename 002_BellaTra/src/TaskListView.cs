@@ -20,8 +20,19 @@ namespace BellaTra
             this.MouseWheel += new MouseEventHandler(TaskListView_MouseWheel);
         }
 
-        [DllImport("User32.dll")]
-        private static extern short GetAsyncKeyState(Keys vKey);
+        [DllImport("User32.dll", EntryPoint = "GetAsyncKeyState")]
+        private static extern short GetAsyncKeyStateWin32(Keys vKey);
+
+        /// <summary>
+        /// user32 is Windows' own; elsewhere the modifier keys Windows Forms tracks are read.
+        /// </summary>
+        private static short GetAsyncKeyState(Keys vKey)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                return GetAsyncKeyStateWin32(vKey);
+            Keys modifier = (vKey == Keys.LControlKey || vKey == Keys.RControlKey) ? Keys.Control : Keys.Shift;
+            return (short)((Control.ModifierKeys & modifier) != 0 ? -32768 : 0);
+        }
 
         #region Internal Class
         private class Hotspot
@@ -621,7 +632,7 @@ namespace BellaTra
                     // Star is scaled by ten and capped at 50. Units pick the column and tens pick
                     // the row of the star sprite sheet. Example: Star 2.3 gives 23, so column 3
                     // and row 2.
-                    int star_adj = Math.Min(50, Math.Abs((int)Math.Round(t.Star * 10)));
+                    int star_adj = Math.Min(50, Math.Abs((int)Math.Round((double)t.Star * 10)));
                     int star_x = (star_adj % 10) * i.Region.Width;
                     int star_y = (star_adj / 10) * i.Region.Height;
                     g.DrawImage(Properties.Resources.stars, pTop.X + i.Region.X, pTop.Y + i.Region.Y, new RectangleF(star_x, star_y, i.Region.Width, i.Region.Height), GraphicsUnit.Pixel);

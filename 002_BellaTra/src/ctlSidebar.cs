@@ -180,7 +180,7 @@ namespace BellaTra
             // btnDashboard
             // 
             this.btnDashboard.BackColor = System.Drawing.Color.Transparent;
-            this.btnDashboard.ButtonPart = CoolControls.CoolDropdownButton.ButtonPartType.textPart;
+            this.btnDashboard.ButtonPart = CoolControls.CoolDropdownButton.ButtonPartType.Left;
             this.btnDashboard.ContextMenuStrip = this.cxDashboards;
             this.btnDashboard.DialogResult = System.Windows.Forms.DialogResult.None;
             this.btnDashboard.DisabledColor = System.Drawing.Color.FromArgb(((int)(((byte)(220)))), ((int)(((byte)(220)))), ((int)(((byte)(220)))));
@@ -201,7 +201,7 @@ namespace BellaTra
             // 
             this.btnConfig.BackColor = System.Drawing.Color.Transparent;
             this.btnConfig.BackgroundFade = true;
-            this.btnConfig.ButtonPart = CoolControls.CoolDropdownButton.ButtonPartType.imagePart;
+            this.btnConfig.ButtonPart = CoolControls.CoolDropdownButton.ButtonPartType.Right;
             this.btnConfig.DialogResult = System.Windows.Forms.DialogResult.None;
             this.btnConfig.DisabledColor = System.Drawing.Color.FromArgb(((int)(((byte)(220)))), ((int)(((byte)(220)))), ((int)(((byte)(220)))));
             this.btnConfig.DisplayDownArrow = false;
@@ -385,7 +385,7 @@ namespace BellaTra
             catCategories[0].Filters.Clear();
 
             var f = new SidebarFilter();
-            f.idFilter = (int)SmartFilterValue.All_tasks;
+            f.idFilter = (int)SmartFilterValue.AllMyTasks;
             f.Title = "All my tasks";
             f.Icon = Properties.Resources.filter_all_my_task;
             f.Order = 0;
@@ -399,7 +399,7 @@ namespace BellaTra
             catCategories[0].Filters.Add(f);
 
             f = new SidebarFilter();
-            f.idFilter = (int)SmartFilterValue.Favorites;
+            f.idFilter = (int)SmartFilterValue.Starred;
             f.Title = "Starred";
             f.Icon = Properties.Resources.filter_star;
             f.Order = 2;
@@ -413,7 +413,7 @@ namespace BellaTra
             catCategories[0].Filters.Add(f);
 
             f = new SidebarFilter();
-            f.idFilter = (int)SmartFilterValue.Due_today;
+            f.idFilter = (int)SmartFilterValue.DueToday;
             f.Title = "Due Today";
             f.Icon = Properties.Resources.filter_due_today;
             f.Order = 4;
@@ -436,7 +436,7 @@ namespace BellaTra
             catCategories[0].Filters.Add(f);
 
             f = new SidebarFilter();
-            f.idFilter = (int)SmartFilterValue.Assigned_to_me;
+            f.idFilter = (int)SmartFilterValue.AssignedToMe;
             f.Hidden = true;
             f.Title = "Assigned to me";
             f.Icon = Properties.Resources.filter_assigned_to_me;
@@ -444,7 +444,7 @@ namespace BellaTra
             catCategories[0].Filters.Add(f);
 
             f = new SidebarFilter();
-            f.idFilter = (int)SmartFilterValue.Assigned_to_others;
+            f.idFilter = (int)SmartFilterValue.AssignedByMe;
             f.Hidden = true;
             f.Title = "Assigned by me";
             f.Icon = Properties.Resources.filter_assigned_by_me;
@@ -452,7 +452,7 @@ namespace BellaTra
             catCategories[0].Filters.Add(f);
 
             f = new SidebarFilter();
-            f.idFilter = (int)SmartFilterValue.Dashboard_tasks;
+            f.idFilter = (int)SmartFilterValue.TeamTasks;
             f.Hidden = true;
             f.Title = "Team Tasks";
             f.Icon = Properties.Resources.filter_team_tasks;

@@ -48,7 +48,7 @@ namespace BellaTra
             this.lblVersion = new CoolControls.CoolLabel();
             this.pbLogo = new PictureBox();
             this.pnlClose = new Panel();
-            this.pbLogo.BeginInit();
+            ((System.ComponentModel.ISupportInitialize)this.pbLogo).BeginInit();
             base.SuspendLayout();
             this.btnClose.BackColor = System.Drawing.Color.Transparent;
             this.btnClose.BackgroundFade = true;
@@ -125,7 +125,7 @@ namespace BellaTra
             base.ShowInTaskbar = false;
             base.StartPosition = FormStartPosition.CenterParent;
             this.Text = "About Welrevo";
-            this.pbLogo.EndInit();
+            ((System.ComponentModel.ISupportInitialize)this.pbLogo).EndInit();
             base.ResumeLayout(false);
         }
 

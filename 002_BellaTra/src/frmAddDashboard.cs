@@ -22,7 +22,7 @@ namespace BellaTra
         {
             // The new workspace is created and then switched to straight away, so the sidebar
             // shows it before the dialog closes.
-            IDashboard dashboard = Program.p.Dashboards.Create(txtDashboard.Text);
+            long dashboard = Program.p.Dashboards.Create(txtDashboard.Text);
             Program.MainWindow.sidebar.SwitchDashboard(dashboard);
             Close();
         }

@@ -3,11 +3,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using BellaTra.Properties;
 using BellaTra.Exceptions;
-using CControls;
 using BellaTra.Model;
 using BellaTra.Queue.Actions;
 using BellaTra.Model.Base;
-using BellaTra.Utilities;
 using BellaTra.Queue;
 using BellaTra.Services;
 

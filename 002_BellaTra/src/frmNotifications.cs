@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using BellaTra.Properties;
-using BellaTra.Utilities;
 using BellaTra.Queue.Actions;
 using BellaTra.Queue;
 using BellaTra.Exceptions;

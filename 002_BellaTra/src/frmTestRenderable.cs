@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using BellaTra.Model;
 using BellaTra.Collections;
-using BellaTra.Classes.Interfaces;
 using BellaTra.Renderers;
 
 namespace BellaTra

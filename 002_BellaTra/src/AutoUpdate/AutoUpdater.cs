@@ -11,7 +11,7 @@ namespace BellaTra.AutoUpdate
         /// <summary>
         /// Directs to the appropriate url for the Welrevo For Windows version information file
         /// </summary>
-        static string VersionUrl = "https://updates.example/windows/changes.txt";
+        static string VersionUrl = Properties.Settings.Default.UpdateUrl;
 
         static Action CheckForUpdatesAction;
 

@@ -1,15 +1,17 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 using BellaTra.Model;
 using BellaTra.Controllers;
-using BellaTra.Controllers.Base;
-using BellaTra.Collections.Base;
 
 namespace BellaTra.Collections
 {
     [Serializable]
     public class MasterDashboardList : Dictionary<long, Dashboard>
     {
+        public MasterDashboardList() { }
+        protected MasterDashboardList(SerializationInfo info, StreamingContext context) : base(info, context) { }
+
         public void SyncWith(DashboardList DashboardList)
         {
             foreach (Dashboard d in DashboardList)

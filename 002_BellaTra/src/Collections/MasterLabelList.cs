@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 using BellaTra.Model;
 using BellaTra.Controllers;
 
@@ -12,6 +13,9 @@ namespace BellaTra.Collections
     [Serializable]
     public class MasterLabelList : Dictionary<long, Label>
     {
+        public MasterLabelList() { }
+        protected MasterLabelList(SerializationInfo info, StreamingContext context) : base(info, context) { }
+
         /// <summary>
         /// Updates the label list based on the status of the user in
         /// welrevo.com (user may have created new labels, closed them or

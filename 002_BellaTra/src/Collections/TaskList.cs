@@ -33,7 +33,7 @@ namespace BellaTra.Collections
                 }
                 foreach (JToken token in tokenArray)
                 {
-                    list.Add(Task.FromJSON(token.ToString()));
+                    list.Add((Task)Task.FromJSON(token.ToString()));
                 }
             }
             catch (Exception exception)

@@ -29,7 +29,7 @@ namespace BellaTra.Collections {
                     throw new ParseException("No user-related JSON objects were found in the given string.");
                 // An empty array yields an empty list rather than an error.
                 foreach(JToken json in jsons)
-                    returns.Add(User.FromJSON(json.ToString()));
+                    returns.Add((User)User.FromJSON(json.ToString()));
                 return returns;
             }
             catch(Exception ex) {

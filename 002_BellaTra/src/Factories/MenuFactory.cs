@@ -8,6 +8,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Windows.Forms;
+using Label = BellaTra.Model.Label;
 
 namespace BellaTra.Factories
 {

@@ -11,7 +11,6 @@ using BellaTra.Model.Base;
 using BellaTra.Controllers;
 using BellaTra.Queue;
 using BellaTra.Services;
-using CControls.FilteredTreeView;
 
 namespace BellaTra.Model
 {

@@ -1,4 +1,7 @@
 namespace BellaTra.Properties {
+    using System;
+    
+    
     /// <summary>
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>
@@ -44,6 +47,868 @@ namespace BellaTra.Properties {
             }
             set {
                 resourceCulture = value;
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap add {
+            get {
+                object obj = ResourceManager.GetObject("add", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap attachment {
+            get {
+                object obj = ResourceManager.GetObject("attachment", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap attachment_note {
+            get {
+                object obj = ResourceManager.GetObject("attachment_note", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap background {
+            get {
+                object obj = ResourceManager.GetObject("background", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap bg {
+            get {
+                object obj = ResourceManager.GetObject("bg", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap clear_search {
+            get {
+                object obj = ResourceManager.GetObject("clear_search", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap context_assign {
+            get {
+                object obj = ResourceManager.GetObject("context_assign", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap context_delete {
+            get {
+                object obj = ResourceManager.GetObject("context_delete", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap context_done {
+            get {
+                object obj = ResourceManager.GetObject("context_done", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap context_label {
+            get {
+                object obj = ResourceManager.GetObject("context_label", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap context_project {
+            get {
+                object obj = ResourceManager.GetObject("context_project", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap context_schedule {
+            get {
+                object obj = ResourceManager.GetObject("context_schedule", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap context_star {
+            get {
+                object obj = ResourceManager.GetObject("context_star", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap context_undone {
+            get {
+                object obj = ResourceManager.GetObject("context_undone", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap default_avatar {
+            get {
+                object obj = ResourceManager.GetObject("default_avatar", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap detail_deadline_icon {
+            get {
+                object obj = ResourceManager.GetObject("detail_deadline_icon", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap detail_repeating_icon {
+            get {
+                object obj = ResourceManager.GetObject("detail_repeating_icon", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap detail_responsible_icon {
+            get {
+                object obj = ResourceManager.GetObject("detail_responsible_icon", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Byte[].
+        /// </summary>
+        internal static byte[] drag_drop_cursor {
+            get {
+                object obj = ResourceManager.GetObject("drag_drop_cursor", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap drop_down_icon {
+            get {
+                object obj = ResourceManager.GetObject("drop_down_icon", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap drop_up_icon {
+            get {
+                object obj = ResourceManager.GetObject("drop_up_icon", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una stringa localizzata simile a Errore provando ad eseguire l&apos;azione.
+        /// </summary>
+        internal static string Error_Bulk_Action_Fail {
+            get {
+                return ResourceManager.GetString("Error_Bulk_Action_Fail", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una stringa localizzata simile a Errore provando ad eseguire l&apos;azione.
+        ///
+        ///Ripetere l&apos;azione o aggiornare la propria tastiera.
+        /// </summary>
+        internal static string Error_Dashboard_Action_Fail {
+            get {
+                return ResourceManager.GetString("Error_Dashboard_Action_Fail", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una stringa localizzata simile a Errore irreversibile.
+        ///
+        ///Chiudere e riaprire il programma
+        /// </summary>
+        internal static string Error_Fatal_Unrecoverable {
+            get {
+                return ResourceManager.GetString("Error_Fatal_Unrecoverable", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una stringa localizzata simile a Operazione non permessa in questa situazione.
+        /// </summary>
+        internal static string Error_No_Perm {
+            get {
+                return ResourceManager.GetString("Error_No_Perm", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una stringa localizzata simile a Errore provando ad eseguire l&apos;azione.
+        ///
+        ///Spostare la finestra di dettaglio oppure selezionare un&apos;altra attività.
+        /// </summary>
+        internal static string Error_Single_Action_Fail {
+            get {
+                return ResourceManager.GetString("Error_Single_Action_Fail", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una stringa localizzata simile a Errore provando a creare l&apos;attività.
+        ///
+        ///Ripetere l&apos;azione o aggiornare la propria tastiera.
+        /// </summary>
+        internal static string Error_Task_Create_Fail {
+            get {
+                return ResourceManager.GetString("Error_Task_Create_Fail", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap filter_all_my_task {
+            get {
+                object obj = ResourceManager.GetObject("filter_all_my_task", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap filter_arrow_collapsed {
+            get {
+                object obj = ResourceManager.GetObject("filter_arrow_collapsed", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap filter_arrow_expanded {
+            get {
+                object obj = ResourceManager.GetObject("filter_arrow_expanded", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap filter_assigned_by_me {
+            get {
+                object obj = ResourceManager.GetObject("filter_assigned_by_me", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap filter_assigned_to_me {
+            get {
+                object obj = ResourceManager.GetObject("filter_assigned_to_me", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap filter_completed {
+            get {
+                object obj = ResourceManager.GetObject("filter_completed", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap filter_due_today {
+            get {
+                object obj = ResourceManager.GetObject("filter_due_today", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap filter_hot {
+            get {
+                object obj = ResourceManager.GetObject("filter_hot", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap filter_inbox {
+            get {
+                object obj = ResourceManager.GetObject("filter_inbox", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap filter_late {
+            get {
+                object obj = ResourceManager.GetObject("filter_late", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap filter_star {
+            get {
+                object obj = ResourceManager.GetObject("filter_star", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap filter_team_tasks {
+            get {
+                object obj = ResourceManager.GetObject("filter_team_tasks", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap header_background {
+            get {
+                object obj = ResourceManager.GetObject("header_background", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap header_logo {
+            get {
+                object obj = ResourceManager.GetObject("header_logo", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap header_paper_stack {
+            get {
+                object obj = ResourceManager.GetObject("header_paper_stack", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap label_add_active {
+            get {
+                object obj = ResourceManager.GetObject("label_add_active", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap label_add_inactive {
+            get {
+                object obj = ResourceManager.GetObject("label_add_inactive", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap login_pass {
+            get {
+                object obj = ResourceManager.GetObject("login_pass", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap login_user {
+            get {
+                object obj = ResourceManager.GetObject("login_user", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap magnifier {
+            get {
+                object obj = ResourceManager.GetObject("magnifier", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap mini_down_arrow {
+            get {
+                object obj = ResourceManager.GetObject("mini_down_arrow", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap notif_close {
+            get {
+                object obj = ResourceManager.GetObject("notif_close", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap sb_network {
+            get {
+                object obj = ResourceManager.GetObject("sb_network", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap sb_network_offline {
+            get {
+                object obj = ResourceManager.GetObject("sb_network_offline", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap single_star_0 {
+            get {
+                object obj = ResourceManager.GetObject("single_star_0", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap single_star_1 {
+            get {
+                object obj = ResourceManager.GetObject("single_star_1", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap single_star_2 {
+            get {
+                object obj = ResourceManager.GetObject("single_star_2", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap single_star_3 {
+            get {
+                object obj = ResourceManager.GetObject("single_star_3", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap single_star_4 {
+            get {
+                object obj = ResourceManager.GetObject("single_star_4", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap single_star_5 {
+            get {
+                object obj = ResourceManager.GetObject("single_star_5", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap sort_asc_active {
+            get {
+                object obj = ResourceManager.GetObject("sort_asc_active", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap sort_asc_inactive {
+            get {
+                object obj = ResourceManager.GetObject("sort_asc_inactive", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap sort_desc_active {
+            get {
+                object obj = ResourceManager.GetObject("sort_desc_active", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap sort_desc_inactive {
+            get {
+                object obj = ResourceManager.GetObject("sort_desc_inactive", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap stars {
+            get {
+                object obj = ResourceManager.GetObject("stars", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap status_done {
+            get {
+                object obj = ResourceManager.GetObject("status_done", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap status_done_trimmed {
+            get {
+                object obj = ResourceManager.GetObject("status_done_trimmed", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap status_undone {
+            get {
+                object obj = ResourceManager.GetObject("status_undone", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap status_undone_trimmed {
+            get {
+                object obj = ResourceManager.GetObject("status_undone_trimmed", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap ta_assign {
+            get {
+                object obj = ResourceManager.GetObject("ta_assign", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap ta_create {
+            get {
+                object obj = ResourceManager.GetObject("ta_create", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap ta_deadline {
+            get {
+                object obj = ResourceManager.GetObject("ta_deadline", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap ta_done {
+            get {
+                object obj = ResourceManager.GetObject("ta_done", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap ta_hot {
+            get {
+                object obj = ResourceManager.GetObject("ta_hot", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap ta_label {
+            get {
+                object obj = ResourceManager.GetObject("ta_label", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap ta_late {
+            get {
+                object obj = ResourceManager.GetObject("ta_late", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap ta_project {
+            get {
+                object obj = ResourceManager.GetObject("ta_project", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap ta_remove_label {
+            get {
+                object obj = ResourceManager.GetObject("ta_remove_label", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap ta_star {
+            get {
+                object obj = ResourceManager.GetObject("ta_star", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap ta_title {
+            get {
+                object obj = ResourceManager.GetObject("ta_title", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap task_deadline {
+            get {
+                object obj = ResourceManager.GetObject("task_deadline", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap task_details_empty {
+            get {
+                object obj = ResourceManager.GetObject("task_details_empty", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap task_list_clock {
+            get {
+                object obj = ResourceManager.GetObject("task_list_clock", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap task_recurring {
+            get {
+                object obj = ResourceManager.GetObject("task_recurring", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap taskin_128 {
+            get {
+                object obj = ResourceManager.GetObject("taskin_128", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap taskin_256 {
+            get {
+                object obj = ResourceManager.GetObject("taskin_256", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap taskin_64 {
+            get {
+                object obj = ResourceManager.GetObject("taskin_64", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap tb_new {
+            get {
+                object obj = ResourceManager.GetObject("tb_new", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una risorsa di tipo System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap tb_sync {
+            get {
+                object obj = ResourceManager.GetObject("tb_sync", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
     }

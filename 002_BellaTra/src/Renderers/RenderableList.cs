@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Drawing;
-using BellaTra.UI;
 using BellaTra.Model.Base;
 
 namespace BellaTra.Renderers

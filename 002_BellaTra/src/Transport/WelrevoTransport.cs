@@ -64,6 +64,10 @@ namespace BellaTra.Transport
             get
             {
                 int Desc;
+                // wininet is Windows' own; elsewhere the connection is taken as up and a failed
+                // request tells otherwise.
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+                    return true;
                 // The description flags are ignored; only the boolean connected state is used.
                 return InternetGetConnectedState(out Desc, 0);
             }
@@ -105,6 +109,8 @@ namespace BellaTra.Transport
                     }
                 }
                 while (i_Read > 0);
+                // Closing frees the connection for the next request to the same server.
+                httpWRes.Close();
 
                 // The body is scanned for an API error before it is returned, so an error reply
                 // surfaces from here rather than at the caller.
@@ -188,6 +194,7 @@ namespace BellaTra.Transport
                 }
             }
             while (i_Read > 0);
+            httpWRes.Close();
 
             Console.WriteLine("[PDTVAPI] POST Server response: " + s_Buff.ToString());
             ApiError.ErrorScanJSON(s_Buff.ToString());
@@ -262,6 +269,7 @@ namespace BellaTra.Transport
             Stream stream2 = webResponse2.GetResponseStream();
             StreamReader reader2 = new StreamReader(stream2);
             string res = reader2.ReadToEnd();
+            webResponse2.Close();
 
             ApiError.ErrorScanJSON(res);
             return res;
@@ -341,7 +349,7 @@ namespace BellaTra.Transport
         public String GenerateURLRequest(String Action)
         {
             // Compose the request.
-            return "https://api.welrevo.example/" + Action + ".json";
+            return Properties.Settings.Default.ApiUrl + Action + ".json";
         }
     }
 }

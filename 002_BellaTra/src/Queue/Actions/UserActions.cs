@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using BellaTra;
 using BellaTra.Queue.Actions.Base;
 using BellaTra.Collections;
-using BellaTra.Classes.Interfaces;
 using BellaTra.Model;
 using BellaTra.Model.Base;
 using BellaTra.Exceptions;

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 
 using System.Drawing.Drawing2D;
@@ -8,7 +9,7 @@ namespace CoolControls
     /// <summary>
     /// Help Functions for Drawing to GDI and other such High Quality Actions
     /// </summary>
-    public static class CoolGDIHelper
+    public static class GDIHelper
     {
         /// <summary>
         /// Makes an Icon Image Smaller, so it can be placed as a Tray Icon or some other small location.
@@ -59,6 +60,19 @@ namespace CoolControls
                     IconImage = b;
                 }
             }
+        }
+
+        /// <summary>
+        /// Makes a Bitmap Icon Smaller, the same way as the Image version does.
+        /// </summary>
+        /// <param name="IconImage">The Bitmap to Resize</param>
+        /// <param name="MaxSize">The maximum width or height of the image</param>
+        public static void ShrinkIcon(ref Bitmap IconImage, int MaxSize)
+        {
+            Image i = IconImage;
+            ShrinkIcon(ref i, MaxSize);
+            // The Image version only ever hands back the same object or a new Bitmap.
+            IconImage = (Bitmap)i;
         }
 
         /// <summary>
@@ -208,6 +222,138 @@ namespace CoolControls
             // Draws the image at its native pixel size. The ImageAttributes object is not
             // disposed.
             g.DrawImage(b, new Rectangle(X, Y, b.Width, b.Height), 0, 0, b.Width, b.Height, GraphicsUnit.Pixel, ia);
+        }
+
+        /// <summary>
+        /// Measures a string as it is displayed, without the padding MeasureString adds.
+        /// </summary>
+        /// <param name="g">The Graphics Device</param>
+        /// <param name="text">The string to measure</param>
+        /// <param name="font">The font it is drawn with</param>
+        /// <returns>The size of the drawn text in pixels</returns>
+        public static Size MeasureDisplayStringSize(Graphics g, string text, Font font)
+        {
+            if (string.IsNullOrEmpty(text))
+                return new Size(0, font.Height);
+
+            StringFormat format = new StringFormat();
+            format.SetMeasurableCharacterRanges(new CharacterRange[] { new CharacterRange(0, text.Length) });
+            RectangleF r = g.MeasureCharacterRanges(text, font, new RectangleF(0, 0, 10000, 10000), format)[0].GetBounds(g);
+            return new Size((int)Math.Ceiling(r.Right), (int)Math.Ceiling(r.Bottom));
+        }
+
+        /// <summary>
+        /// Draws a rounded selection rectangle with a soft gradient.
+        /// </summary>
+        /// <param name="g">The Graphics Device</param>
+        /// <param name="X">The X Coord</param>
+        /// <param name="Y">The Y Coord</param>
+        /// <param name="Width">The Width</param>
+        /// <param name="Height">The Height</param>
+        /// <param name="Style">1 selected without focus, 2 hover, 3 selected with focus, 4 selected and hovered</param>
+        public static void DrawSelector(Graphics g, float X, float Y, float Width, float Height, int Style)
+        {
+            Color border, top, bottom;
+            switch (Style)
+            {
+                case 1: border = Color.FromArgb(217, 217, 217); top = Color.FromArgb(248, 248, 248); bottom = Color.FromArgb(229, 229, 229); break;
+                case 2: border = Color.FromArgb(184, 214, 251); top = Color.FromArgb(250, 251, 253); bottom = Color.FromArgb(235, 243, 253); break;
+                case 3: border = Color.FromArgb(125, 162, 206); top = Color.FromArgb(220, 235, 252); bottom = Color.FromArgb(193, 219, 252); break;
+                case 4: border = Color.FromArgb(102, 140, 196); top = Color.FromArgb(208, 227, 252); bottom = Color.FromArgb(176, 206, 250); break;
+                default: return;
+            }
+            if (Width < 4 || Height < 4)
+                return;
+
+            // The brush is one pixel taller on each side so the gradient does not wrap at the edges.
+            using (LinearGradientBrush b = new LinearGradientBrush(new RectangleF(X, Y, Width, Height + 2), top, bottom, LinearGradientMode.Vertical))
+                FillRoundRect(g, b, X + 1, Y + 1, Width - 2, Height - 2, 3);
+            using (Pen p = new Pen(border))
+                DrawRoundRect(g, p, X + 1, Y + 1, Width - 2, Height - 2, 3);
+            using (Pen p = new Pen(Color.FromArgb(120, Color.White)))
+                DrawRoundRect(g, p, X + 2, Y + 2, Width - 4, Height - 4, 2);
+        }
+
+        /// <summary>
+        /// Draws an elliptical glow, the inner color in the middle fading to the outer color at the edge.
+        /// </summary>
+        /// <param name="g">The Graphics Device</param>
+        /// <param name="X">The X Coord</param>
+        /// <param name="Y">The Y Coord</param>
+        /// <param name="Width">The Width</param>
+        /// <param name="Height">The Height</param>
+        /// <param name="Inner">The color at the center</param>
+        /// <param name="Outer">The color at the edge</param>
+        public static void DrawGlow(Graphics g, int X, int Y, int Width, int Height, Color Inner, Color Outer)
+        {
+            if (Width <= 0 || Height <= 0)
+                return;
+
+            using (GraphicsPath path = new GraphicsPath())
+            {
+                path.AddEllipse(X, Y, Width, Height);
+                using (PathGradientBrush b = new PathGradientBrush(path))
+                {
+                    b.CenterColor = Inner;
+                    b.SurroundColors = new Color[] { Outer };
+                    g.FillPath(b, path);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Rounds the corners of a Bitmap by clearing its four corner pixels.
+        /// </summary>
+        /// <param name="Picture">The Bitmap; an indexed one is replaced by a 32 bit copy</param>
+        public static void SinglePixelRoundedCorner(ref Bitmap Picture)
+        {
+            if (Picture == null)
+                return;
+            // SetPixel does not work on indexed bitmaps.
+            if ((Picture.PixelFormat & System.Drawing.Imaging.PixelFormat.Indexed) != 0)
+                Picture = new Bitmap(Picture);
+
+            Picture.SetPixel(0, 0, Color.Transparent);
+            Picture.SetPixel(Picture.Width - 1, 0, Color.Transparent);
+            Picture.SetPixel(0, Picture.Height - 1, Color.Transparent);
+            Picture.SetPixel(Picture.Width - 1, Picture.Height - 1, Color.Transparent);
+        }
+
+        /// <summary>
+        /// Rounds the corners of an Image by clearing its four corner pixels.
+        /// </summary>
+        /// <param name="Picture">The Image; one that is not a Bitmap is replaced by a Bitmap copy</param>
+        public static void SinglePixelRoundedCorner(ref Image Picture)
+        {
+            if (Picture == null)
+                return;
+            Bitmap b = Picture as Bitmap ?? new Bitmap(Picture);
+            SinglePixelRoundedCorner(ref b);
+            Picture = b;
+        }
+
+        /// <summary>
+        /// Draws a line that fades from transparent at both ends to the given color in the middle.
+        /// </summary>
+        /// <param name="g">The Graphics Device</param>
+        /// <param name="LineColor">The color in the middle of the line</param>
+        /// <param name="Start">The start of the line</param>
+        /// <param name="End">The end of the line</param>
+        public static void DrawGradientLine(Graphics g, Color LineColor, PointF Start, PointF End)
+        {
+            // A gradient brush needs two different points.
+            if (Start == End)
+                return;
+
+            using (LinearGradientBrush b = new LinearGradientBrush(Start, End, LineColor, LineColor))
+            {
+                ColorBlend blend = new ColorBlend();
+                blend.Colors = new Color[] { Color.FromArgb(0, LineColor), LineColor, Color.FromArgb(0, LineColor) };
+                blend.Positions = new float[] { 0f, 0.5f, 1f };
+                b.InterpolationColors = blend;
+                using (Pen p = new Pen(b))
+                    g.DrawLine(p, Start, End);
+            }
         }
     }
 }

@@ -1,0 +1,56 @@
+using System.Linq;
+using System.Windows.Forms;
+
+using BellaTra.Collections;
+using BellaTra.Factories;
+using BellaTra.Model;
+
+namespace BellaTra.Classes.TaskMenu
+{
+    /// <summary>
+    /// Defines a context menu for setting the stars of a given Task or TaskList.
+    /// </summary>
+    public sealed class TaskStarMenu : GenericTaskMenu
+    {
+        public TaskStarMenu(ToolStripMenuItem menu, Task task)
+            : base(menu, task)
+        {
+            this.InitMenu();
+        }
+
+        public TaskStarMenu(ToolStripMenuItem menu, TaskList tasks)
+            : base(menu, tasks)
+        {
+            this.InitMenu();
+        }
+
+        private void InitMenu()
+        {
+            this.handlerClosing = new ToolStripDropDownClosingEventHandler(this.menu_Closing);
+            this.handlerClicked = new ToolStripItemClickedEventHandler(this.menu_DropDownItemClicked);
+
+            this.parent.Closing += handlerClosing;
+            this.menu.DropDownItemClicked += handlerClicked;
+
+            // The tasks' shared star count is checked; mixed counts (-1) check nothing.
+            CachedMenuItems = List.ToCachedMenuList(MenuFactory.GenerateStarMenu(tasks.GetStar()));
+
+            this.menu.DropDownItems.Clear();
+            this.menu.DropDownItems.AddRange(
+                CachedMenuItems.Select(s => s.MenuItem).ToArray());
+        }
+
+        private void menu_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
+        {
+            if (!this.tasks.SetStars((int)CachedMenuItems.IdFromClicked(e.ClickedItem)))
+            {
+                Program.Log.ErrorBulkActionFailure();
+            }
+        }
+
+        private void menu_Closing(object sender, ToolStripDropDownClosingEventArgs e)
+        {
+            return;
+        }
+    }
+}
