@@ -57,6 +57,7 @@ namespace BellaTra
                 return; //Already running
 
             InitAppStyles();
+            frmSettings.ApplyProxy();
             
             //Detect Logoff/Shutdown
             Microsoft.Win32.SystemEvents.SessionEnding += new Microsoft.Win32.SessionEndingEventHandler(SystemEvents_SessionEnding);
@@ -148,6 +149,10 @@ namespace BellaTra
             // The mutex is requested as owned; noExistingProcess is false when another process
             // already created the name "BellaTra".
             Mutex mut = new Mutex(true, "BellaTra", out noExistingProcess);
+            // Named mutexes reach other processes on Windows only; elsewhere a lock on a file
+            // tells whether another copy runs.
+            if (noExistingProcess && Environment.OSVersion.Platform != PlatformID.Win32NT)
+                noExistingProcess = LockInstanceFile();
             if (!noExistingProcess)
             {
                 Mutex.OpenExisting("BellaTra");
@@ -159,6 +164,21 @@ namespace BellaTra
             else
                 return mut;
         }
+        private static FileStream InstanceLock;
+
+        [System.Runtime.InteropServices.DllImport("libc")]
+        private static extern int flock(IntPtr fd, int operation);
+
+        /// <summary>
+        /// Takes an exclusive lock (LOCK_EX | LOCK_NB) on a file in the temp folder; it fails at
+        /// once while another copy holds it, and goes with the process that holds it.
+        /// </summary>
+        private static bool LockInstanceFile()
+        {
+            InstanceLock = new FileStream(Path.Combine(Path.GetTempPath(), "BellaTra-" + Environment.UserName + ".lock"), FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
+            return flock(InstanceLock.SafeFileHandle.DangerousGetHandle(), 2 | 4) == 0;
+        }
+
         /// <summary>
         /// Entry 0 in every avatar dictionary is the fallback image that the lookups below return
         /// for unknown or failed users, so it must exist before any lookup runs.

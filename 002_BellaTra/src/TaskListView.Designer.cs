@@ -126,6 +126,7 @@ namespace BellaTra
             this.cxBulkComplete.Name = "cxBulkComplete";
             this.cxBulkComplete.Size = new System.Drawing.Size(163, 22);
             this.cxBulkComplete.Text = "&Complete";
+            this.cxBulkComplete.Click += new System.EventHandler(this.cxBulkComplete_Click);
             // 
             // cxBulkNotComplete
             // 
@@ -133,6 +134,7 @@ namespace BellaTra
             this.cxBulkNotComplete.Name = "cxBulkNotComplete";
             this.cxBulkNotComplete.Size = new System.Drawing.Size(163, 22);
             this.cxBulkNotComplete.Text = "Not &Complete";
+            this.cxBulkNotComplete.Click += new System.EventHandler(this.cxBulkNotComplete_Click);
             // 
             // cxBulkStars
             // 
@@ -232,6 +234,7 @@ namespace BellaTra
             this.cxBulkReminder.Name = "cxBulkReminder";
             this.cxBulkReminder.Size = new System.Drawing.Size(163, 22);
             this.cxBulkReminder.Text = "Reminder";
+            this.cxBulkReminder.DropDownItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.cxBulkReminder_DropDownItemClicked);
             // 
             // cxReminderNone
             // 
@@ -298,6 +301,7 @@ namespace BellaTra
             this.cxBulkRename.ShortcutKeys = System.Windows.Forms.Keys.F2;
             this.cxBulkRename.Size = new System.Drawing.Size(163, 22);
             this.cxBulkRename.Text = "&Rename Task";
+            this.cxBulkRename.Click += new System.EventHandler(this.cxBulkRename_Click);
             // 
             // cxBulkDelete
             // 

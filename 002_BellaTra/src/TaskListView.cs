@@ -1577,5 +1577,37 @@ namespace BellaTra
         private void cxBulkLabels_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
         }
+
+        private void cxBulkComplete_Click(object sender, EventArgs e)
+        {
+            SetStatusSelectedTasks(true);
+        }
+
+        private void cxBulkNotComplete_Click(object sender, EventArgs e)
+        {
+            SetStatusSelectedTasks(false);
+        }
+
+        /// <summary>
+        /// The nine items stand in the order of TaskReminderValue, from None to the date of the
+        /// event.
+        /// </summary>
+        private void cxBulkReminder_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
+        {
+            Model.Base.TaskReminderValue Reminder = (Model.Base.TaskReminderValue)cxBulkReminder.DropDownItems.IndexOf(e.ClickedItem);
+            foreach (Model.Task Task in SelectedItems)
+                if (!Controllers.TaskController.SetTaskReminder(Task, Reminder))
+                    Program.Log.ErrorBulkActionFailure();
+        }
+
+        private void cxBulkRename_Click(object sender, EventArgs e)
+        {
+            Model.Task Task = SelectedTask;
+            if (Task == null)
+                return;
+            string Title = Microsoft.VisualBasic.Interaction.InputBox("New title of the task:", "Rename Task", Task.Title);
+            if (!String.IsNullOrWhiteSpace(Title) && Title != Task.Title && !Controllers.TaskController.SetTaskTitle(Task, Title.Trim()))
+                Program.Log.NotifyUser(Properties.Resources.Error_No_Perm, NotificationType.Warning);
+        }
     }
 }

@@ -242,9 +242,9 @@ namespace BellaTra
                         #region Format Task Comparison Method
 
                         int diff = 0;
-                        // Flips the sign of each field comparison; ascending uses -1, so ascending
-                        // order puts larger values first in this scheme.
-                        int ascDescAdj = _CurrentSortAscending ? -1 : 1;
+                        // Flips the sign of each field comparison for descending order; ascending
+                        // order puts smaller values first.
+                        int ascDescAdj = _CurrentSortAscending ? 1 : -1;
 
                         #region First compare tasks based on status
                         // Status always groups tasks first and is not affected by the direction

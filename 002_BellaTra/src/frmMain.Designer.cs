@@ -21,7 +21,9 @@ namespace BellaTra
             this.splitTaskView = new CoolControls.DoubleBufferedSplitPanel();
             this.taskSort = new BellaTra.TaskSort();
             this.taskList = new BellaTra.TaskListView();
+            this.pnlTaskAdd = new System.Windows.Forms.Panel();
             this.txtTaskAdd = new CoolControls.CoolTextBox();
+            this.taskTag = new BellaTra.Controls.TaskTag();
             this.taskView = new BellaTra.ctlTaskView();
             this.footer = new System.Windows.Forms.StatusStrip();
             this.lblNotifications = new System.Windows.Forms.ToolStripStatusLabel();
@@ -58,7 +60,7 @@ namespace BellaTra
             this.splitTaskView.FixedPanel = System.Windows.Forms.FixedPanel.Panel2;
             this.splitTaskView.Name = "splitTaskView";
             this.splitTaskView.Panel1.Controls.Add(this.taskList);
-            this.splitTaskView.Panel1.Controls.Add(this.txtTaskAdd);
+            this.splitTaskView.Panel1.Controls.Add(this.pnlTaskAdd);
             this.splitTaskView.Panel1.Controls.Add(this.taskSort);
             this.splitTaskView.Panel2.Controls.Add(this.taskView);
             this.splitTaskView.Size = new System.Drawing.Size(770, 500);
@@ -78,11 +80,27 @@ namespace BellaTra
             this.taskList.Name = "taskList";
             this.taskList.TabIndex = 1;
             //
+            // pnlTaskAdd
+            //
+            this.pnlTaskAdd.Controls.Add(this.txtTaskAdd);
+            this.pnlTaskAdd.Controls.Add(this.taskTag);
+            this.pnlTaskAdd.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.pnlTaskAdd.Name = "pnlTaskAdd";
+            this.pnlTaskAdd.Size = new System.Drawing.Size(420, 42);
+            this.pnlTaskAdd.TabIndex = 2;
+            //
+            // taskTag
+            //
+            this.taskTag.Dock = System.Windows.Forms.DockStyle.Right;
+            this.taskTag.Name = "taskTag";
+            this.taskTag.Padding = new System.Windows.Forms.Padding(0, 6, 4, 6);
+            this.taskTag.Textbox = this.txtTaskAdd;
+            //
             // txtTaskAdd
             //
             this.txtTaskAdd.AllowActionTrigger = true;
             this.txtTaskAdd.BackColor = System.Drawing.Color.Transparent;
-            this.txtTaskAdd.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.txtTaskAdd.Dock = System.Windows.Forms.DockStyle.Fill;
             this.txtTaskAdd.FieldDescription = "Add a new task, e.g. \"Call the bank 12/20/2026\"";
             this.txtTaskAdd.Font = new System.Drawing.Font("Calibri", 12F);
             this.txtTaskAdd.ForeColor = System.Drawing.Color.Black;
@@ -190,7 +208,9 @@ namespace BellaTra
         private CoolControls.DoubleBufferedSplitPanel splitTaskView;
         public BellaTra.TaskSort taskSort;
         public BellaTra.TaskListView taskList;
+        private System.Windows.Forms.Panel pnlTaskAdd;
         public CoolControls.CoolTextBox txtTaskAdd;
+        private BellaTra.Controls.TaskTag taskTag;
         public BellaTra.ctlTaskView taskView;
         private System.Windows.Forms.StatusStrip footer;
         private System.Windows.Forms.ToolStripStatusLabel lblNotifications;

@@ -183,6 +183,8 @@ namespace BellaTra
         #region Window events
         private void frmMain_Shown(object sender, EventArgs e)
         {
+            splitTaskView.SplitterDistance = Math.Max(splitTaskView.Panel1MinSize, splitTaskView.Width - Settings.Default.TaskViewSize);
+
             // What the profile holds shows at once; the full sync then brings the current state.
             sidebar.SwitchDashboard(Program.p.Self.GetDefaultDashboard());
             UpdateFooterNotifications();

@@ -43,7 +43,7 @@ namespace BellaTra.Collections
                 DashboardList l = new DashboardList();
                 JObject o = JObject.Parse(JSONString);
                 JToken[] tokens;
-                if (o["dashboard"] != null) throw new ParseException("No dashboard-related JSON objects were found in the given string.");
+                if (o["dashboards"] == null) throw new ParseException("No dashboard-related JSON objects were found in the given string.");
                 else tokens = o["dashboards"].ToArray();
                 foreach (JToken r in tokens)
                     l.Add(Dashboard.FromJSON(r.ToString()));

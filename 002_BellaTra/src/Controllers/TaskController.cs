@@ -91,6 +91,21 @@ namespace BellaTra.Controllers
                 return false;
         }
 
+        public static bool SetTaskReminder(Task Task, TaskReminderValue Reminder)
+        {
+            if (HasPermissions(Task.id))
+            {
+                Task.Reminder = Reminder;
+                // A new reminder time may notify again.
+                Task.ReminderNotified = false;
+                Program.p.Queue.Add(new TaskSetReminderAction(Task));
+                Program.MainWindow.InvalidateViewTask();
+                return true;
+            }
+            else
+                return false;
+        }
+
         public static bool SetTaskResponsible(Task Task, long idResponsible)
         {
             if (HasPermissions(Task.id))

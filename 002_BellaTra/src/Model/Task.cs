@@ -382,12 +382,14 @@ namespace BellaTra.Model
             // reset to let them fire again.
             ResetNotificationFlags();
 
-            // A deadline already in the past is swept at once instead of waiting for the next
-            // sweep.
+            bool Result = TaskController.SetTaskDeadline(this, Deadline);
+
+            // A deadline already in the past is swept at once, once it is set, instead of
+            // waiting for the next sweep.
             if (Deadline.IsLate())
                 ReminderNotifications.SweepTasks();
 
-            return TaskController.SetTaskDeadline(this, Deadline);
+            return Result;
         }
 
         /// <summary>
@@ -537,6 +539,7 @@ namespace BellaTra.Model
                 Result.RepeatingValue = ApiHelper.IntFromToken(JSONObject["task"]["repeating_value"]);
                 Result.RepeatingInterval = ApiHelper.RepeatingIntervalFromToken(JSONObject["task"]["repeating_interval"]);
                 Result.Star = ApiHelper.IntFromToken(JSONObject["task"]["star"]);
+                Result.Reminder = (TaskReminderValue)ApiHelper.IntFromToken(JSONObject["task"]["reminder"]);
                 Result.Deleted = ApiHelper.FlagFromToken(JSONObject["task"]["deleted"]);
                 Result.Public = ApiHelper.FlagFromToken(JSONObject["task"]["public"]);
                 Result.Deadline = ApiHelper.DateFromToken(JSONObject["task"]["deadline"]);

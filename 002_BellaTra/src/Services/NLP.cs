@@ -18,10 +18,10 @@ namespace BellaTra.Services
         const string RegexSelectTime = @"([0-1][0-9]|[2][0-3]):([0-5][0-9])([aApP][mM]{0,2})?";
         const string RegexSelectTimeShort = @"([0-1][0-9]|[2][0-3])([aApP][mM]{0,2})?";
         /// <summary>
-        /// Matches a digit 0-5 followed by '*' at the start, or a literal "*{0,5}" at the end,
-        /// because the braces are escaped.
+        /// Matches a star count 0-5 with '*' before or after it, as in "*3" (how the TaskTag
+        /// buttons write it) or "3*".
         /// </summary>
-        const string RegexSelectStar = @"^[0-5]\*|\*\{0,5\}$";
+        const string RegexSelectStar = @"^[0-5]\*$|^\*[0-5]$";
 
         /// <summary>
         /// Conditional tokens are words that count as date or time only when a neighbouring word
@@ -115,6 +115,23 @@ namespace BellaTra.Services
                             .ToArray());
             retr.Deadline = ApiDateTime.ParseFromUser(dinput);
 
+            // stars, person responsible and labels
+            var star = tokens.FirstOrDefault(s => s.TokenType == LanguageToken.Star);
+            if (star != null)
+                retr.Star = int.Parse(star.Chunk.Trim('*'));
+            foreach (var person in tokens.Where(s => s.TokenType == LanguageToken.Responsible))
+            {
+                var user = Program.p.Users.Values.FirstOrDefault(u => u.Initials == person.Chunk);
+                if (user != null)
+                    retr.idResponsible = user.id;
+            }
+            foreach (var tag in tokens.Where(s => s.TokenType == LanguageToken.Label))
+            {
+                var label = Program.p.Labels.Values.FirstOrDefault(l => !l.Deleted && l.Title.ToLower() == tag.Chunk);
+                if (label != null && !retr.idLabels.Contains(label.id))
+                    retr.idLabels.Add(label.id);
+            }
+
             return retr;
         }
 
@@ -129,6 +146,14 @@ namespace BellaTra.Services
                 // skip empty striings
                 if (string.IsNullOrWhiteSpace(st))
                     continue;
+
+                // "@initials" names the person responsible and "#title" a label, as the TaskTag
+                // buttons write them.
+                if (st.Length > 1 && (st[0] == '@' || st[0] == '#'))
+                {
+                    yield return new WordChunk(st[0] == '@' ? LanguageToken.Responsible : LanguageToken.Label, st.Substring(1), ChunkDataType.String);
+                    continue;
+                }
 
                 // The order of checks matters: a day number such as "3rd" or "12" must be caught
                 // before the short-time pattern, which would also match "12".
@@ -324,6 +349,7 @@ namespace BellaTra.Services
             Responsible,
             Number,
             Star,
+            Label,
         }
 
         public enum ChunkDataType

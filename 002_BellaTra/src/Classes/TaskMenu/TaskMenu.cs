@@ -119,10 +119,26 @@ namespace BellaTra.Classes.TaskMenu
             // For single-task menus this cancels the Closing that follows the click, so the menu
             // stays open for more picks.
             this.DontClose = true;
-            // A false result is logged as a bulk-action failure even for a single task.
-            if (!this.tasks.SetResponsible(this.CachedMenuItems.IdFromClicked(e.ClickedItem)))
+            long idLabel = this.CachedMenuItems.IdFromClicked(e.ClickedItem);
+            // Ids from -9 to -1 are the menu's commands: -2 opens the add-label dialog.
+            if (idLabel < 0 && idLabel > -10)
             {
-                Program.Log.ErrorBulkActionFailure();
+                this.DontClose = false;
+                if (idLabel == -2)
+                    new frmAddLabel().ShowDialog(Program.MainWindow);
+                return;
+            }
+            // A click toggles the label: it is taken off every task when all of them have it,
+            // and put on the others otherwise.
+            bool remove = this.tasks.All(s => s.idLabels.Contains(idLabel));
+            foreach (Task task in this.tasks)
+            {
+                List<long> idLabels = task.idLabels.Where(s => s != idLabel).ToList();
+                if (!remove)
+                    idLabels.Add(idLabel);
+                // A false result is logged as a bulk-action failure even for a single task.
+                if (!task.SetLabels(idLabels))
+                    Program.Log.ErrorBulkActionFailure();
             }
         }
 
