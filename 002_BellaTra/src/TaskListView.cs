@@ -1294,6 +1294,13 @@ namespace BellaTra
                 return true;
             }
 
+            // The context menu is shown by hand, so its F2 shortcut is taken here.
+            if (keyData == Keys.F2)
+            {
+                cxBulkRename_Click(this, EventArgs.Empty);
+                return true;
+            }
+
             if (keyData == Keys.Space)
             {
                 ToggleStatusSelectedTasks();
@@ -1519,7 +1526,9 @@ namespace BellaTra
         {
             // Label changes are gathered while the menu stays open, and are saved in one SetLabels
             // call only when it closes another way.
-            if (e.CloseReason == ToolStripDropDownCloseReason.ItemClicked) // Don't allow the window to close if the a label was clicked, since the user could potentially click on more than one label
+            // Mono closes the menu on an item click whatever the handler says, so there that close
+            // applies the changes.
+            if (e.CloseReason == ToolStripDropDownCloseReason.ItemClicked && Type.GetType("Mono.Runtime") == null) // Don't allow the window to close if the a label was clicked, since the user could potentially click on more than one label
             {
                 e.Cancel = true;
             }

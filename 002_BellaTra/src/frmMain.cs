@@ -45,8 +45,8 @@ namespace BellaTra
             if (!RunOnWindowThread(InvalidateViewTask))
                 return;
 
-            var tasks = Program.p.Tasks.GetTasks(Program.CurrentFilter);
-            if (tasks.Count != taskList.Items.Count || tasks.Any(t => !taskList.Items.Any(i => ReferenceEquals(i, t))))
+            bool gone = taskList.Items.Any(i => !Program.p.Tasks.ContainsKey(i.id) || !ReferenceEquals(Program.p.Tasks[i.id], i));
+            if (gone || Program.p.Tasks.GetTasks(Program.CurrentFilter).Any(t => !taskList.Items.Any(i => ReferenceEquals(i, t))))
             {
                 long idOpen = taskView.idCurrent;
                 taskList.ReapplyFilter();

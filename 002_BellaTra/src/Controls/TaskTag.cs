@@ -269,7 +269,9 @@ namespace BellaTra.Controls
         {
             // Cancelling an item-click close keeps the menu open so several labels can be checked;
             // the checked ones are written out only when the menu closes for any other reason.
-            if (e.CloseReason == ToolStripDropDownCloseReason.ItemClicked)
+            // Mono closes the menu on an item click whatever the handler says, so there that close
+            // writes the labels out.
+            if (e.CloseReason == ToolStripDropDownCloseReason.ItemClicked && Type.GetType("Mono.Runtime") == null)
             {
                 e.Cancel = true;
             }

@@ -151,15 +151,15 @@ namespace BellaTra.Queue
         #endregion
 
         /// <summary>
-        /// True only while the worker thread is in the Running state. InitProcessQueue uses this to
-        /// decide whether a new thread is needed.
+        /// True while the worker thread lives, waiting on a reply included. InitProcessQueue uses
+        /// this to decide whether a new thread is needed.
         /// </summary>
         public bool Busy
         {
             get
             {
                 if (QueueThread != null)
-                    return (QueueThread.ThreadState == System.Threading.ThreadState.Running);
+                    return QueueThread.IsAlive;
                 else
                     return false;
             }
@@ -311,8 +311,16 @@ namespace BellaTra.Queue
                 if (_QueueStarted != null)
                     _QueueStarted(this, null);
 
-                while (this.Count > 0)
+                while (true)
                 {
+                    // Checked under the lock Add takes, so an action added while the worker leaves
+                    // starts a new worker.
+                    lock (this)
+                        if (this.Count == 0)
+                        {
+                            QueueThread = null;
+                            break;
+                        }
                     ProcessCurrentAction();
                     // The stop flag is checked only between actions, so a running action always
                     // finishes before the queue pauses.
