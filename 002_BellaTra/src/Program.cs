@@ -77,8 +77,9 @@ namespace BellaTra
                 Application.Run(new frmLogin());
 
                 // An empty token after the login window closes means no sign-in happened, so the
-                // main window is never opened.
-                if (p.Token == "")
+                // main window is never opened; nor is it when the program is ending (Exit from the
+                // main window a sign-up opened while the login window was still running).
+                if (p.Token == "" || appClosingFlag)
                 {
                     break;
                 }
@@ -227,9 +228,8 @@ namespace BellaTra
             Model.Base.ApiDateTime d = new Model.Base.ApiDateTime(DateTime.Today);
             StringBuilder o = new StringBuilder();
             string previousUnix = d.ToApiString();
-            long r = long.Parse(previousUnix);
-            DateTime perUnix = new DateTime(1970, 1, 1, 0, 0, 0, 0);
-            perUnix = perUnix.AddSeconds(r);
+            // The API string is a date ("ddd, dd MMM yyyy HH:mm:ss K"), read back as one.
+            DateTime perUnix = DateTime.ParseExact(previousUnix, "ddd, dd MMM yyyy HH:mm:ss K", new System.Globalization.CultureInfo("en-US"));
             o.AppendLine(perUnix.ToString());
             Model.Base.ApiDateTime parsed = new Model.Base.ApiDateTime(perUnix);
             o.AppendLine("Original Date: " + d.ToString());

@@ -189,6 +189,10 @@ namespace BellaTra
             sidebar.SwitchDashboard(Program.p.Self.GetDefaultDashboard());
             UpdateFooterNotifications();
             SyncController.FullSynchronize();
+
+            // Updates are looked for at most once a day.
+            if (Settings.Default.CheckForUpdates && DateTime.Now - Settings.Default.LastUpdateCheck > TimeSpan.FromDays(1))
+                AutoUpdate.AutoUpdater.CheckForUpdatesAsync();
         }
 
         private void frmMain_Resize(object sender, EventArgs e)
