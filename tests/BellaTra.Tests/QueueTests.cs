@@ -25,41 +25,13 @@ namespace BellaTra.Tests
         private readonly List<IQueueAction> completed = new List<IQueueAction>();
         private readonly List<IQueueAction> failed = new List<IQueueAction>();
 
+        private void RunQueue(Action enqueue) => StandIn.RunQueue(enqueue, completed, failed);
+
         public QueueTests(StandIn service)
         {
             this.service = service;
             service.PointAppHere();
             Program.ClearProfile();
-        }
-
-        /// <summary>
-        /// Runs enqueue and waits until the queue's worker has finished (or paused), noting which
-        /// actions completed or failed on the way.
-        /// </summary>
-        private void RunQueue(Action enqueue)
-        {
-            var done = new ManualResetEventSlim();
-            EventHandler onDone = (s, e) => done.Set();
-            EventHandler onCompleted = (s, e) => completed.Add((IQueueAction)s);
-            EventHandler onFailed = (s, e) => failed.Add((IQueueAction)s);
-            var queue = Program.p.Queue;
-            queue.QueueFinished += onDone;
-            queue.QueuePaused += onDone;
-            queue.QueueActionCompleted += onCompleted;
-            queue.QueueActionFailed += onFailed;
-            try
-            {
-                enqueue();
-                Assert.True(done.Wait(TimeSpan.FromSeconds(30)), "the queue did not finish");
-                Assert.Empty(queue);
-            }
-            finally
-            {
-                queue.QueueFinished -= onDone;
-                queue.QueuePaused -= onDone;
-                queue.QueueActionCompleted -= onCompleted;
-                queue.QueueActionFailed -= onFailed;
-            }
         }
 
         [Fact]

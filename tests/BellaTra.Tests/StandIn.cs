@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Diagnostics;
 using System.IO;
@@ -6,6 +7,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using BellaTra.Queue.Actions.Base;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -88,6 +90,36 @@ namespace BellaTra.Tests
         {
             using (var web = new WebClient())
                 return JObject.Parse(web.DownloadString(Url + "standin/state.json"));
+        }
+
+        /// <summary>
+        /// Runs enqueue and waits until the queue's worker has finished (or paused), noting which
+        /// actions completed or failed on the way.
+        /// </summary>
+        public static void RunQueue(Action enqueue, List<IQueueAction> completed = null, List<IQueueAction> failed = null)
+        {
+            var done = new ManualResetEventSlim();
+            EventHandler onDone = (s, e) => done.Set();
+            EventHandler onCompleted = (s, e) => completed?.Add((IQueueAction)s);
+            EventHandler onFailed = (s, e) => failed?.Add((IQueueAction)s);
+            var queue = Program.p.Queue;
+            queue.QueueFinished += onDone;
+            queue.QueuePaused += onDone;
+            queue.QueueActionCompleted += onCompleted;
+            queue.QueueActionFailed += onFailed;
+            try
+            {
+                enqueue();
+                Assert.True(done.Wait(TimeSpan.FromSeconds(30)), "the queue did not finish");
+                Assert.Empty(queue);
+            }
+            finally
+            {
+                queue.QueueFinished -= onDone;
+                queue.QueuePaused -= onDone;
+                queue.QueueActionCompleted -= onCompleted;
+                queue.QueueActionFailed -= onFailed;
+            }
         }
 
         /// <summary>A fresh address, so tests never share an account.</summary>
