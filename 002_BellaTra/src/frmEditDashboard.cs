@@ -85,6 +85,7 @@ namespace BellaTra
             this.btnLeave = new Button();
             this.btnDelete = new Button();
             this.lblMessage = new Label();
+            this.btnClose = new Button();
             this.SuspendLayout();
             this.txtTitle.Location = new Point(10, 12);
             this.txtTitle.Size = new Size(250, 20);
@@ -112,8 +113,13 @@ namespace BellaTra
             this.btnDelete.Click += new EventHandler(this.btnDelete_Click);
             this.lblMessage.Location = new Point(10, 120);
             this.lblMessage.Size = new Size(370, 20);
-            this.ClientSize = new Size(390, 150);
-            this.Controls.AddRange(new Control[] { this.txtTitle, this.btnRename, this.txtEmail, this.btnInvite, this.btnDefault, this.btnLeave, this.btnDelete, this.lblMessage });
+            this.btnClose.DialogResult = DialogResult.Cancel;
+            this.btnClose.Location = new Point(270, 146);
+            this.btnClose.Size = new Size(110, 26);
+            this.btnClose.Text = "Close";
+            this.CancelButton = this.btnClose;
+            this.ClientSize = new Size(390, 182);
+            this.Controls.AddRange(new Control[] { this.txtTitle, this.btnRename, this.txtEmail, this.btnInvite, this.btnDefault, this.btnLeave, this.btnDelete, this.lblMessage, this.btnClose });
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
@@ -130,6 +136,7 @@ namespace BellaTra
         private Button btnLeave;
         private Button btnDelete;
         private Label lblMessage;
+        private Button btnClose;
         #endregion
     }
 }

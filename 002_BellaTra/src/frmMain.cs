@@ -74,9 +74,13 @@ namespace BellaTra
             if (!RunOnWindowThread(InvalidateViewDashboard))
                 return;
 
+            // A workspace shown that is gone is replaced by another, whose tasks then show.
+            long shown = Program.CurrentFilter.idCurrentDashboard;
             sidebar.UpdateDashboardList();
             sidebar.UpdateCurrentDashboard();
             sidebar.UpdateFilters();
+            if (shown != Program.CurrentFilter.idCurrentDashboard)
+                taskList.ReapplyFilter();
         }
 
         /// <summary>

@@ -114,6 +114,10 @@ namespace BellaTra.Model
 					IterActivity.idDashboard = NewId;
 			}
 			
+			// The workspace shown follows its new id.
+			if (Program.CurrentFilter.idCurrentDashboard == OldId)
+				Program.CurrentFilter.idCurrentDashboard = NewId;
+
 			// Assigned last so the loops above still see the old id.
 			id = NewId;
 
