@@ -37,6 +37,7 @@ namespace BellaTra
             this.ClientSize = new Size(560, 360);
             this.Controls.Add(this.txtOutput);
             this.Controls.Add(this.txtCommand);
+            this.ActiveControl = this.txtCommand;
             this.Name = "frmDiagnostics";
             this.Text = "Diagnostics";
             this.ResumeLayout(false);
