@@ -42,7 +42,9 @@ namespace BellaTra.Classes.TaskMenu
 
         private void menu_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
-            if (!this.tasks.SetStars((int)CachedMenuItems.IdFromClicked(e.ClickedItem)))
+            // An item of another (earlier) menu on the same item is -1.
+            long star = CachedMenuItems.IdFromClicked(e.ClickedItem);
+            if (star != -1 && !this.tasks.SetStars((int)star))
             {
                 Program.Log.ErrorBulkActionFailure();
             }

@@ -51,8 +51,9 @@ namespace BellaTra.Classes.TaskMenu
         private void menu_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
             // A false result from SetResponsible is logged as a bulk action failure; no exception
-            // is raised to the menu.
-            if (!this.tasks.SetResponsible(CachedMenuItems.IdFromClicked(e.ClickedItem)))
+            // is raised to the menu. An item of another (earlier) menu on the same item is -1.
+            long idUser = CachedMenuItems.IdFromClicked(e.ClickedItem);
+            if (idUser != -1 && !this.tasks.SetResponsible(idUser))
             {
                 Program.Log.ErrorBulkActionFailure();
             }
