@@ -236,9 +236,8 @@ namespace BellaTra.Model.Base
             {
                 return (adt.Value.Date > dt.Date);
             }
-            // A timed value is compared against midnight at the start of dt's day, so a time
-            // earlier today is not less than now.
-            return (adt.Value > dt.Date);
+            // All-day values compare dates only, and timed values compare the full DateTime.
+            return (adt.Value > dt);
         }
 
         public static bool operator ==(ApiDateTime adt1, ApiDateTime adt2)
@@ -258,7 +257,7 @@ namespace BellaTra.Model.Base
             {
                 return (adt.Value.Date < dt.Date);
             }
-            return (adt.Value < dt.Date);
+            return (adt.Value < dt);
         }
 
         public static bool operator !=(ApiDateTime adt1, ApiDateTime adt2)
