@@ -24,6 +24,14 @@ namespace BellaTra.Collections
         {
             foreach (Task task in TaskList)
             {
+                Task held;
+                // A newer copy with the same deadline keeps the notices already shown for it.
+                if (TryGetValue(task.id, out held) && held.Deadline == task.Deadline)
+                {
+                    task.OverdueNotified = held.OverdueNotified;
+                    task.ReminderNotified = held.ReminderNotified;
+                }
+
                 if (task.Deleted)
                     Remove(task.id);
                 else
