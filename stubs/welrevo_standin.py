@@ -537,6 +537,8 @@ class Api:
         t = self.task(P, me["id"])
         d = self.dashboard(P, me["id"])
         t["id_dashboard"] = d["id"]
+        # labels belong to a workspace (or to the overview, -1): others fall off the moved task
+        t["labels"] = [i for i in t["labels"] if (self.st.obj("labels", i) or {}).get("id_dashboard") in (d["id"], -1)]
         return self.task_change(me, t, 4, 0, 'moved {t} to "%s"' % d["title"]), True
 
     def a_tasks__set_deadline(self, P, me):
