@@ -112,6 +112,13 @@ namespace BellaTra
             Activities = new ActivityList();
             Notifications = new ActivityList();
             LastSyncTime = DateTime.MinValue;
+
+            if (Program.MainWindow != null && !Program.MainWindow.IsDisposed)
+            {
+                Program.MainWindow.InvalidateViewDashboard();
+                Program.MainWindow.InvalidateViewLabel();
+                Program.MainWindow.InvalidateViewTask();
+            }
         }
     }
 }

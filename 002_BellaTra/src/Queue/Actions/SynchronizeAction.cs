@@ -116,6 +116,10 @@ namespace BellaTra.Queue.Actions
                 Activities = Api.Activities_ShowActivities(Transport, Token, -1, -1).ToActivityList();
                 Notifications = Api.Activities_ShowNotifications(Transport, Token, -1, -1).ToActivityList();
                 
+                // Data that arrives after a log out stays out of the next account's profile.
+                if (Token != Program.p.Token)
+                    return true;
+
                 // Now sync everything:
                 Program.p.Dashboards.SyncWith(Dashboards);
                 // Self is assigned after Users is merged, in the same order the quick sync uses.
@@ -203,6 +207,9 @@ namespace BellaTra.Queue.Actions
                 Users.Add(Self);
                 // Passed straight to SyncWith without ToTaskList, unlike the full sync.
                 Tasks = Api.Tasks_Showlist(Transport, Token, this.Since, 1);
+
+                if (Token != Program.p.Token)
+                    return true;
 
                 // Now sync everything:
                 Program.p.Dashboards.SyncWith(Dashboards);
