@@ -57,12 +57,7 @@ namespace BellaTra.Tests
         {
             // Cleared only once the queue is idle, so no sync of this account outlives the test.
             PumpUntil(() => !Program.p.Queue.Busy);
-            Program.appClosingFlag = true;
-            if (!Program.MainWindow.IsDisposed)
-                Program.MainWindow.Close();
-            Program.MainWindow.Dispose();
-            Program.MainWindow = null;
-            Program.appClosingFlag = false;
+            StandIn.CloseMainWindow();
             Settings.Default.CheckForUpdates = checkForUpdates;
             Settings.Default.AutoLogin = autoLogin;
             Settings.Default.LastToken = lastToken;

@@ -30,9 +30,7 @@ namespace BellaTra.Tests
         {
             foreach (frmNotify box in Boxes())
                 box.Close();
-            Program.appClosingFlag = true;
-            Program.MainWindow.Dispose();
-            Program.appClosingFlag = false;
+            StandIn.CloseMainWindow();
             Program.ClearProfile();
         }
 

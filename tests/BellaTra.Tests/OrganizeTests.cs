@@ -29,9 +29,7 @@ namespace BellaTra.Tests
 
         public void Dispose()
         {
-            Program.appClosingFlag = true;
-            Program.MainWindow.Dispose();
-            Program.appClosingFlag = false;
+            StandIn.CloseMainWindow();
             Program.ClearProfile();
         }
 

@@ -122,6 +122,19 @@ namespace BellaTra.Tests
             }
         }
 
+        /// <summary>
+        /// Closes the test's main window as Exit does, so that closing it doesn't end the program.
+        /// </summary>
+        public static void CloseMainWindow()
+        {
+            Program.appClosingFlag = true;
+            if (!Program.MainWindow.IsDisposed)
+                Program.MainWindow.Close();
+            Program.MainWindow.Dispose();
+            Program.MainWindow = null;
+            Program.appClosingFlag = false;
+        }
+
         /// <summary>A fresh address, so tests never share an account.</summary>
         public static string NewEmail() => "u" + Guid.NewGuid().ToString("N").Substring(0, 12) + "@example.com";
 

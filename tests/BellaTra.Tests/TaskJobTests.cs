@@ -43,11 +43,7 @@ namespace BellaTra.Tests
 
         public void Dispose()
         {
-            Program.appClosingFlag = true;
-            Program.MainWindow.Close();
-            Program.MainWindow.Dispose();
-            Program.MainWindow = null;
-            Program.appClosingFlag = false;
+            StandIn.CloseMainWindow();
         }
 
         private static void Sync() => StandIn.RunQueue(() => SyncController.FullSynchronize());
