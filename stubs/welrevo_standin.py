@@ -2,8 +2,8 @@
 """Stand-in for the task service's web API used by the desktop client (BellaTra), for running and
 testing on this machine, where the real service can't be had.
 
-Everything is derived from the client code (see /work/shared/STANDIN-API.md); every answer is built
-from the state kept here, nothing is canned. Standard library only.
+Everything is derived from the client code; every answer is built from the state kept here, nothing
+is canned. Standard library only.
 
     python3 stubs/welrevo_standin.py [--port 8765] [--host 127.0.0.1] [--data FILE] [--changes FILE]
                                      [--day-first]
@@ -295,10 +295,11 @@ class Api:
             "title": esc(t["title"]), "status": t["status"], "star": t["star"], "reminder": t["reminder"],
             "repeating_interval": t["repeating_interval"], "repeating_value": t["repeating_value"],
             "deleted": flag(t["deleted"] if deleted is None else deleted), "public": flag(t["public"]),
-            "all_day": flag(t["all_day"]), "deadline": t["deadline"], "from": 0,
+            "all_day": flag(t["all_day"]), "deadline": t["deadline"],
+            "from": t["id_creator"] if t["id_creator"] != t["id_responsible"] else 0,
             "time_lastchange": t["time_lastchange"], "time_created": t["time_created"],
             "labels": [label_json(l) for l in labels if l and not l["deleted"]],
-            "notes": [self.note_json(n) for n in sorted(notes, key=lambda n: n["id"])]}}
+            "notes": [self.note_json(n) for n in sorted(notes, key=lambda n: -n["id"])]}}
 
     def dashboard_json(self, d, uid):
         member = uid in self.members(d)

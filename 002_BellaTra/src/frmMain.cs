@@ -119,6 +119,13 @@ namespace BellaTra
         public void ShowNotificationDialog()
         {
             new frmNotifications().ShowDialog(this);
+            // What the list showed as new is read now, up to the newest notification shown.
+            var unread = Program.p.Notifications.Where(s => !s.Read).ToList();
+            if (unread.Count > 0)
+            {
+                Program.p.Queue.Add(new ActivityNotificationsSetReadAction(new Activity { idSince = Program.p.Notifications.Max(s => s.id) }));
+                unread.ForEach(s => s.Read = true);
+            }
             UpdateFooterNotifications();
         }
 

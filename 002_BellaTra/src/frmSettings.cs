@@ -27,6 +27,7 @@ namespace BellaTra
             chkMinimizeToTray.Checked = Settings.Default.MinimizeToTray;
             chkCloseToTray.Checked = Settings.Default.CloseToTray;
             chkAutoLogin.Checked = Settings.Default.AutoLogin;
+            ProxyControls_Changed(this, EventArgs.Empty);
         }
 
         /// <summary>

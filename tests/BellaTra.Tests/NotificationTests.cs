@@ -6,6 +6,7 @@ using BellaTra.Controllers;
 using BellaTra.Model;
 using BellaTra.Model.Base;
 using CoolControls;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace BellaTra.Tests
@@ -110,6 +111,15 @@ namespace BellaTra.Tests
             Assert.Equal(3, Program.p.Notifications.Count(n => !n.Read && n.idTask == long.Parse(task)));
             Assert.Contains(Program.p.Notifications, n => n.Message == "Bob User completed \"Report\"");
             Assert.Equal("3 unread notifications", Private<ToolStripStatusLabel>(Program.MainWindow, "lblNotifications").Text);
+
+            // Opening the list (closed once shown) reads them, here and on the service.
+            using (var close = new Timer { Interval = 100, Enabled = true })
+            {
+                close.Tick += (s, e) => Application.OpenForms.OfType<frmNotifications>().FirstOrDefault()?.Close();
+                StandIn.RunQueue(() => Program.MainWindow.ShowNotificationDialog());
+            }
+            Assert.Equal("0 unread notifications", Private<ToolStripStatusLabel>(Program.MainWindow, "lblNotifications").Text);
+            Assert.All(service.State()["activities"].Values().Where(a => (bool)a["is_notification"] && (string)a["id_user"] == annId), a => Assert.True((bool)a["read"]));
         }
     }
 }

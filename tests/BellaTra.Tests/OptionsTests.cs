@@ -50,6 +50,7 @@ namespace BellaTra.Tests
             {
                 using (var options = new frmSettings())
                 {
+                    Assert.False(Field<TextBox>(options, "txtProxyServer").Enabled, "automatic mode needs no server");
                     Field<RadioButton>(options, "rdoProxyManual").Checked = true;
                     Field<TextBox>(options, "txtProxyServer").Text = " " + proxyAt + " ";
                     Field<CheckBox>(options, "chkProxyLogin").Checked = true;

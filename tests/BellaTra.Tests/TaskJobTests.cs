@@ -54,11 +54,17 @@ namespace BellaTra.Tests
         [Fact]
         public void TypedTextBecomesATaskWithTitleDeadlineAndTagsUnderTheServersId()
         {
-            Run(() => Program.MainWindow.CreateTaskFromText("call the bank 12/20/2026 @bu #bills *3"));
+            Run(() => Program.MainWindow.CreateTaskFromText("Call the Bank 12/20/2026 @BU #bills *3"));
+            Run(() => Program.MainWindow.CreateTaskFromText("Buy milk next friday"));
 
-            // The temporary id is gone: the task is held under the id the service gave it.
-            JToken stored = Stored(Assert.Single(Program.p.Tasks.Keys, k => k != rent));
-            Assert.Equal("call the bank", (string)stored["title"]);
+            // The temporary ids are gone: the tasks are held under the ids the service gave them.
+            JToken stored = Stored(Assert.Single(Program.p.Tasks.Values, t => t.Title == "Call the Bank").id);
+            JToken milk = Stored(Assert.Single(Program.p.Tasks.Values, t => t.Title == "Buy milk").id);
+            DateTime friday = DateTime.Today.AddDays(1);
+            while (friday.DayOfWeek != DayOfWeek.Friday)
+                friday = friday.AddDays(1);
+            Assert.Equal(friday.ToString("yyyy-MM-dd 00:00:00"), (string)milk["deadline"]);
+            Assert.Equal("Call the Bank", (string)stored["title"]);
             Assert.Equal("2026-12-20 00:00:00", (string)stored["deadline"]);
             Assert.True((bool)stored["all_day"]);
             Assert.Equal(Bob, (long)stored["id_responsible"]);

@@ -114,6 +114,8 @@ namespace BellaTra.Services
                             .Select(s => s.Chunk)
                             .ToArray());
             retr.Deadline = ApiDateTime.ParseFromUser(dinput);
+            if (!retr.Deadline.Valid && DateFromWords(dinput.Split(' ')).HasValue)
+                retr.Deadline = new ApiDateTime(DateFromWords(dinput.Split(' ')).Value);
 
             // stars, person responsible and labels
             var star = tokens.FirstOrDefault(s => s.TokenType == LanguageToken.Star);
@@ -121,13 +123,13 @@ namespace BellaTra.Services
                 retr.Star = int.Parse(star.Chunk.Trim('*'));
             foreach (var person in tokens.Where(s => s.TokenType == LanguageToken.Responsible))
             {
-                var user = Program.p.Users.Values.FirstOrDefault(u => u.Initials == person.Chunk);
+                var user = Program.p.Users.Values.FirstOrDefault(u => u.Initials == person.Chunk.ToLower());
                 if (user != null)
                     retr.idResponsible = user.id;
             }
             foreach (var tag in tokens.Where(s => s.TokenType == LanguageToken.Label))
             {
-                var label = Program.p.Labels.Values.FirstOrDefault(l => !l.Deleted && l.Title.ToLower() == tag.Chunk);
+                var label = Program.p.Labels.Values.FirstOrDefault(l => !l.Deleted && l.Title.ToLower() == tag.Chunk.ToLower());
                 if (label != null && !retr.idLabels.Contains(label.id))
                     retr.idLabels.Add(label.id);
             }
@@ -135,14 +137,41 @@ namespace BellaTra.Services
             return retr;
         }
 
+        /// <summary>
+        /// Reads the date words that DateTime can't, counted from today: "tomorrow", a weekday
+        /// (its next occurrence) and "next" before a weekday, "week", "month" or "year".
+        /// </summary>
+        private static DateTime? DateFromWords(string[] Words)
+        {
+            var today = DateTime.Today;
+            for (int i = 0; i < Words.Length; i++)
+            {
+                bool next = Words[i] == "next" && i < Words.Length - 1;
+                string word = next ? Words[i + 1] : Words[i];
+                int day = Array.FindIndex(System.Globalization.DateTimeFormatInfo.InvariantInfo.DayNames, d => d.ToLower() == word);
+                if (day >= 0)
+                    return today.AddDays(((day - (int)today.DayOfWeek + 6) % 7) + 1);
+                if (word == "tomorrow")
+                    return today.AddDays(1);
+                if (next && word == "week")
+                    return today.AddDays(7);
+                if (next && word == "month")
+                    return today.AddMonths(1);
+                if (next && word == "year")
+                    return today.AddYears(1);
+            }
+            return null;
+        }
+
         public IEnumerable<WordChunk> TokensFromString(string Input)
         {
-            // split by space
-            var words = Input.ToLower().Split(new char[] { ' ' });
+            // split by space; words are matched lower-cased and kept as typed
+            var words = Input.Split(new char[] { ' ' });
 
             // get elements from split
-            foreach (var st in words)
+            foreach (var typed in words)
             {
+                var st = typed.ToLower();
                 // skip empty striings
                 if (string.IsNullOrWhiteSpace(st))
                     continue;
@@ -151,7 +180,7 @@ namespace BellaTra.Services
                 // buttons write them.
                 if (st.Length > 1 && (st[0] == '@' || st[0] == '#'))
                 {
-                    yield return new WordChunk(st[0] == '@' ? LanguageToken.Responsible : LanguageToken.Label, st.Substring(1), ChunkDataType.String);
+                    yield return new WordChunk(st[0] == '@' ? LanguageToken.Responsible : LanguageToken.Label, typed.Substring(1), ChunkDataType.String);
                     continue;
                 }
 
@@ -196,7 +225,7 @@ namespace BellaTra.Services
                     continue;
                 }
 
-                yield return new WordChunk(LanguageToken.Title, st, ChunkDataType.String);
+                yield return new WordChunk(LanguageToken.Title, typed, ChunkDataType.String);
                 continue;
 
             }
