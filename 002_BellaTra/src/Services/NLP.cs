@@ -114,8 +114,8 @@ namespace BellaTra.Services
                             .Select(s => s.Chunk)
                             .ToArray());
             retr.Deadline = ApiDateTime.ParseFromUser(dinput);
-            if (!retr.Deadline.Valid && DateFromWords(dinput.Split(' ')).HasValue)
-                retr.Deadline = new ApiDateTime(DateFromWords(dinput.Split(' ')).Value);
+            if (!retr.Deadline.Valid)
+                retr.Deadline = DateFromWords(dinput.Split(' '));
 
             // stars, person responsible and labels
             var star = tokens.FirstOrDefault(s => s.TokenType == LanguageToken.Star);
@@ -139,9 +139,10 @@ namespace BellaTra.Services
 
         /// <summary>
         /// Reads the date words that DateTime can't, counted from today: "tomorrow", a weekday
-        /// (its next occurrence) and "next" before a weekday, "week", "month" or "year".
+        /// (its next occurrence) and "next" before a weekday, "week", "month" or "year". Without
+        /// such a word the date is not valid.
         /// </summary>
-        private static DateTime? DateFromWords(string[] Words)
+        private static ApiDateTime DateFromWords(string[] Words)
         {
             var today = DateTime.Today;
             for (int i = 0; i < Words.Length; i++)
@@ -150,17 +151,17 @@ namespace BellaTra.Services
                 string word = next ? Words[i + 1] : Words[i];
                 int day = Array.FindIndex(System.Globalization.DateTimeFormatInfo.InvariantInfo.DayNames, d => d.ToLower() == word);
                 if (day >= 0)
-                    return today.AddDays(((day - (int)today.DayOfWeek + 6) % 7) + 1);
+                    return new ApiDateTime(today.AddDays(((day - (int)today.DayOfWeek + 6) % 7) + 1));
                 if (word == "tomorrow")
-                    return today.AddDays(1);
+                    return new ApiDateTime(today.AddDays(1));
                 if (next && word == "week")
-                    return today.AddDays(7);
+                    return new ApiDateTime(today.AddDays(7));
                 if (next && word == "month")
-                    return today.AddMonths(1);
+                    return new ApiDateTime(today.AddMonths(1));
                 if (next && word == "year")
-                    return today.AddYears(1);
+                    return new ApiDateTime(today.AddYears(1));
             }
-            return null;
+            return new ApiDateTime();
         }
 
         public IEnumerable<WordChunk> TokensFromString(string Input)
