@@ -277,7 +277,7 @@ class Api:
         """Touch the task and record the change; {t} in what stands for the quoted title."""
         self.touch(t, me)
         self.record(me, ttype, ntype, self.name(me) + " " + what.replace("{t}", '"%s"' % t["title"]), task=t)
-        return self.task_json(t)
+        return self.task_json(t, me)
 
     # -- serializers that need the state --
     def note_json(self, n):
@@ -286,7 +286,7 @@ class Api:
                          "message": esc(n["message"]), "file_url": esc(url), "file_name": esc(n["file_name"]),
                          "time_create": n["time_create"], "time_lastchange": n["time_lastchange"]}}
 
-    def task_json(self, t, deleted=None):
+    def task_json(self, t, me, deleted=None):
         labels = [self.st.obj("labels", i) for i in t["labels"]]
         notes = [n for n in self.st.s["notes"].values() if n["id_task"] == t["id"] and not n["deleted"]]
         return {"task": {
@@ -296,7 +296,7 @@ class Api:
             "repeating_interval": t["repeating_interval"], "repeating_value": t["repeating_value"],
             "deleted": flag(t["deleted"] if deleted is None else deleted), "public": flag(t["public"]),
             "all_day": flag(t["all_day"]), "deadline": t["deadline"],
-            "from": t["id_creator"] if t["id_creator"] != t["id_responsible"] else 0,
+            "from": t["id_creator"] if t["id_responsible"] == me["id"] and t["id_creator"] != me["id"] else 0,
             "time_lastchange": t["time_lastchange"], "time_created": t["time_created"],
             "labels": [label_json(l) for l in labels if l and not l["deleted"]],
             "notes": [self.note_json(n) for n in sorted(notes, key=lambda n: -n["id"])]}}
@@ -438,10 +438,10 @@ class Api:
             elif me["id"] in t["seen_by"]:  # no longer visible to this user: the client must drop it
                 rows.append((t, True))
         rows = rows[(page - 1) * PER_PAGE: page * PER_PAGE]
-        return {"tasks": [self.task_json(t, deleted) for t, deleted in rows]}, changed
+        return {"tasks": [self.task_json(t, me, deleted) for t, deleted in rows]}, changed
 
     def a_tasks__view(self, P, me):
-        return self.task_json(self.task(P, me["id"], live=False)), False
+        return self.task_json(self.task(P, me["id"], live=False), me), False
 
     def a_tasks__access(self, P, me):
         t = self.task(P, me["id"], live=False)
@@ -584,7 +584,7 @@ class Api:
             if ids:
                 names = ", ".join(self.st.obj("labels", i)["title"] for i in sorted(ids))
                 self.task_change(me, t, typ, 0, what % names)
-        return self.task_json(t), True
+        return self.task_json(t, me), True
 
     def a_tasks__note_create(self, P, me):
         t = self.task(P, me["id"])
