@@ -686,7 +686,9 @@ namespace CoolControls
 		{
 			if (this.IsDisposed) return;
 
-			// Render backgrounds
+			// Render backgrounds; the ones they replace are disposed
+			foreach (Bitmap old in new[] { bmBackgroundDefault, bmBackgroundHover, bmBackgroundSelected, bmBackgroundDisabled, bmDownArrow })
+				if (old != null) old.Dispose();
 			bmBackgroundDefault = GenerateBackground(DefaultColor);
 			bmBackgroundHover = GenerateBackground(HoverColor);
 			bmBackgroundSelected = GenerateBackground(SelectedColor);
@@ -710,6 +712,7 @@ namespace CoolControls
 				Graphics ggss = this.CreateGraphics();
 				ggss.TextRenderingHint = TextRenderingHint.AntiAlias;
 				SizeF Size = ggss.MeasureString(" " + Subtext, Font, new SizeF(this.ClientRectangle.Width, this.ClientRectangle.Height));
+				ggss.Dispose();
 				try
 				{
 					bmSubtext = new Bitmap((int)Size.Width + 1, (int)Size.Height + 1);
@@ -756,6 +759,7 @@ namespace CoolControls
 					textArea = this.ClientRectangle;
 				}
 				SizeF strSize = gg.MeasureString(Text, Font, new SizeF(textArea.Width, textArea.Height), stringFormat);
+				gg.Dispose();
 				try
 				{
 					int subtextWidth = _DisplaySubtext && bmSubtext != null ? bmSubtext.Width : 0;
@@ -793,6 +797,11 @@ namespace CoolControls
 
 				}
 			}
+			else
+			{
+				// Cleared text (or text not shown) leaves no caption to paint.
+				bmText = null;
+			}
 
 		}
 
@@ -801,8 +810,12 @@ namespace CoolControls
 			UpdateGDIObjects();
 			if (AutoSize)
 			{
-				Size textSize = this.CreateGraphics().MeasureString(Text, Font).ToSize();
-				Size subtextSize = this.CreateGraphics().MeasureString(Subtext, Font).ToSize();
+				Size textSize, subtextSize;
+				using (Graphics measure = this.CreateGraphics())
+				{
+					textSize = measure.MeasureString(Text, Font).ToSize();
+					subtextSize = measure.MeasureString(Subtext, Font).ToSize();
+				}
 				this.Width = pxEdge + pxEdge
 					+ (DisplayImage && _Image != null ? (_Image.Width + 6) : 0)
 					+ (DisplayText && !String.IsNullOrEmpty(Text) ? textSize.Width + 6 : 0)

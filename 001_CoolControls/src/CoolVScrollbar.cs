@@ -450,8 +450,9 @@ namespace CoolControls
         {
             try
             {
-                // New brushes are created on every recalculation and the old ones are not
-                // disposed.
+                // New brushes are created on every recalculation and the old ones are disposed.
+                if (FillBrush != null) FillBrush.Dispose();
+                if (FillBrushHover != null) FillBrushHover.Dispose();
                 FillBrush = new SolidBrush(ForeColor);
                 FillBrushHover = new SolidBrush(ScrollColor);
 
@@ -464,7 +465,7 @@ namespace CoolControls
                 pxArrowBuffer = Math.Max(rcUsableArea.Width / 2, 2);
 
                 int pxArrowWidth = rcUsableArea.Width;
-                if (pxArrowWidth % 1 != 1)
+                if (pxArrowWidth % 2 != 1)
                     pxArrowWidth--;
 
                 // The arrow height is half the width plus one. For example, a width of 2 gives an
@@ -473,9 +474,8 @@ namespace CoolControls
                 Point ptUpArrow = new Point(rcUsableArea.Left, rcUsableArea.Top);
                 Point ptDownArrow = new Point(rcUsableArea.Left, rcUsableArea.Bottom - szArrow.Height);
 
-                // rcScrollArea reads rcUpArrow before rcUpArrow is reassigned below, so it uses
-                // the previous layout's arrow. The first layout sees an empty rectangle.
-                rcScrollArea = new Rectangle(rcUsableArea.Left, rcUpArrow.Bottom + pxArrowBuffer,
+                // The track starts below this layout's up arrow.
+                rcScrollArea = new Rectangle(rcUsableArea.Left, ptUpArrow.Y + szArrow.Height + pxArrowBuffer,
                     rcUsableArea.Width, rcUsableArea.Height - szArrow.Height * 2 - pxArrowBuffer * 2);
                 rcUpArrow = new Rectangle(ptUpArrow, szArrow);
                 rcDownArrow = new Rectangle(ptDownArrow, szArrow);

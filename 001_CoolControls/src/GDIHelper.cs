@@ -45,11 +45,8 @@ namespace CoolControls
                     // Create a new image
                     Bitmap b = new Bitmap(oNewSize.Width, oNewSize.Height);
 
-                    // Resize existing image
+                    // Resize existing image: the destination rectangle alone does the scaling.
                     Graphics g = Graphics.FromImage(b);
-                    // Combined with the destination rectangle, this transform scales by the ratio
-                    // a second time.
-                    g.ScaleTransform(fRatio, fRatio);
                     g.DrawImage(IconImage, new Rectangle(0, 0, oNewSize.Width, oNewSize.Height),
                         new Rectangle(0, 0, IconImage.Width, IconImage.Height), GraphicsUnit.Pixel);
                     // The old image is not disposed. The caller owns it and remains responsible
@@ -180,8 +177,8 @@ namespace CoolControls
         /// <param name="radius">Specifies the degree of Rounding</param>
         public static void FillRoundRect(Graphics g, Brush b, float X, float Y, float Width, float Height, float radius)
         {
-            // The generated path is not disposed after filling.
-            g.FillPath(b, GenerateRoundRect(new RectangleF(X, Y, Width, Height), radius));
+            using (GraphicsPath path = GenerateRoundRect(new RectangleF(X, Y, Width, Height), radius))
+                g.FillPath(b, path);
         }
 
         /// <summary>
@@ -196,7 +193,8 @@ namespace CoolControls
         /// <param name="radius">Specifies the degree of Rounding</param>
         public static void DrawRoundRect(Graphics g, Pen p, float X, float Y, float Width, float Height, float radius)
         {
-            g.DrawPath(p, GenerateRoundRect(new RectangleF(X, Y, Width, Height), radius));
+            using (GraphicsPath path = GenerateRoundRect(new RectangleF(X, Y, Width, Height), radius))
+                g.DrawPath(p, path);
         }
 
         /// <summary>

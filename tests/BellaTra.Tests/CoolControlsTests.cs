@@ -45,6 +45,42 @@ namespace BellaTra.Tests
             Assert.Equal(50, bar.Value);
         }
 
+        [Fact]
+        public void ShrinkIconFillsTheSmallerImageKeepingItsShape()
+        {
+            Bitmap wide = new Bitmap(64, 32);
+            using (Graphics g = Graphics.FromImage(wide))
+                g.Clear(Color.Red);
+
+            GDIHelper.ShrinkIcon(ref wide, 16);
+
+            Assert.Equal(new Size(16, 8), wide.Size);
+            Assert.Equal(Color.Red.ToArgb(), wide.GetPixel(14, 6).ToArgb());
+        }
+
+        [Fact]
+        public void ADropdownButtonWhoseTextIsClearedShowsNoCaption()
+        {
+            Bitmap Drawn(CoolDropdownButton button)
+            {
+                var picture = new Bitmap(button.Width, button.Height);
+                button.DrawToBitmap(picture, new Rectangle(Point.Empty, button.Size));
+                return picture;
+            }
+            using (var form = new Form())
+            using (var cleared = new CoolDropdownButton { Text = "Send", DisplayDownArrow = true, Size = new Size(120, 30) })
+            using (var blank = new CoolDropdownButton { Text = "", DisplayDownArrow = true, Size = new Size(120, 30) })
+            {
+                form.Controls.Add(cleared);
+                form.Controls.Add(blank);
+                cleared.Text = "";
+                Bitmap a = Drawn(cleared), b = Drawn(blank);
+                for (int x = 0; x < a.Width; x++)
+                    for (int y = 0; y < a.Height; y++)
+                        Assert.Equal(b.GetPixel(x, y), a.GetPixel(x, y));
+            }
+        }
+
         /// <summary>
         /// A scrollbar that can be clicked the way the mouse does it.
         /// </summary>
