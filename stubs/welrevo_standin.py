@@ -92,7 +92,7 @@ def parse_date(s, day_first=False):
 
 
 def parse_multipart(body, boundary):
-    """The client's multipart: starts with CRLF, no closing boundary; a standard one works too."""
+    """The client's multipart: starts with CRLF and ends with the closing boundary line."""
     params, files = {}, []
     if body.startswith(b"--"):
         body = b"\r\n" + body

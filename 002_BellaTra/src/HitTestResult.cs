@@ -14,8 +14,9 @@ namespace BellaTra
         /// </summary>
         public static bool operator == (HitTestResult htr1, HitTestResult htr2)
         {
-            // Either operand being null throws here, because no null check is made before the
-            // fields are read.
+            // A null operand equals only null.
+            if (ReferenceEquals(htr1, null) || ReferenceEquals(htr2, null))
+                return ReferenceEquals(htr1, htr2);
             return htr1.HitType == htr2.HitType &&
                    htr1.CategoryIndex == htr2.CategoryIndex &&
                    htr1.FilterIndex == htr2.FilterIndex;
@@ -25,6 +26,8 @@ namespace BellaTra
         /// </summary>
         public static bool operator != (HitTestResult htr1, HitTestResult htr2)
         {
+            if (ReferenceEquals(htr1, null) || ReferenceEquals(htr2, null))
+                return !ReferenceEquals(htr1, htr2);
             return !(htr1.HitType == htr2.HitType &&
                      htr1.CategoryIndex == htr2.CategoryIndex) ||
                      !(htr1.FilterIndex == htr2.FilterIndex);

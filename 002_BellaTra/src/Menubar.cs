@@ -860,7 +860,8 @@ namespace BellaTra {
 		    this.btnAccount.Left = (this.btnNew.Left + this.btnNew.Width) + pxElementPadding + pxElementSplitter;
 
             // The gradient brush depends on the client height, so it is rebuilt on every resize
-            // before the next paint uses it.
+            // before the next paint uses it; the old one is disposed.
+            if (this.lgbGradientBG != null) this.lgbGradientBG.Dispose();
             this.lgbGradientBG = new LinearGradientBrush(new Point(0, 0), new Point(0, this.ClientRectangle.Height), this.pLight.Color, this.pDark.Color);
 
             this.taskSearch.Left = this.ClientRectangle.Width - this.taskSearch.Width - (pxElementSplitter * 1);
@@ -912,6 +913,7 @@ namespace BellaTra {
 		    e.Graphics.DrawPath(this.pOutline, path);
 		    e.Graphics.TranslateTransform(0.5f, 1f);
 		    e.Graphics.DrawPath(this.pHighlight, path);
+		    path.Dispose();
             // The transform is reset so the straight lines and separators below use untranslated
             // coordinates.
             e.Graphics.ResetTransform();

@@ -711,9 +711,9 @@ namespace BellaTra
                             );
                         Size DrawnLabelSize = LabelItems.Render(g, new Rectangle(pTop.X + i.Region.X, pTop.Y + i.Region.Y, i.Region.Width, i.Region.Height), false, CurrentHoverType == HotspotType.Labels && nHover == TaskIndex);
                         Hotspot LabelRegion = Hotspots.FirstOrDefault(s => s.Type == HotspotType.Labels);
-                        // This resizes the label hotspot of the hovered row, not the row being
-                        // painted, so label hit-testing follows the drawn size.
-                        if (LabelRegion != null) LabelRegion.Region.Size = DrawnLabelSize;
+                        // The hotspots are the hovered row's, so only that row's drawn labels size
+                        // them, and label hit-testing follows the drawn size.
+                        if (LabelRegion != null && nHover == TaskIndex) LabelRegion.Region.Size = DrawnLabelSize;
                     }
                     // This break leaves the hotspot loop after Labels, so any hotspot listed after
                     // Labels is never drawn.
@@ -806,13 +806,13 @@ namespace BellaTra
         }
 
         /// <summary>
-        /// This also adds the anchor (inDeselected) to HighlightList, so the anchor counts as
-        /// highlighted after any call.
+        /// This also adds the anchor (inDeselected) to HighlightList when it is the focused row; a
+        /// row just deselected with Ctrl-click stays out.
         /// </summary>
         private void NormalizeHighlight()
         {
             // Normalize deselected
-            if (inDeselected != -1) HighlightList.Add(inDeselected);
+            if (inDeselected != -1 && inDeselected == inSelected) HighlightList.Add(inDeselected);
             if (Items != null && Items.Count > 0)
             {
                 if (HighlightList.Count > 0)
@@ -1016,9 +1016,9 @@ namespace BellaTra
                 }
                 else
                 {
-                    // A right-click on an empty selection only moves the anchor. A right-click on
-                    // a selected row keeps the group, so bulk menus act on all of them.
-                    if (HighlightList.Count == 0) inDeselected = nHover;
+                    // A right-click on an empty selection selects the row. A right-click on a
+                    // selected row keeps the group, so bulk menus act on all of them.
+                    if (HighlightList.Count == 0) inSelected = inDeselected = nHover;
                     else
                         if (HighlightList.Contains(nHover)) inSelected = nHover;
                         else
@@ -1097,8 +1097,8 @@ namespace BellaTra
             }
             else if (bControlKey && bShiftKey)
             {
-                // These bounds are taken before inSelected may be reset below. With inSelected at
-                // -1 the range starts at -1, which NormalizeHighlight later removes.
+                // With no focused row (after a Ctrl-click deselect) the range starts at the anchor.
+                if (inSelected == -1) inSelected = inDeselected;
                 int iLow = (nHover < inSelected) ? nHover : inSelected;
                 int iHigh = (nHover > inSelected) ? nHover : inSelected;
                 if (inSelected == -1 && inDeselected == -1)
@@ -1156,9 +1156,9 @@ namespace BellaTra
                         cxUsers.Show(this, ptTopRight);
                         break;
                     case HotspotType.Labels: // Show Labels
-                        // This list is changed in place by cxLabels_ItemClicked, so it is the
-                        // task's own label list, not a copy.
-                        idLabelsMenu = Items[nHover].idLabels;
+                        // cxLabels_ItemClicked changes this copy; the task's own list changes only
+                        // when SetLabels saves it.
+                        idLabelsMenu = (Items[nHover].idLabels ?? new List<long>()).ToList();
                         UpdateMenuCacheLabels();
                         cxLabels.Show(this, ptTopRight);
                         break;

@@ -118,8 +118,10 @@ namespace BellaTra
             {
                 // The line is drawn in two halves that fade from white to grey and back, meeting
                 // in the middle; the first half runs one pixel past the midpoint so no gap shows.
-                e.Graphics.DrawLine(new Pen(lgbBottomLine1), new Point(0, ClientRectangle.Height - 1), new Point(ClientRectangle.Width / 2 + 1, ClientRectangle.Height - 1));
-                e.Graphics.DrawLine(new Pen(lgbBottomLine2), new Point(ClientRectangle.Width / 2, ClientRectangle.Height - 1), new Point(ClientRectangle.Width, ClientRectangle.Height - 1));
+                using (Pen line1 = new Pen(lgbBottomLine1))
+                    e.Graphics.DrawLine(line1, new Point(0, ClientRectangle.Height - 1), new Point(ClientRectangle.Width / 2 + 1, ClientRectangle.Height - 1));
+                using (Pen line2 = new Pen(lgbBottomLine2))
+                    e.Graphics.DrawLine(line2, new Point(ClientRectangle.Width / 2, ClientRectangle.Height - 1), new Point(ClientRectangle.Width, ClientRectangle.Height - 1));
             }
         }
         #endregion

@@ -462,9 +462,10 @@ namespace BellaTra
 
         private void BuildLabelFilters()
         {
+            List<SidebarFilter> before = catCategories[1].Filters;
             catCategories[1].Filters = new List<SidebarFilter>();
             foreach (BellaTra.Model.Label l in
-              from s in Program.p.Labels.AsParallel() where s.Value.Deleted == false
+              from s in Program.p.Labels.AsParallel().AsOrdered() where s.Value.Deleted == false
                && (s.Value.idDashboard == -1 || s.Value.idDashboard == Program.CurrentFilter.idCurrentDashboard)                      
                select s.Value)
             {
@@ -490,11 +491,13 @@ namespace BellaTra
 
                 f.Icon = b;
 
-                // Only the first five labels in enumeration order start out visible and the rest
-                // go under "More". The AsParallel query gives no fixed order, so which labels land
-                // in which group is not fixed before the sort.
+                // Only the first five labels in the profile's order start out visible and the rest
+                // go under "More"; AsOrdered keeps that order through the parallel query.
                 if (catCategories[1].Filters.Count >= 5)
                     f.Hidden = true;
+                // A label already listed keeps the place and group a drag gave it.
+                SidebarFilter was = before?.FirstOrDefault(s => s.idFilter == l.id);
+                if (was != null) { f.Order = was.Order; f.Hidden = was.Hidden; }
 
                 catCategories[1].Filters.Add(f);
             }
@@ -502,6 +505,7 @@ namespace BellaTra
 
         private void BuildUserFilters()
         {
+            List<SidebarFilter> before = catCategories[2].Filters;
             catCategories[2].Filters = new List<SidebarFilter>();
             UserList users = Program.p.Users.GetList(Program.p.Dashboards.ContainsKey(Program.CurrentFilter.idCurrentDashboard) ? Program.p.Dashboards[Program.CurrentFilter.idCurrentDashboard] : null);
             foreach (User user in users)
@@ -513,6 +517,9 @@ namespace BellaTra
                     filter.Title = user.Fullname;
                     filter.Icon = Program.GetUserAvatar16(user.id, true);
                     filter.idFilter = user.id;
+                    // A person already listed keeps the place and group a drag gave them.
+                    SidebarFilter was = before?.FirstOrDefault(s => s.idFilter == user.id);
+                    if (was != null) { filter.Order = was.Order; filter.Hidden = was.Hidden; }
 
                     catCategories[2].Filters.Add(filter);
                 }

@@ -27,6 +27,7 @@ namespace BellaTra
             this.btnAdd.DialogResult = System.Windows.Forms.DialogResult.None;
             this.btnAdd.DisabledColor = System.Drawing.Color.FromArgb(220, 220, 220);
             this.btnAdd.DisplayDownArrow = false;
+            this.btnAdd.Enabled = false;
             this.btnAdd.Font = new System.Drawing.Font("Calibri", 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.btnAdd.ForeColor = System.Drawing.Color.White;
             this.btnAdd.HoverColor = System.Drawing.Color.FromArgb(60, 140, 200);

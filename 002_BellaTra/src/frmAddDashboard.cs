@@ -29,8 +29,8 @@ namespace BellaTra
 
         private void txtDashboard_TextChanged(object sender, EventArgs e)
         {
-            // Add is enabled only for text that is not blank, so whitespace-only names can't be
-            // submitted through the button.
+            // Add starts disabled and is enabled only for text that is not blank, so empty or
+            // whitespace-only names can't be submitted through the button or Enter.
             btnAdd.Enabled = !String.IsNullOrWhiteSpace(txtDashboard.Text);
         }
     }

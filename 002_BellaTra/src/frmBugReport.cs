@@ -417,7 +417,7 @@ namespace BellaTra
 
             // The response is not examined; the dialog closes after the call returns whatever it
             // holds.
-            string ret = p.PostHTTPRequest("http://www.bugreports.example/pdtv_bug/", post);
+            string ret = p.PostHTTPRequest(Properties.Settings.Default.BugReportUrl, post);
             Action act = new Action(() =>
             {
                 // Clearing the dirty flag before Close keeps FormClosing from asking to discard

@@ -307,17 +307,21 @@ namespace BellaTra {
 
         #region Style-Drawing Methods
         private void PaintTitle(Graphics g, String title) {
-            g.DrawString(title, FontTitle, new SolidBrush(Hovering ? MessageColorHover : MessageColorDefault),
-                new Point(pxXContentPadding, pxElementPadding * 4));
+            using (Brush brush = new SolidBrush(Hovering ? MessageColorHover : MessageColorDefault))
+                g.DrawString(title, FontTitle, brush,
+                    new Point(pxXContentPadding, pxElementPadding * 4));
         }
 
         private void PaintMessage(Graphics g) {
             // GenericTypographic removes the default extra padding so the text lines up with the
             // title at the content offset.
-            StringFormat format = new StringFormat(StringFormat.GenericTypographic);
-            format.Trimming = StringTrimming.EllipsisCharacter;
-            g.DrawString(Message, FontMessage, new SolidBrush(Hovering ? MessageColorHover : MessageColorDefault), 
-                new Rectangle(pxXContentPadding + 3, pxYContentPadding, ClientRectangle.Width - pxXContentPadding - pxElementPadding, ClientRectangle.Height - pxYContentPadding - pxElementPadding), format);
+            using (StringFormat format = new StringFormat(StringFormat.GenericTypographic))
+            using (Brush brush = new SolidBrush(Hovering ? MessageColorHover : MessageColorDefault))
+            {
+                format.Trimming = StringTrimming.EllipsisCharacter;
+                g.DrawString(Message, FontMessage, brush,
+                    new Rectangle(pxXContentPadding + 3, pxYContentPadding, ClientRectangle.Width - pxXContentPadding - pxElementPadding, ClientRectangle.Height - pxYContentPadding - pxElementPadding), format);
+            }
         }
 
         private static void PaintLogo(Graphics g) {
@@ -333,14 +337,17 @@ namespace BellaTra {
 
             Brush gradient_first = new LinearGradientBrush(new Point(0, 0), new Point(0, midpoint), (Type == NotificationBoxType.Late) ? BGColorLate : BGColorDefault, Color.White);
             g.FillRectangle(gradient_first, new Rectangle(0, 0, ClientRectangle.Width, midpoint));
+            gradient_first.Dispose();
 
             // The lower band mirrors the upper one, fading from white back to the type color.
             if(ClientRectangle.Height - midpoint > 0) {
                 Brush gradient_second = new LinearGradientBrush(new Point(0, midpoint), new Point(0, ClientRectangle.Height), Color.White, (Type == NotificationBoxType.Late) ? BGColorLate : BGColorDefault);
                 g.FillRectangle(gradient_second, new Rectangle(0, midpoint, ClientRectangle.Width, ClientRectangle.Height - midpoint / 2));
+                gradient_second.Dispose();
             }
 
-            g.DrawLine((Type == NotificationBoxType.Late) ? new Pen(LineColorLate) : new Pen(LineColorDefault), new Point(0, midpoint), new Point(ClientRectangle.Width, midpoint));
+            using (Pen line = new Pen((Type == NotificationBoxType.Late) ? LineColorLate : LineColorDefault))
+                g.DrawLine(line, new Point(0, midpoint), new Point(ClientRectangle.Width, midpoint));
         }
 
         private void PauseTimers() {

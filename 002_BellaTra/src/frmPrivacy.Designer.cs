@@ -58,6 +58,7 @@ namespace BellaTra {
             this.lvUserList.Name = "lvUserList";
             this.lvUserList.ShowGroups = false;
             this.lvUserList.Size = new System.Drawing.Size(540, 232);
+            this.lvUserList.SmallImageList = this.imlUserIcons;
             this.lvUserList.TabIndex = 2;
             this.lvUserList.UseCompatibleStateImageBehavior = false;
             this.lvUserList.View = System.Windows.Forms.View.Details;

@@ -95,16 +95,18 @@ namespace BellaTra {
         #endregion
         #region Background Work
         /// <summary>
-        /// Runs on a worker thread. It posts the email as form data and fills strEmailStatus and
-        /// bEmailStatus for the completion handler to show. It does not touch any controls.
+        /// Runs on a worker thread. It posts the email it is given as form data and fills
+        /// strEmailStatus and bEmailStatus for the completion handler to show. It does not touch
+        /// any controls.
         /// </summary>
         private void bgwValidateEmail_DoWork(object sender, DoWorkEventArgs e) {
+            e.Result = e.Argument;
             try {
                 WebRequest wr = WebRequest.Create("http://www.taskservice.example/ajax/signup/signup.php");
 
                 wr.Method = "POST";
 
-                string strPostData = "email=" + HttpUtility.UrlEncode(txtEmail.Text);
+                string strPostData = "email=" + HttpUtility.UrlEncode((string)e.Argument);
                 Console.WriteLine(strPostData);
 
                 byte[] bPostData = Encoding.UTF8.GetBytes(strPostData);
@@ -159,6 +161,12 @@ namespace BellaTra {
         private void bgwValidateEmail_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) {
             busyEmailCheck.Visible = false;
             lblEmailCheck.Visible = false;
+
+            // The address changed while the check ran: the new one is checked now.
+            if ((string)e.Result != txtEmail.Text) {
+                txtEmail_Leave(sender, e);
+                return;
+            }
 
             lblEmailStatus.Text = strEmailStatus;
             lblEmailStatus.ForeColor = bEmailStatus ? Color.Black : Color.Red;
@@ -333,10 +341,11 @@ namespace BellaTra {
                 lblEmailCheck.Visible = true;
                 lblEmailStatus.Text = "";
 
+                // A check still running starts this one when it completes.
                 if (bgwValidateEmail.IsBusy)
-                    bgwValidateEmail.CancelAsync();
+                    return;
 
-                bgwValidateEmail.RunWorkerAsync();
+                bgwValidateEmail.RunWorkerAsync(txtEmail.Text);
             } else {
                 lblEmailStatus.Text = "This field is mandatory";
             }

@@ -92,6 +92,8 @@ namespace BellaTra
             // The second note starts 10px below the first, so its position depends on the first
             // bitmap's measured height.
             g.DrawImage(bmp2, 10, bmp.Height + 20);
+            bmp.Dispose();
+            bmp2.Dispose();
         }
 
         void UnitTest_RenderActivityList_Setup()
@@ -131,13 +133,13 @@ namespace BellaTra
 
         void frmTestRenderable_Load(object sender, EventArgs e)
         {
-            // These locals hide the fields of the same name, and the activity built here is never
-            // added to col.
+            // These locals hide the fields of the same name.
             BellaTra.Model.Note note = new BellaTra.Model.Note("Test Note");
             BellaTra.Collections.ActivityList col = new ActivityList();
             BellaTra.Model.Activity act = new BellaTra.Model.Activity();
             act.Type = 1;
             act.Message = "Sam.T created this task.";
+            col.Add(act);
 
             TaskView.Add(note);
             TaskView.Add(col);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Windows.Forms;
 using BellaTra.Model;
@@ -103,6 +104,36 @@ namespace BellaTra.Tests
             Assert.Equal(idWorkspace, Assert.Single(Program.p.Dashboards.Keys));
             // The account starts from nothing: what the profile held before is gone.
             Assert.Empty(Program.p.Tasks);
+        }
+
+        [Fact]
+        public void TheEmailLeftLastIsTheOneCheckedThoughAnEarlierCheckIsStillRunning()
+        {
+            service.SignUp(email, "pw");
+            IWebProxy proxyBefore = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = new WebProxy(service.Url); // as App.config sends it to the stand-in
+            try
+            {
+                using (var form = new frmSignup())
+                {
+                    var box = (TextBox)typeof(frmSignup).GetField("txtEmail", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                    var status = (Control)typeof(frmSignup).GetField("lblEmailStatus", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                    MethodInfo leave = typeof(frmSignup).GetMethod("txtEmail_Leave", BindingFlags.NonPublic | BindingFlags.Instance);
+                    box.Text = StandIn.NewEmail();
+                    leave.Invoke(form, new object[] { box, EventArgs.Empty });
+                    box.Text = email; // taken
+                    leave.Invoke(form, new object[] { box, EventArgs.Empty });
+
+                    DateTime deadline = DateTime.Now.AddSeconds(20);
+                    while (status.Text != "This email is already registered" && DateTime.Now < deadline)
+                        Application.DoEvents();
+                    Assert.Equal("This email is already registered", status.Text);
+                }
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = proxyBefore;
+            }
         }
 
         [Fact]

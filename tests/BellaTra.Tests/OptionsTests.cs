@@ -63,6 +63,8 @@ namespace BellaTra.Tests
                 Assert.Equal(("ann", "secret"), (login.UserName, login.Password));
 
                 // The report goes to www.bugreports.example through the proxy: the stand-in keeps it.
+                // (The program's own address is https, which the stand-in doesn't serve.)
+                Settings.Default["BugReportUrl"] = "http://www.bugreports.example/pdtv_bug/";
                 using (var report = new frmBugReport())
                 {
                     report.Show();
@@ -79,6 +81,7 @@ namespace BellaTra.Tests
             }
             finally
             {
+                Settings.Default["BugReportUrl"] = Settings.Default.Properties["BugReportUrl"].DefaultValue;
                 // Save wrote the proxy to this user's settings file: back to the defaults there too.
                 Settings.Default.ProxyMode = (byte)Transport.ProxyMode.Automatic;
                 Settings.Default.ProxyServer = Settings.Default.ProxyUsername = Settings.Default.ProxyPassword = "";
@@ -91,7 +94,8 @@ namespace BellaTra.Tests
         [Fact]
         public void TheConsoleAnswersEachCommandAndReadsTheUpdateListWhoseVersionsCompare()
         {
-            byte[] changes = Encoding.ASCII.GetBytes("Changes\r\n[1.2.0.0]\r\nLabels on tasks.\r\nFaster sync.\r\n\r\n[1.1.9.3]\r\nFirst release.\r\n");
+            // UTF-8 text, and a version whose description follows it after a space.
+            byte[] changes = Encoding.UTF8.GetBytes("Changes\r\n[1.2.0.0]\r\nLabels on tasks, café menu.\r\nFaster sync.\r\n\r\n[1.1.9.3 First release.\r\n");
             var port = new TcpListener(IPAddress.Loopback, 0);
             port.Start();
             string host = "http://127.0.0.1:" + ((IPEndPoint)port.LocalEndpoint).Port + "/";
@@ -125,7 +129,7 @@ namespace BellaTra.Tests
             {
                 AppVersionList list = AutoUpdater.GetLatestVersionList();
                 Assert.Equal(new[] { "1.2.0.0", "1.1.9.3" }, list.Select(v => v.ToVersionString()));
-                Assert.Equal(new[] { "Labels on tasks.\r\nFaster sync.", "First release." }, list.Select(v => v.Description));
+                Assert.Equal(new[] { "Labels on tasks, café menu.\r\nFaster sync.", "First release." }, list.Select(v => v.Description));
 
                 Assert.Equal("> updateinfo\r\n1.2.0.0\r\n1.1.9.3\r\n", Run("updateinfo"));
                 Assert.Equal("> updateinfo 1.1.9.3\r\nChangelog for v1.1.9.3:\r\nFirst release.\r\n", Run("updateinfo 1.1.9.3"));

@@ -2,11 +2,13 @@ using System;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using BellaTra.Collections;
 using BellaTra.Controllers;
 using BellaTra.Model;
 using BellaTra.Model.Base;
 using BellaTra.Model.Filters;
+using CoolControls;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -55,6 +57,9 @@ namespace BellaTra.Tests
 
         private JToken Stored(string kind, long id) => service.State()[kind][id.ToString()];
 
+        private static T Field<T>(object o, string name) =>
+            (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+
         [Fact]
         public void LabelsAndWorkspacesAreAddedRenamedSharedMadeDefaultLeftAndDeleted()
         {
@@ -75,14 +80,27 @@ namespace BellaTra.Tests
             Assert.Equal("Very urgent", (string)Stored("labels", label)["title"]);
             StandIn.RunQueue(() => Assert.True(LabelController.DeleteLabel(label)));
             Assert.True((bool)Stored("labels", label)["deleted"]);
+            // A label the profile doesn't hold is refused.
+            Assert.False(new Model.Label("Loose", Color.Red, home).SetTitle("Other"));
 
-            // The only workspace can't be renamed: nothing is queued.
-            Assert.False(Program.p.Dashboards[home].SetTitle("Renamed"));
-            Assert.Empty(Program.p.Queue);
+            // The only workspace can be renamed too.
+            StandIn.RunQueue(() => Assert.True(Program.p.Dashboards[home].SetTitle("Renamed")));
+            Assert.Equal("Renamed", (string)Stored("dashboards", home)["title"]);
 
-            // A new workspace is shown at once, under the queue's temporary id, and stays shown
-            // under the one the service gives it.
-            StandIn.RunQueue(() => Program.p.Dashboards.Create("Team"));
+            // The dialog's Create does nothing until a name is typed. A new workspace is shown at
+            // once, under the queue's temporary id, and stays shown under the one the service gives it.
+            using (var add = new frmAddDashboard())
+            {
+                add.Show();
+                Field<CoolDropdownButton>(add, "btnAdd").PerformClick();
+                Assert.Equal(new[] { home }, Program.p.Dashboards.Keys);
+                Assert.Empty(Program.p.Queue);
+                StandIn.RunQueue(() =>
+                {
+                    Field<CoolTextBox>(add, "txtDashboard").Text = "Team";
+                    Field<CoolDropdownButton>(add, "btnAdd").PerformClick();
+                });
+            }
             long team = Program.p.Dashboards.Keys.Single(k => k != home);
             Assert.True(team > 0);
             Assert.Equal(team, Program.CurrentFilter.idCurrentDashboard);
@@ -102,6 +120,39 @@ namespace BellaTra.Tests
             StandIn.RunQueue(() => Assert.True(Program.p.Dashboards[team].Delete()));
             Assert.Equal(new[] { home }, Program.p.Dashboards.Keys);
             Assert.True((bool)Stored("dashboards", team)["deleted"]);
+        }
+
+        [Fact]
+        public void ALabelDraggedInTheSidebarTakesItsNewPlace()
+        {
+            string ann = StandIn.NewEmail();
+            string token = service.SignUp(ann, "pw", "Ann");
+            long home = (long)service.Post("dashboards/show_list", "token", token)["dashboards"][0]["dashboard"]["id_dashboard"];
+            foreach (string title in new[] { "Bills", "Home", "Work" })
+                service.Post("labels/create", "token", token, "title", title, "id_dashboard", home.ToString());
+            LogIn(ann);
+            ctlSidebar bar = Program.MainWindow.sidebar;
+            bar.SwitchDashboard(home);
+            string[] Labels() => bar.catCategories[1].Filters.Select(f => f.Title).ToArray();
+            Assert.Equal(new[] { "Bills", "Home", "Work" }, Labels());
+
+            // The pointer finds each row by what it lights up; "Work" is pressed, moved onto
+            // "Bills" and let go there.
+            void Mouse(string what, MouseButtons button, int y) => typeof(ctlSidebar).GetMethod("ctlSidebar_" + what, BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(bar, new object[] { bar, new MouseEventArgs(button, 1, 100, y, 0) });
+            int RowOf(string title) => Enumerable.Range(0, bar.Height).First(y =>
+            {
+                Mouse("MouseMove", MouseButtons.None, y);
+                var lit = Field<HitTestResult>(bar, "_Highlight");
+                return lit.HitType == HitTestResultType.Filter && lit.CategoryIndex == 1 && bar.catCategories[1].Filters[lit.FilterIndex].Title == title;
+            });
+            int work = RowOf("Work"), bills = RowOf("Bills");
+            Mouse("MouseMove", MouseButtons.None, work);
+            Mouse("MouseDown", MouseButtons.Left, work);
+            Mouse("MouseMove", MouseButtons.Left, bills);
+            Mouse("MouseMove", MouseButtons.Left, bills);
+            Mouse("MouseUp", MouseButtons.Left, bills);
+            Assert.Equal(new[] { "Work", "Bills", "Home" }, Labels());
         }
 
         private static long[] Found(TaskFilter filter) => Program.p.Tasks.GetTasks(filter).Select(t => t.id).OrderBy(i => i).ToArray();

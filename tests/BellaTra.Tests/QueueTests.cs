@@ -73,6 +73,11 @@ namespace BellaTra.Tests
             Assert.Equal(2, Program.p.Tasks.Count);
             Assert.NotEmpty(Program.p.Activities);
             Assert.NotEqual(DateTime.MinValue, Program.p.LastSyncTime);
+
+            // The activities' own sync brings them in too.
+            Program.p.Activities.Clear();
+            RunQueue(() => Program.p.Queue.Add(new SyncActivitiesAction()));
+            Assert.NotEmpty(Program.p.Activities);
         }
 
         [Fact]
@@ -142,6 +147,28 @@ namespace BellaTra.Tests
             finally
             {
                 listener.Stop();
+                service.PointAppHere();
+            }
+        }
+
+        [Fact]
+        public void AnUnreachableServicePausesTheQueueAndKeepsTheAction()
+        {
+            var paused = new ManualResetEventSlim();
+            EventHandler onPaused = (s, e) => paused.Set();
+            Program.p.Queue.QueuePaused += onPaused;
+            try
+            {
+                Properties.Settings.Default["ApiUrl"] = "http://127.0.0.1:" + FreePort() + "/"; // nothing listens there
+                Program.p.Token = "token";
+                Program.p.Queue.Add(new TaskSetTitleAction(new Task { id = 5, Title = "Title sent" }));
+
+                Assert.True(paused.Wait(TimeSpan.FromSeconds(10)), "the queue did not pause");
+                Assert.IsType<TaskSetTitleAction>(Assert.Single(Program.p.Queue));
+            }
+            finally
+            {
+                Program.p.Queue.QueuePaused -= onPaused;
                 service.PointAppHere();
             }
         }

@@ -48,17 +48,16 @@ namespace BellaTra.Tests
             Assert.Equal(id, view.idCurrent);
             File.WriteAllBytes(file, new byte[] { 1, 2, 3, 4, 5, 6, 7 });
 
-            // As the view's Add Note button does: the note, then a reload of the task.
+            // As the view's Add Note button does: the note, then a reload of the task. The task's
+            // note is the service's once it is created, before the reload.
             Task task = Program.p.Tasks[id];
-            StandIn.RunQueue(() =>
-            {
-                Assert.True(task.CreateNote(new Note("Invoice attached", file)));
-                Assert.True(task.Refresh());
-            });
+            StandIn.RunQueue(() => Assert.True(task.CreateNote(new Note("Invoice attached", file))));
             JToken stored = service.State()["notes"].Values().Single(n => (long)n["id_task"] == id);
             Assert.Equal(Path.GetFileName(file), (string)stored["file_name"]);
             Assert.Equal(7, (int)stored["file_size"]);
             Assert.Equal("Invoice attached", (string)stored["message"]);
+            Assert.Equal((long)stored["id"], Assert.Single(task.Notes).id);
+            Run(() => task.Refresh());
             Note note = Assert.Single(Program.p.Tasks[id].Notes);
             Assert.Equal((long)stored["id"], note.id);
             Assert.EndsWith("/files/" + note.id + "/" + Path.GetFileName(file), note.FileURL);

@@ -56,6 +56,10 @@ namespace BellaTra.Tests
         {
             Run(() => Program.MainWindow.CreateTaskFromText("Call the Bank 12/20/2026 @BU #bills *3"));
             Run(() => Program.MainWindow.CreateTaskFromText("Buy milk next friday"));
+            // A year-like number stays in the title, a day follows its month into the deadline
+            // though more words come after it, and a last word that nothing confirms is kept.
+            Run(() => Program.MainWindow.CreateTaskFromText("Book room 2015 for march 3 online"));
+            Run(() => Program.MainWindow.CreateTaskFromText("Find out who I am"));
 
             // The temporary ids are gone: the tasks are held under the ids the service gave them.
             JToken stored = Stored(Assert.Single(Program.p.Tasks.Values, t => t.Title == "Call the Bank").id);
@@ -64,6 +68,9 @@ namespace BellaTra.Tests
             while (friday.DayOfWeek != DayOfWeek.Friday)
                 friday = friday.AddDays(1);
             Assert.Equal(friday.ToString("yyyy-MM-dd 00:00:00"), (string)milk["deadline"]);
+            JToken room = Stored(Assert.Single(Program.p.Tasks.Values, t => t.Title == "Book room 2015 for online").id);
+            Assert.Equal(DateTime.Today.Year + "-03-03 00:00:00", (string)room["deadline"]);
+            Assert.Single(Program.p.Tasks.Values, t => t.Title == "Find out who I am");
             Assert.Equal("Call the Bank", (string)stored["title"]);
             Assert.Equal("2026-12-20 00:00:00", (string)stored["deadline"]);
             Assert.True((bool)stored["all_day"]);

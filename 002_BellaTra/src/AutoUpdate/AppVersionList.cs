@@ -110,8 +110,7 @@ namespace BellaTra.AutoUpdate
                         buildNumber = "";
                         atVersion = false;
 
-                        // The character right after the separating space is skipped, so the
-                        // description loses its first character unless another space follows.
+                        // The character right after the separating space starts the description.
                         if (ch == ' ')
                             atTrailingSpace = true;
 
@@ -124,6 +123,7 @@ namespace BellaTra.AutoUpdate
                 else if (atTrailingSpace)
                 {
                     atTrailingSpace = false;
+                    cumulativeString += ch;
                     continue;
                 }
                 else if (justSpace)

@@ -54,7 +54,7 @@ namespace BellaTra.Collections
         }
         public bool Delete(Model.Dashboard Dashboard)
         {
-            if (Dashboard != null)
+            if (Dashboard != null && ContainsKey(Dashboard.id))
             {
                 // Passes the held copy with the same id rather than the argument itself.
                 return DashboardController.DeleteDashboard(Program.p.Dashboards[Dashboard.id]);

@@ -78,9 +78,8 @@ namespace BellaTra.Controllers
 
         public static bool SetDashboardTitle(Model.Dashboard Dashboard, string Title)
         {
-            // Renaming also requires more than one dashboard, so the only dashboard cannot be
-            // renamed.
-            if (HasPermissions(Dashboard.id) && Program.p.Dashboards.Count > 1)
+            // Only the creator may rename; the last-dashboard rule is for leaving and deleting.
+            if (HasPermissions(Dashboard.id))
             {
                 Dashboard.Title = Title;
                 Program.p.Queue.Add(new Queue.Actions.DashboardSetTitleAction(Dashboard));

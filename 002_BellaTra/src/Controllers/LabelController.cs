@@ -37,7 +37,7 @@ namespace BellaTra.Controllers
         }
         public static bool SetLabelTitle(ILabel Label, string Title)
         {
-            if (HasPermissions(Label.id))
+            if (HasPermissions(Label))
             {
                 Label.Title = Title;
                 Program.p.Queue.Add(new LabelSetTitleAction(Label));

@@ -25,7 +25,7 @@ namespace BellaTra.Controllers
         /// <param name="Since"></param>
         public static long FullSynchronize(DateTime Since)
         {
-            IQueueAction QA = new FullSyncAction();
+            IQueueAction QA = new FullSyncAction(Since);
             return Program.p.Queue.Add(QA);
         }
         /// <summary>

@@ -30,12 +30,17 @@ namespace BellaTra.Controls
 
 		Bitmap bmBackground;
 		/// <summary>
-		/// Renders the whole look into an off-screen bitmap; Paint only copies it. A zero Width or
-		/// Height makes the Bitmap constructor throw.
+		/// Renders the whole look into an off-screen bitmap; Paint only copies it. With a zero Width
+		/// or Height (a minimised form) there is nothing to render.
 		/// </summary>
 		private void UpdateGDIObjects()
 		{
-			System.Drawing.Drawing2D.GraphicsPath TempPath = new System.Drawing.Drawing2D.GraphicsPath();
+			if (Width <= 0 || Height <= 0)
+				return;
+			System.Drawing.Drawing2D.GraphicsPath TempPath;
+			// The previous rendering is released, and what draws this one is released at the end.
+			if (bmBackground != null)
+				bmBackground.Dispose();
 			bmBackground = new Bitmap(Width, Height);
 			Graphics g = Graphics.FromImage(bmBackground);
 
@@ -47,8 +52,10 @@ namespace BellaTra.Controls
 			// Clipping to the padded area keeps the two inner lines out of the padding.
 			g.SetClip(new Rectangle(Padding.Left, Padding.Top, Width - Padding.Left - Padding.Right, Height - Padding.Top - Padding.Bottom));
 
-			CoolControls.GDIHelper.DrawRoundRect(g, new Pen(Color.FromArgb(235, 238, 244)), Padding.Left + 0.9f, Padding.Top + 0.9f, ClientRectangle.Width - this.Padding.Left - this.Padding.Right - 1.8f, ClientRectangle.Height - this.Padding.Top - this.Padding.Bottom - 1.8f, 1F);
-			CoolControls.GDIHelper.DrawRoundRect(g, new Pen(Color.FromArgb(248, 249, 251)), Padding.Left + 1.8f, Padding.Top + 1.8f, ClientRectangle.Width - this.Padding.Left - this.Padding.Right - 3.6f, ClientRectangle.Height - this.Padding.Top - Padding.Bottom - 3.6f, 1F);
+			using (Pen pen = new Pen(Color.FromArgb(235, 238, 244)))
+				CoolControls.GDIHelper.DrawRoundRect(g, pen, Padding.Left + 0.9f, Padding.Top + 0.9f, ClientRectangle.Width - this.Padding.Left - this.Padding.Right - 1.8f, ClientRectangle.Height - this.Padding.Top - this.Padding.Bottom - 1.8f, 1F);
+			using (Pen pen = new Pen(Color.FromArgb(248, 249, 251)))
+				CoolControls.GDIHelper.DrawRoundRect(g, pen, Padding.Left + 1.8f, Padding.Top + 1.8f, ClientRectangle.Width - this.Padding.Left - this.Padding.Right - 3.6f, ClientRectangle.Height - this.Padding.Top - Padding.Bottom - 3.6f, 1F);
 
 			// The clip is widened back to the full client area so the glow can spread into the
 			// padding.
@@ -65,13 +72,17 @@ namespace BellaTra.Controls
 					// example, i=0 gives 255-42.5=212, and i=5 gives 0, so the last ring is
 					// invisible.
 					float fColor = 255 - (((float)(i + 1) / (float)6) * 255);
-					CoolControls.GDIHelper.DrawRoundRect(g, new Pen(new SolidBrush(Color.FromArgb((int)fColor, HighlightColor))), this.Padding.Left - (0.9f * i), Padding.Top - (0.9f * i), ClientRectangle.Width - this.Padding.Left - this.Padding.Right + (0.9f * i * 2), ClientRectangle.Height - Padding.Top - this.Padding.Bottom + (0.9f * i * 2), 0.3f);
+					using (Pen pen = new Pen(Color.FromArgb((int)fColor, HighlightColor)))
+						CoolControls.GDIHelper.DrawRoundRect(g, pen, this.Padding.Left - (0.9f * i), Padding.Top - (0.9f * i), ClientRectangle.Width - this.Padding.Left - this.Padding.Right + (0.9f * i * 2), ClientRectangle.Height - Padding.Top - this.Padding.Bottom + (0.9f * i * 2), 0.3f);
 				}					
 			}
 
 			// The border is drawn after the glow so it stays on top.
 			Pen p = new Pen(Highlighted ? Color.FromArgb(76, 152, 229) : Color.FromArgb(240, 240, 240));
 			CoolControls.GDIHelper.DrawRoundRect(g, p, Padding.Left, Padding.Top, ClientRectangle.Width - Padding.Left - Padding.Right, ClientRectangle.Height - Padding.Top - Padding.Bottom, 2F);
+			p.Dispose();
+			TempPath.Dispose();
+			g.Dispose();
 			Invalidate(false);
 		}
 

@@ -40,8 +40,9 @@ namespace BellaTra.Factories
                 // Each 16x16 icon is filled with one solid colour, because both gradient stops are
                 // the label's colour.
                 Image LabelIcon = new Bitmap(16, 16);
-                LinearGradientBrush myclinearGradientBrush = new LinearGradientBrush(new Point(0, 0), new Point(0, 16), Current.Color, Current.Color);
-                Graphics.FromImage(LabelIcon).FillRectangle(myclinearGradientBrush, new Rectangle(0, 0, LabelIcon.Width, LabelIcon.Height));
+                using (LinearGradientBrush myclinearGradientBrush = new LinearGradientBrush(new Point(0, 0), new Point(0, 16), Current.Color, Current.Color))
+                using (Graphics g = Graphics.FromImage(LabelIcon))
+                    g.FillRectangle(myclinearGradientBrush, new Rectangle(0, 0, LabelIcon.Width, LabelIcon.Height));
                 GDIHelper.SinglePixelRoundedCorner(ref LabelIcon);
 
                 ToolStripMenuItem toret = new ToolStripMenuItem(FormatMenuText(Current.Title), LabelIcon);

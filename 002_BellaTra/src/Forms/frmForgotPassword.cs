@@ -28,11 +28,15 @@ namespace BellaTra.Forms
             for (int i = 0; i < base.ClientRectangle.Width; i += Properties.Resources.header_background.Width)
             {
                 Region region = e.Graphics.Clip;
-                e.Graphics.Clip = new Region(new System.Drawing.Rectangle(0, 0, base.ClientRectangle.Width, 80));
+                Region header = new Region(new System.Drawing.Rectangle(0, 0, base.ClientRectangle.Width, 80));
+                e.Graphics.Clip = header;
                 e.Graphics.DrawImage(this.bmBG, new System.Drawing.Point(i, 0));
                 // The paper stack is right-aligned and redrawn over each tile.
                 e.Graphics.DrawImage(this.bmStack, new System.Drawing.Point(base.ClientRectangle.Width - this.bmStack.Width, 0));
                 e.Graphics.Clip = region;
+                // The graphics keep copies of the regions, so both are released here.
+                header.Dispose();
+                region.Dispose();
             }
             // The logo is centred vertically in the header and aligned with the title's left edge.
             e.Graphics.DrawImage(this.bmLogo, new System.Drawing.Point(this.lblTitle.Left, (80 - this.bmLogo.Height) / 2));

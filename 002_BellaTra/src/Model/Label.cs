@@ -197,6 +197,7 @@ namespace BellaTra.Model
             // Draw background color
             RectangleF rBack = new RectangleF(new Point(0, 0), LabelFullSize);
             g.FillRectangle(brush, rBack);
+            brush.Dispose();
 
             // Draw edges
             g.DrawImageUnscaled(bmWhiteDot, 0, 0);

@@ -92,7 +92,7 @@ namespace BellaTra.Model
         {
 
             if (!Valid || ((LastRenderedWidth != TargetWidth) && (TargetWidth != -1)))
-                UpdateElementPositioning(new Size(TargetWidth, 0));
+                UpdateElementPositioning(new Size(TargetWidth == -1 ? LastRenderedWidth : TargetWidth, 0));
             return new Size(rcElementSize.Width, rcElementSize.Height);
         }
 
@@ -346,7 +346,7 @@ namespace BellaTra.Model
                     FileName = ApiHelper.StringFromToken(obj.SelectToken("note.file_name")),
                     TimeCreate = ApiHelper.DateFromToken(obj.SelectToken("note.time_create")),
                     TimeLastChange = ApiHelper.DateFromToken(obj.SelectToken("note.time_lastchange")),
-                    Deleted = ApiHelper.FlagFromToken(obj.SelectToken("note.file_name"))
+                    Deleted = ApiHelper.FlagFromToken(obj.SelectToken("note.deleted"))
                 };
             }
             catch (Exception ex)

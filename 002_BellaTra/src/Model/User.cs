@@ -173,8 +173,7 @@ namespace BellaTra.Model
         /// <param name="NewId"></param>
         public void SetId(long NewId)
         {
-            // Compares every reference against this.id, so this must run before the user's own id
-            // changes. It never updates this.id itself.
+            // Compares every reference against this.id, so this.id changes last.
             foreach (var kvp in Program.p.Tasks)
             {
                 if (kvp.Value.idCreator == this.id) kvp.Value.idCreator = NewId;
@@ -199,6 +198,10 @@ namespace BellaTra.Model
             {
                 if (o.idCreator == this.id) o.idCreator = NewId;
             }
+
+            if (Program.p.Users.ContainsKey(this.id)) Program.p.Users.Remove(this.id);
+            Program.p.Users[NewId] = this;
+            this.id = NewId;
         }
 
 
@@ -212,8 +215,10 @@ namespace BellaTra.Model
             if (IgnoreEmptyOrDefault || (!string.IsNullOrEmpty(this.Avatar) && !this.Avatar.Contains("static/images/default-avatar")))
             {
                 var wr = WebRequest.Create(Avatar);
-                var response = wr.GetResponse();
-                return (Bitmap)Image.FromStream(response.GetResponseStream());
+                // The image is copied, so the response can be closed once it is read.
+                using (var response = wr.GetResponse())
+                using (Image image = Image.FromStream(response.GetResponseStream()))
+                    return new Bitmap(image);
             }
             else
                 throw new Exceptions.InternalException("The specified avatar is empty or default.");

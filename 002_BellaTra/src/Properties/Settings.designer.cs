@@ -468,5 +468,14 @@ namespace BellaTra.Properties {
                 return ((string)(this["UpdateUrl"]));
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://www.bugreports.example/pdtv_bug/")]
+        public string BugReportUrl {
+            get {
+                return ((string)(this["BugReportUrl"]));
+            }
+        }
     }
 }

@@ -379,7 +379,7 @@ namespace BellaTra.Queue
                     if (_QueueActionCompleted != null) // if an event handler has been tied
                         _QueueActionCompleted(this[0], new EventArgs());
 
-                    RemoveAt(0);
+                    lock (this) RemoveAt(0);
                 }
                 else
                 {
@@ -402,7 +402,7 @@ namespace BellaTra.Queue
                 else if (this[0] is BellaTra.Queue.Actions.Base.ICreateAction)
                 {
                     Program.Log.WriteLine("ICreateAction Failed, Deleting dependents...", LogErrorType.NULL);
-                    RemoveAt(0);
+                    lock (this) RemoveAt(0);
                 }
                 else if (this[0] is BellaTra.Queue.Actions.Base.IUpdateAction)
                 {
@@ -410,37 +410,42 @@ namespace BellaTra.Queue
                     Program.Log.WriteLine("IUpdateAction Failed, Deleting action, updating object...", LogErrorType.NULL);
                     // The refresh goes in at index 1, ahead of any other item, so it runs right
                     // after the failed update is removed.
-                    if (this[0] is BellaTra.Queue.Actions.TaskAction)
-                        Insert(1, new Actions.TaskRefreshAction(((BellaTra.Queue.Actions.TaskAction)this[0]).task));
-                    else if (this[0] is BellaTra.Queue.Actions.LabelAction)
-                        Insert(1, new Actions.LabelRefreshAction(((BellaTra.Queue.Actions.LabelAction)this[0]).label));
-                    else if (this[0] is BellaTra.Queue.Actions.DashboardAction)
-                        Insert(1, new Actions.DashboardRefreshAction(((BellaTra.Queue.Actions.DashboardAction)this[0]).dashboard));
-                    else if (this[0] is BellaTra.Queue.Actions.NoteAction)
-                        Insert(1, new Actions.NoteRefreshAction(((BellaTra.Queue.Actions.NoteAction)this[0]).note));
-                    RemoveAt(0);
+                    lock (this)
+                    {
+                        if (this[0] is BellaTra.Queue.Actions.TaskAction)
+                            Insert(1, new Actions.TaskRefreshAction(((BellaTra.Queue.Actions.TaskAction)this[0]).task));
+                        else if (this[0] is BellaTra.Queue.Actions.LabelAction)
+                            Insert(1, new Actions.LabelRefreshAction(((BellaTra.Queue.Actions.LabelAction)this[0]).label));
+                        else if (this[0] is BellaTra.Queue.Actions.DashboardAction)
+                            Insert(1, new Actions.DashboardRefreshAction(((BellaTra.Queue.Actions.DashboardAction)this[0]).dashboard));
+                        else if (this[0] is BellaTra.Queue.Actions.NoteAction)
+                            Insert(1, new Actions.NoteRefreshAction(((BellaTra.Queue.Actions.NoteAction)this[0]).note));
+                        RemoveAt(0);
+                    }
                 }
                 else if (this[0] is BellaTra.Queue.Actions.Base.IDeleteAction)
                 {
                     Program.Log.WriteLine("IDeleteAction Failed, Deleting action...", LogErrorType.NULL);
-                    RemoveAt(0);
+                    lock (this) RemoveAt(0);
                 }
             }
             catch (WebException e) // this usually happens when there is a network error (internet access down)
             {
-                // Only responses that carry an HTTP status are handled here.
+                // Without an HTTP status (no connection, a timeout) the queue pauses, as offline.
                 HttpWebResponse response = e.Response as HttpWebResponse;
-                if (response != null)
+                if (response == null)
+                    SafeStopQueue();
+                else
                 {
                     switch (response.StatusCode)
                     {
                         // A 403 or 404 response drops the action, because sending it again would
                         // get the same answer.
                         case HttpStatusCode.Forbidden:
-                            RemoveAt(0);
+                            lock (this) RemoveAt(0);
                             break;
                         case HttpStatusCode.NotFound:
-                            RemoveAt(0);
+                            lock (this) RemoveAt(0);
                             break;
                         // Server-side and other statuses keep the action and pause the queue, so
                         // it is sent again on the next start.
@@ -461,12 +466,12 @@ namespace BellaTra.Queue
                 // counting it as failed.
                 Program.Log.WriteLine(System.Reflection.MethodBase.GetCurrentMethod().Name + "() -- Service Exception -- " + e.Message, LogErrorType.Sync);
                 // Still just remove it.
-                RemoveAt(0);
+                lock (this) RemoveAt(0);
             }
             catch (BellaTra.Exceptions.InternalException e)
             {
                 Program.Log.WriteLine(System.Reflection.MethodBase.GetCurrentMethod().Name + "() -- Internal Exception -- " + e.Message, LogErrorType.App);
-                RemoveAt(0);
+                lock (this) RemoveAt(0);
             }
         }
 
@@ -482,7 +487,7 @@ namespace BellaTra.Queue
                 _QueueActionFailed(this[0], new EventArgs());
 
             Program.Log.WriteLine("Action failed permanently: " + this[0].GetType().ToString(), LogErrorType.NULL);
-            RemoveAt(0);
+            lock (this) RemoveAt(0);
         }
 
         #endregion

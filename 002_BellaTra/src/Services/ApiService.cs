@@ -47,7 +47,7 @@ namespace BellaTra.Services
 					if (r!=null) { result.AddRange (r); }
 					p++;
 				}
-				while (r.Count >= 100);
+				while (r != null && r.Count >= 100);
 				return result;
 			}
 			ParamList list = CreateBasicParamsList(Token);
@@ -234,6 +234,7 @@ namespace BellaTra.Services
     {
       ParamList list = CreateBasicParamsList(Token);
       if (idDashboard > -1) list.Add("id_dashboard", idDashboard);
+      if (Since != DateTime.MinValue) list.Add("since", Since.ToString());
       return LabelList.FromJSON(transport.DoRequest("labels/show_list", list));
     }
     public ILabel Labels_View(ITransport transport, string Token, long idLabel)

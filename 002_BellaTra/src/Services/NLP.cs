@@ -198,9 +198,10 @@ namespace BellaTra.Services
                     yield return new WordChunk(LanguageToken.Star, st, ChunkDataType.String);
                     continue;
                 }
-                // Neither time pattern is anchored, so any word that contains two digits forming
-                // an hour 00-23, such as "2015", is tagged as Time.
-                if (Regex.IsMatch(st, RegexSelectTime) || Regex.IsMatch(st, RegexSelectTimeShort))
+                // Neither time pattern is anchored, so a word that contains two digits forming an
+                // hour 00-23 is tagged as Time only when it reads as a date or time: "17:00" and
+                // "12/20/2026" are, "2015" is not.
+                if ((Regex.IsMatch(st, RegexSelectTime) || Regex.IsMatch(st, RegexSelectTimeShort)) && ApiDateTime.ParseFromUser(st).Valid)
                 {
                     yield return new WordChunk(LanguageToken.Time, st, ChunkDataType.Time);
                     continue;
@@ -252,6 +253,10 @@ namespace BellaTra.Services
 
                     Refine_ForwardTimeContext(Tokens, i);
                 }
+                // The last word has no word after it to confirm a conditional time or recurrence,
+                // so it stays title text.
+                else if (Tokens[i].TokenType == LanguageToken.ConditionalTime || Tokens[i].TokenType == LanguageToken.ConditionalRecurring)
+                    Tokens[i].TokenType = LanguageToken.Title;
 
                 if (i > 0)
                 {   // one event to add next week      [to add next week]
@@ -352,7 +357,8 @@ namespace BellaTra.Services
             }
 
             // Handles "5 pm": a number followed by a conditional time word; any other number not
-            // yet resolved becomes title text here.
+            // yet resolved becomes title text here, but for a day after a date word ("march 3"),
+            // which the backward date rule reads.
             if (Tokens[i].TokenType == LanguageToken.Number)
             {
                 if (Tokens[i + 1].TokenType == LanguageToken.ConditionalTime)
@@ -360,7 +366,7 @@ namespace BellaTra.Services
                     Tokens[i].TokenType = LanguageToken.Time;
                     Tokens[i + 1].TokenType = LanguageToken.Time;
                 }
-                else
+                else if (i == 0 || Tokens[i - 1].TokenType != LanguageToken.Date)
                 {
                     Tokens[i].TokenType = LanguageToken.Title;
                 }

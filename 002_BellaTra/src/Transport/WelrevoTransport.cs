@@ -88,14 +88,17 @@ namespace BellaTra.Transport
                 if( this.Proxy != null )
                     httpWReq.Proxy = this.Proxy;
 
-                // Retrieve the response headers
-                HttpWebResponse httpWRes = (HttpWebResponse)httpWReq.GetResponse();
+                // Retrieve the response headers; disposed on every way out, so the connection is
+                // freed for the next request to the same server.
+                using HttpWebResponse httpWRes = (HttpWebResponse)httpWReq.GetResponse();
                 StringBuilder s_Buff = new StringBuilder();
 
-                // Reads in 8192-byte chunks and decodes each chunk as ASCII, so any non-ASCII byte
-                // in the response is not kept as sent.
+                // Reads in 8192-byte chunks and decodes them as UTF-8; the decoder keeps a
+                // character whose bytes are split between two chunks.
                 byte[] b_Result = new byte[8192];
-                Stream Buff = httpWRes.GetResponseStream();
+                char[] c_Result = new char[Encoding.UTF8.GetMaxCharCount(b_Result.Length)];
+                Decoder utf8 = Encoding.UTF8.GetDecoder();
+                using Stream Buff = httpWRes.GetResponseStream();
 
                 string s_Result = null;
                 int i_Read = 0;
@@ -104,12 +107,11 @@ namespace BellaTra.Transport
                     i_Read = Buff.Read(b_Result, 0, b_Result.Length);
                     if (i_Read != 0)
                     {
-                        s_Result = System.Text.Encoding.ASCII.GetString(b_Result, 0, i_Read);
+                        s_Result = new string(c_Result, 0, utf8.GetChars(b_Result, 0, i_Read, c_Result, 0));
                         s_Buff.Append(s_Result);
                     }
                 }
                 while (i_Read > 0);
-                // Closing frees the connection for the next request to the same server.
                 httpWRes.Close();
 
                 // The body is scanned for an API error before it is returned, so an error reply
@@ -171,16 +173,18 @@ namespace BellaTra.Transport
             byte[] b_Data = encoding.GetBytes(s_Data.ToString());
             httpWReq.ContentLength = b_Data.Length;
 
-            System.IO.Stream newStream = httpWReq.GetRequestStream();
+            using System.IO.Stream newStream = httpWReq.GetRequestStream();
             newStream.Write(b_Data, 0, b_Data.Length);
             newStream.Close();
 
-            // Retrieve the response headers
-            HttpWebResponse httpWRes = (HttpWebResponse)(httpWReq.GetResponse() as HttpWebResponse);
+            // Retrieve the response headers; disposed on every way out, as in GetHTTPRequest.
+            using HttpWebResponse httpWRes = (HttpWebResponse)(httpWReq.GetResponse() as HttpWebResponse);
             
             StringBuilder s_Buff = new StringBuilder();
             byte[] b_Result = new byte[8192];
-            Stream Buff = httpWRes.GetResponseStream();
+            char[] c_Result = new char[Encoding.UTF8.GetMaxCharCount(b_Result.Length)];
+            Decoder utf8 = Encoding.UTF8.GetDecoder();
+            using Stream Buff = httpWRes.GetResponseStream();
             
             string s_Result = null;
             int i_Read = 0;
@@ -189,7 +193,7 @@ namespace BellaTra.Transport
                 i_Read = Buff.Read(b_Result, 0, b_Result.Length);
                 if (i_Read != 0)
                 {
-                    s_Result = System.Text.Encoding.ASCII.GetString(b_Result, 0, i_Read);
+                    s_Result = new string(c_Result, 0, utf8.GetChars(b_Result, 0, i_Read, c_Result, 0));
                     s_Buff.Append(s_Result);
                 }
             }
@@ -228,7 +232,7 @@ namespace BellaTra.Transport
             // but never signs itself.
             Params.Add("api_sig", GenerateSignature(Params));
 
-            Stream requestStream = webRequest2.GetRequestStream();
+            using Stream requestStream = webRequest2.GetRequestStream();
             foreach (KeyValuePair<string, object> post in Params)
             {
                 requestStream.Write(Boundary, 0, Boundary.Length);
@@ -261,13 +265,15 @@ namespace BellaTra.Transport
                     requestStream.Write(PostData, 0, PostData.Length);
                 }
             }
-            // No closing "--boundary--" line is written; the request ends straight after the last
-            // part's data.
+            // The closing "--boundary--" line ends the body after the last part's data.
+            byte[] Closing = System.Text.Encoding.ASCII.GetBytes("\r\n--" + boundary + "--\r\n");
+            requestStream.Write(Closing, 0, Closing.Length);
             requestStream.Close();
 
-            WebResponse webResponse2 = webRequest2.GetResponse();
-            Stream stream2 = webResponse2.GetResponseStream();
-            StreamReader reader2 = new StreamReader(stream2);
+            // Response, stream and reader are disposed on every way out.
+            using WebResponse webResponse2 = webRequest2.GetResponse();
+            using Stream stream2 = webResponse2.GetResponseStream();
+            using StreamReader reader2 = new StreamReader(stream2);
             string res = reader2.ReadToEnd();
             webResponse2.Close();
 

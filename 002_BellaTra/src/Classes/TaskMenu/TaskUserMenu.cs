@@ -61,7 +61,9 @@ namespace BellaTra.Classes.TaskMenu
 
         private void menu_Closing(object sender, ToolStripDropDownClosingEventArgs e)
         {
-            return;
+            // The menu is built anew each time it opens, so this instance lets go of it on close.
+            this.parent.Closing -= this.handlerClosing;
+            this.menu.DropDownItemClicked -= this.handlerClicked;
         }
     }
 }

@@ -177,7 +177,8 @@ namespace BellaTra.Model.Base
 
         public override int GetHashCode()
         {
-            return (this.Valid.ToString() + this.Value.ToString()).GetHashCode();
+            // All-day values that == calls equal share a date, so only the date is hashed for them.
+            return (this.Valid.ToString() + (this.AllDay ? this.Value.Date : this.Value).ToString()).GetHashCode();
         }
 
         public static ApiDateTime ParseFromApi(string DateString)
@@ -242,6 +243,9 @@ namespace BellaTra.Model.Base
 
         public static bool operator ==(ApiDateTime adt1, ApiDateTime adt2)
         {
+            // A null operand equals only null.
+            if (ReferenceEquals(adt1, null) || ReferenceEquals(adt2, null))
+                return ReferenceEquals(adt1, adt2);
             // Both sides must be valid. All-day values compare dates only, and timed values
             // compare the full DateTime.
             return (((adt1.Valid && adt2.Valid) && (adt1.AllDay == adt2.AllDay)) && (adt1.AllDay ? (adt1.Value.Date == adt2.Value.Date) : (adt1.Value == adt2.Value)));

@@ -67,17 +67,22 @@ namespace BellaTra.Queue.Actions
             }
             else
             {
-                FileStream data = new FileStream(note.FileName, FileMode.Open);
-                // From here on the note keeps only the bare file name, so a second run of this
-                // action opens that name relative to the working directory, not the original full
-                // path.
-                note.FileName = Path.GetFileName(note.FileName);
-                result = Api.Tasks_NoteCreate(Transport, Token, note.idTaskExt, note.Message, note.FileName, data);
+                // The note keeps its full path, so a second run of this action opens the same file;
+                // only the bare file name is sent. The file is closed on every way out.
+                using (FileStream data = new FileStream(note.FileName, FileMode.Open, FileAccess.Read))
+                    result = Api.Tasks_NoteCreate(Transport, Token, note.idTaskExt, note.Message, Path.GetFileName(note.FileName), data);
             }
             if(result != null)
             {
-                // The server's note replaces the local one, so fields the server assigns are taken
-                // from the response.
+                // The server's note replaces the local one, in its task's list too, so fields the
+                // server assigns (its id, the file's address) are taken from the response.
+                if (Program.p.Tasks.ContainsKey(note.idTaskExt))
+                {
+                    List<Note> notes = Program.p.Tasks[note.idTaskExt].Notes;
+                    int index = notes.FindIndex(s => ReferenceEquals(s, note));
+                    if (index >= 0)
+                        notes[index] = (Note)result;
+                }
                 note = result;
                 return true;
             }

@@ -159,7 +159,12 @@ namespace BellaTra.Queue.Actions
                 Activities = Api.Activities_ShowActivities(Transport, Token, -1, -1).ToActivityList();
                 Notifications = Api.Activities_ShowNotifications(Transport, Token, -1, -1).ToActivityList();
                 if (Activities != null && Notifications != null)
+                {
+                    // Merged as the full sync merges them.
+                    Program.p.Activities.SyncWith(Activities);
+                    Program.p.Notifications.SyncWith(Notifications);
                     return true;
+                }
             }
             catch (Exception Exc)
             {
@@ -202,9 +207,8 @@ namespace BellaTra.Queue.Actions
                 Labels = Api.Labels_Showlist(Transport, Token, idDashboard, this.Since);
                 Users = Api.Users_Colleagues(Transport, Token);
                 Self = (User)Api.Users_View(Transport, Token);
-                // Added without a Contains check, unlike the full sync, so the current user can
-                // appear twice in Users.
-                Users.Add(Self);
+                // Adds the current user only when absent, as the full sync does.
+                if (!Users.Contains(Self.id)) Users.Add(Self);
                 // Passed straight to SyncWith without ToTaskList, unlike the full sync.
                 Tasks = Api.Tasks_Showlist(Transport, Token, this.Since, 1);
 
