@@ -435,8 +435,9 @@ namespace BellaTra
             int top = index * pxTaskHeight;
             int bottom = top + pxTaskHeight;
             // The bottom edge is checked first and the top edge last, so a row taller than the
-            // view still shows its top.
-            if (bottom > sbRight.Value + sbRight.Height) sbRight.Value = (bottom - sbRight.Height);
+            // view still shows its top. The view is the client area: a hidden scrollbar keeps an
+            // old height.
+            if (bottom > sbRight.Value + ClientRectangle.Height) sbRight.Value = (bottom - ClientRectangle.Height);
             if (top < sbRight.Value) sbRight.Value = top;
         }
 

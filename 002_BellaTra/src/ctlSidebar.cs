@@ -758,9 +758,10 @@ namespace BellaTra
 
                 UpdateFilters();
 
-                // After a switch the first smart filter is applied directly. Selected is not
-                // changed, so the selection marker can stay on its previous index.
+                // After a switch the first smart filter is applied directly, and the selection
+                // marker moves to it, so picking the previous row again applies that row.
                 Highlighted = new HitTestResult(HitTestResultType.Filter, 0, 0);
+                _Selected = new HitTestResult(HitTestResultType.Filter, 0, 0);
                 SelectFilter(Highlighted);
             }
             else

@@ -123,11 +123,12 @@ namespace BellaTra.Tests
         }
 
         [Fact]
-        public void ALabelDraggedInTheSidebarTakesItsNewPlace()
+        public void ALabelDraggedInTheSidebarTakesItsNewPlaceAndARowIsPickedAgainAfterAWorkspaceSwitch()
         {
             string ann = StandIn.NewEmail();
             string token = service.SignUp(ann, "pw", "Ann");
             long home = (long)service.Post("dashboards/show_list", "token", token)["dashboards"][0]["dashboard"]["id_dashboard"];
+            long side = (long)service.Post("dashboards/create", "token", token, "title", "Side")["dashboard"]["id_dashboard"];
             foreach (string title in new[] { "Bills", "Home", "Work" })
                 service.Post("labels/create", "token", token, "title", title, "id_dashboard", home.ToString());
             LogIn(ann);
@@ -140,11 +141,11 @@ namespace BellaTra.Tests
             // "Bills" and let go there.
             void Mouse(string what, MouseButtons button, int y) => typeof(ctlSidebar).GetMethod("ctlSidebar_" + what, BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(bar, new object[] { bar, new MouseEventArgs(button, 1, 100, y, 0) });
-            int RowOf(string title) => Enumerable.Range(0, bar.Height).First(y =>
+            int RowOf(string title, int category = 1) => Enumerable.Range(0, bar.Height).First(y =>
             {
                 Mouse("MouseMove", MouseButtons.None, y);
                 var lit = Field<HitTestResult>(bar, "_Highlight");
-                return lit.HitType == HitTestResultType.Filter && lit.CategoryIndex == 1 && bar.catCategories[1].Filters[lit.FilterIndex].Title == title;
+                return lit.HitType == HitTestResultType.Filter && lit.CategoryIndex == category && bar.catCategories[category].Filters[lit.FilterIndex].Title == title;
             });
             int work = RowOf("Work"), bills = RowOf("Bills");
             Mouse("MouseMove", MouseButtons.None, work);
@@ -153,6 +154,42 @@ namespace BellaTra.Tests
             Mouse("MouseMove", MouseButtons.Left, bills);
             Mouse("MouseUp", MouseButtons.Left, bills);
             Assert.Equal(new[] { "Work", "Bills", "Home" }, Labels());
+
+            // Inbox is picked; a switch applies the first smart filter; Inbox is picked again.
+            void Pick(string title) { int y = RowOf(title, 0); Mouse("MouseUp", MouseButtons.Left, y); }
+            Pick("Inbox");
+            Assert.Equal(SmartFilterValue.Inbox, Program.CurrentFilter.SmartFilterValue);
+            bar.SwitchDashboard(side);
+            Assert.Equal((SmartFilterValue)(int)bar.catCategories[0].Filters[0].idFilter, Program.CurrentFilter.SmartFilterValue);
+            Pick("Inbox");
+            Assert.Equal(SmartFilterValue.Inbox, Program.CurrentFilter.SmartFilterValue);
+        }
+
+        [Fact]
+        public void AClickOnTheLastRowOfAListThatFitsTheViewSelectsIt()
+        {
+            TaskListView view = Program.MainWindow.taskList;
+            typeof(TaskListView).GetMethod("TaskListView_Load", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { view, EventArgs.Empty });
+            Program.MainWindow.ClientSize = new Size(1000, 900);
+            int row = Field<int>(view, "pxTaskHeight"), rows = (view.ClientSize.Height - 1) / row;
+            Program.p.Self = new User { id = 1 };
+            for (long id = 1; id <= rows; id++)
+                Program.p.Tasks[id] = new Task { id = id, Title = "Task " + id, idCreator = 1, idResponsible = 1, Status = TaskStatusValue.Undone };
+            TaskFilter before = Program.CurrentFilter;
+            Program.CurrentFilter = new TaskFilter(SmartFilterValue.AllMyTasks);
+            try
+            {
+                view.ReapplyFilter();
+                Assert.Equal(rows, view.Items.Count);
+
+                typeof(TaskListView).GetMethod("TaskListView_MouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(view, new object[] { view, new MouseEventArgs(MouseButtons.Left, 1, 100, rows * row - row / 2, 0) });
+                Assert.Equal(view.Items[rows - 1].id, Program.MainWindow.taskView.idCurrent);
+            }
+            finally
+            {
+                Program.CurrentFilter = before;
+            }
         }
 
         private static long[] Found(TaskFilter filter) => Program.p.Tasks.GetTasks(filter).Select(t => t.id).OrderBy(i => i).ToArray();

@@ -177,7 +177,7 @@ namespace BellaTra.Model.Base
 
         public override int GetHashCode()
         {
-            // All-day values that == calls equal share a date, so only the date is hashed for them.
+            // == compares only the date of all-day values, so only their date is hashed.
             return (this.Valid.ToString() + (this.AllDay ? this.Value.Date : this.Value).ToString()).GetHashCode();
         }
 
