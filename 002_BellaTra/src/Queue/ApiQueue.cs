@@ -379,7 +379,7 @@ namespace BellaTra.Queue
                     if (_QueueActionCompleted != null) // if an event handler has been tied
                         _QueueActionCompleted(this[0], new EventArgs());
 
-                    lock (this) RemoveAt(0);
+                    RemoveAt(0);
                 }
                 else
                 {
@@ -402,7 +402,7 @@ namespace BellaTra.Queue
                 else if (this[0] is BellaTra.Queue.Actions.Base.ICreateAction)
                 {
                     Program.Log.WriteLine("ICreateAction Failed, Deleting dependents...", LogErrorType.NULL);
-                    lock (this) RemoveAt(0);
+                    RemoveAt(0);
                 }
                 else if (this[0] is BellaTra.Queue.Actions.Base.IUpdateAction)
                 {
@@ -410,23 +410,20 @@ namespace BellaTra.Queue
                     Program.Log.WriteLine("IUpdateAction Failed, Deleting action, updating object...", LogErrorType.NULL);
                     // The refresh goes in at index 1, ahead of any other item, so it runs right
                     // after the failed update is removed.
-                    lock (this)
-                    {
-                        if (this[0] is BellaTra.Queue.Actions.TaskAction)
-                            Insert(1, new Actions.TaskRefreshAction(((BellaTra.Queue.Actions.TaskAction)this[0]).task));
-                        else if (this[0] is BellaTra.Queue.Actions.LabelAction)
-                            Insert(1, new Actions.LabelRefreshAction(((BellaTra.Queue.Actions.LabelAction)this[0]).label));
-                        else if (this[0] is BellaTra.Queue.Actions.DashboardAction)
-                            Insert(1, new Actions.DashboardRefreshAction(((BellaTra.Queue.Actions.DashboardAction)this[0]).dashboard));
-                        else if (this[0] is BellaTra.Queue.Actions.NoteAction)
-                            Insert(1, new Actions.NoteRefreshAction(((BellaTra.Queue.Actions.NoteAction)this[0]).note));
-                        RemoveAt(0);
-                    }
+                    if (this[0] is BellaTra.Queue.Actions.TaskAction)
+                        Insert(1, new Actions.TaskRefreshAction(((BellaTra.Queue.Actions.TaskAction)this[0]).task));
+                    else if (this[0] is BellaTra.Queue.Actions.LabelAction)
+                        Insert(1, new Actions.LabelRefreshAction(((BellaTra.Queue.Actions.LabelAction)this[0]).label));
+                    else if (this[0] is BellaTra.Queue.Actions.DashboardAction)
+                        Insert(1, new Actions.DashboardRefreshAction(((BellaTra.Queue.Actions.DashboardAction)this[0]).dashboard));
+                    else if (this[0] is BellaTra.Queue.Actions.NoteAction)
+                        Insert(1, new Actions.NoteRefreshAction(((BellaTra.Queue.Actions.NoteAction)this[0]).note));
+                    RemoveAt(0);
                 }
                 else if (this[0] is BellaTra.Queue.Actions.Base.IDeleteAction)
                 {
                     Program.Log.WriteLine("IDeleteAction Failed, Deleting action...", LogErrorType.NULL);
-                    lock (this) RemoveAt(0);
+                    RemoveAt(0);
                 }
             }
             catch (WebException e) // this usually happens when there is a network error (internet access down)
@@ -442,10 +439,10 @@ namespace BellaTra.Queue
                         // A 403 or 404 response drops the action, because sending it again would
                         // get the same answer.
                         case HttpStatusCode.Forbidden:
-                            lock (this) RemoveAt(0);
+                            RemoveAt(0);
                             break;
                         case HttpStatusCode.NotFound:
-                            lock (this) RemoveAt(0);
+                            RemoveAt(0);
                             break;
                         // Server-side and other statuses keep the action and pause the queue, so
                         // it is sent again on the next start.
@@ -466,12 +463,12 @@ namespace BellaTra.Queue
                 // counting it as failed.
                 Program.Log.WriteLine(System.Reflection.MethodBase.GetCurrentMethod().Name + "() -- Service Exception -- " + e.Message, LogErrorType.Sync);
                 // Still just remove it.
-                lock (this) RemoveAt(0);
+                RemoveAt(0);
             }
             catch (BellaTra.Exceptions.InternalException e)
             {
                 Program.Log.WriteLine(System.Reflection.MethodBase.GetCurrentMethod().Name + "() -- Internal Exception -- " + e.Message, LogErrorType.App);
-                lock (this) RemoveAt(0);
+                RemoveAt(0);
             }
         }
 
@@ -487,7 +484,7 @@ namespace BellaTra.Queue
                 _QueueActionFailed(this[0], new EventArgs());
 
             Program.Log.WriteLine("Action failed permanently: " + this[0].GetType().ToString(), LogErrorType.NULL);
-            lock (this) RemoveAt(0);
+            RemoveAt(0);
         }
 
         #endregion
@@ -521,6 +518,20 @@ namespace BellaTra.Queue
 
                 return item.id;
             }
+        }
+
+        /// <summary>
+        /// The worker removes and inserts items under the same lock as Add, so the UI thread's
+        /// adds never meet a change of the list halfway.
+        /// </summary>
+        public new void RemoveAt(int index)
+        {
+            lock (this) base.RemoveAt(index);
+        }
+
+        public new void Insert(int index, IQueueAction item)
+        {
+            lock (this) base.Insert(index, item);
         }
         #endregion
 
