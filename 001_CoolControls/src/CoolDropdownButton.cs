@@ -539,10 +539,10 @@ namespace CoolControls
 			// Paint the icon and the text acording to the mouse
 			if ((!String.IsNullOrWhiteSpace(this.Text) && DisplayText) || (!String.IsNullOrWhiteSpace(Subtext) && DisplaySubtext) || DisplayDownArrow)
 			{
-				int textWidth = this.bmText != null ? DisplayText ? this.bmText.Width + 6 : 0 : 0; ;
-				int subtextWidth = this.bmSubtext != null ? DisplaySubtext ? this.bmSubtext.Width + 6 : 0 : 0; ;
-				int downArrowWidth = (DisplayDownArrow ? bmDownArrow.Width + 6 : 0);
-				int imageWidth = (DisplayImage && Image != null ? Image.Width + 6 : 0);
+				int textWidth = this.bmText != null ? DisplayText ? this.bmText.Width + pxPadding : 0 : 0; ;
+				int subtextWidth = this.bmSubtext != null ? DisplaySubtext ? this.bmSubtext.Width + pxPadding : 0 : 0; ;
+				int downArrowWidth = (DisplayDownArrow ? bmDownArrow.Width + pxPadding : 0);
+				int imageWidth = (DisplayImage && Image != null ? Image.Width + pxPadding : 0);
 
 				int combinedWidth = textWidth + downArrowWidth + imageWidth + pxEdge + pxEdge;
 				int startOffset = AutoSize ? 0 : (this.ClientRectangle.Width - combinedWidth) / 2;
@@ -643,37 +643,37 @@ namespace CoolControls
 			// Setup everything else
 			Color lighter = GDIHelper.BlendColors(c, Color.White, 0.4f);
 			Color darker = GDIHelper.BlendColors(c, Color.Black, 0.07f);
-			LinearGradientBrush LiniarGradientBrush = new LinearGradientBrush(new Point(0, 0), new Point(0, this.ClientRectangle.Height), lighter, darker);
+			LinearGradientBrush gradientBrush = new LinearGradientBrush(new Point(0, 0), new Point(0, this.ClientRectangle.Height), lighter, darker);
 
 			Pen BackPen = new Pen(GDIHelper.BlendColors(c, Color.Black, 0.2f));
 			Pen highlightPen = new Pen(GDIHelper.BlendColors(c, Color.White, 0.3f));
 
-			GraphicsPath GP;
+			GraphicsPath path;
 
 			if (ButtonPart == ButtonPartType.Whole)
 			{
 				GDIHelper.DrawRoundRect(graphics, highlightPen, 0, 0, this.ClientRectangle.Width - 1, this.ClientRectangle.Height - 1, 3);
 				GDIHelper.DrawRoundRect(graphics, BackPen, 0, 0, this.ClientRectangle.Width - 1, this.ClientRectangle.Height - 1, 3);
-				GDIHelper.FillRoundRect(graphics, LiniarGradientBrush, 1, 1, this.ClientRectangle.Width - 3, this.ClientRectangle.Height - 3, 2);
+				GDIHelper.FillRoundRect(graphics, gradientBrush, 1, 1, this.ClientRectangle.Width - 3, this.ClientRectangle.Height - 3, 2);
 			}
 			else if (ButtonPart == ButtonPartType.Middle)
 			{
 				graphics.DrawRectangle(highlightPen, 0, 0, this.ClientRectangle.Width - 1, this.ClientRectangle.Height - 1);
 				graphics.DrawRectangle(BackPen, 0, 0, this.ClientRectangle.Width - 1, this.ClientRectangle.Height - 1);
-				graphics.FillRectangle(LiniarGradientBrush, 1, 1, this.ClientRectangle.Width - 3, this.ClientRectangle.Height - 3);
+				graphics.FillRectangle(gradientBrush, 1, 1, this.ClientRectangle.Width - 3, this.ClientRectangle.Height - 3);
 			}
 			else if (ButtonPart == ButtonPartType.Left || ButtonPart == ButtonPartType.Right)
 			{
-				GP = ButtonPart == ButtonPartType.Left
+				path = ButtonPart == ButtonPartType.Left
 					? GDIHelper.GenerateLeftButtonPiece(new RectangleF(0, 0, this.ClientRectangle.Width - 1, this.ClientRectangle.Height - 1), 3)
 					: GDIHelper.GenerateRightButtonPiece(new RectangleF(0, 0, this.ClientRectangle.Width - 1, this.ClientRectangle.Height - 1), 3);
-				graphics.DrawPath(highlightPen, GP);
-				graphics.DrawPath(BackPen, GP);
+				graphics.DrawPath(highlightPen, path);
+				graphics.DrawPath(BackPen, path);
 
-				GP = ButtonPart == ButtonPartType.Left
+				path = ButtonPart == ButtonPartType.Left
 					? GDIHelper.GenerateLeftButtonPiece(new RectangleF(1, 1, this.ClientRectangle.Width - 3, this.ClientRectangle.Height - 3), 2)
 					: GDIHelper.GenerateRightButtonPiece(new RectangleF(1, 1, this.ClientRectangle.Width - 3, this.ClientRectangle.Height - 3), 2);
-				graphics.FillPath(LiniarGradientBrush, GP);
+				graphics.FillPath(gradientBrush, path);
 			}
 
 
@@ -709,13 +709,13 @@ namespace CoolControls
 			// Create subtext
 			if (Subtext != null && Subtext.Trim() != "")
 			{
-				Graphics ggss = this.CreateGraphics();
-				ggss.TextRenderingHint = TextRenderingHint.AntiAlias;
-				SizeF Size = ggss.MeasureString(" " + Subtext, Font, new SizeF(this.ClientRectangle.Width, this.ClientRectangle.Height));
-				ggss.Dispose();
+				Graphics measure = this.CreateGraphics();
+				measure.TextRenderingHint = TextRenderingHint.AntiAlias;
+				SizeF subtextSize = measure.MeasureString(" " + Subtext, Font, new SizeF(this.ClientRectangle.Width, this.ClientRectangle.Height));
+				measure.Dispose();
 				try
 				{
-					bmSubtext = new Bitmap((int)Size.Width + 1, (int)Size.Height + 1);
+					bmSubtext = new Bitmap((int)subtextSize.Width + 1, (int)subtextSize.Height + 1);
 					graphics = Graphics.FromImage(bmSubtext);
 					graphics.TextRenderingHint = TextRenderingHint.AntiAliasGridFit;
 					graphics.DrawString(" " + Subtext, Font, new SolidBrush(Color.FromArgb(65, 80, 200)), new Point(0, 0));
@@ -735,8 +735,8 @@ namespace CoolControls
 			if (!String.IsNullOrWhiteSpace(Text) && DisplayText)
 			{
 				// Render text
-				Graphics gg = this.CreateGraphics();
-				gg.TextRenderingHint = TextRenderingHint.AntiAliasGridFit;
+				Graphics measure = this.CreateGraphics();
+				measure.TextRenderingHint = TextRenderingHint.AntiAliasGridFit;
 				StringFormat stringFormat = (StringFormat)StringFormat.GenericTypographic.Clone();
 				Rectangle textArea;
 				if (!_AutoSize)
@@ -758,8 +758,8 @@ namespace CoolControls
 					stringFormat.Trimming = StringTrimming.None;
 					textArea = this.ClientRectangle;
 				}
-				SizeF strSize = gg.MeasureString(Text, Font, new SizeF(textArea.Width, textArea.Height), stringFormat);
-				gg.Dispose();
+				SizeF strSize = measure.MeasureString(Text, Font, new SizeF(textArea.Width, textArea.Height), stringFormat);
+				measure.Dispose();
 				try
 				{
 					int subtextWidth = _DisplaySubtext && bmSubtext != null ? bmSubtext.Width : 0;
@@ -817,10 +817,10 @@ namespace CoolControls
 					subtextSize = measure.MeasureString(Subtext, Font).ToSize();
 				}
 				this.Width = pxEdge + pxEdge
-					+ (DisplayImage && _Image != null ? (_Image.Width + 6) : 0)
-					+ (DisplayText && !String.IsNullOrEmpty(Text) ? textSize.Width + 6 : 0)
-					+ (DisplaySubtext && !String.IsNullOrEmpty(_Subtext) ? subtextSize.Width + 6 : 0)
-					+ (DisplayDownArrow ? bmDownArrow.Width + 6 : 0);
+					+ (DisplayImage && _Image != null ? (_Image.Width + pxPadding) : 0)
+					+ (DisplayText && !String.IsNullOrEmpty(Text) ? textSize.Width + pxPadding : 0)
+					+ (DisplaySubtext && !String.IsNullOrEmpty(_Subtext) ? subtextSize.Width + pxPadding : 0)
+					+ (DisplayDownArrow ? bmDownArrow.Width + pxPadding : 0);
 				this.Height = textSize.Height + pxEdge + pxEdge;
 			}
 			else
