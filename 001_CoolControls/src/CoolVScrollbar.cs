@@ -256,7 +256,7 @@ namespace CoolControls
                 // Maps travel linearly onto the range. For example, with a travel of 200px, a
                 // position of 100 and a range of 0..100, the new value is 50. Overshoot is clamped
                 // by the Value setter.
-                int iNewValue = (int)((float)pxPosition / (float)pxTravel * (Maximum - Minimum)) + Minimum;
+                int iNewValue = (int)((float)pxPosition / pxTravel * (Maximum - Minimum)) + Minimum;
                 // Skips redundant sets so ValueChanged only fires when the mapped value changes.
                 if (Value != iNewValue)
                     Value = iNewValue;
@@ -425,7 +425,7 @@ namespace CoolControls
                 e.Graphics.FillPath(Brushes.LightGray, gpScrollArea);
                 // The handle path is built at y=0, so the transform shifts it to the handle's
                 // current top.
-                e.Graphics.TranslateTransform(0f, (float)rcHandle.Top);
+                e.Graphics.TranslateTransform(0f, rcHandle.Top);
                 e.Graphics.FillPath(bHandleHover ? FillBrushHover : FillBrush, gpHandle);
             }
 
@@ -513,7 +513,7 @@ namespace CoolControls
             int pxHandleHeight = Math.Max(iLargeChange * rcScrollArea.Height / iRange - iLargeChange, rcUpArrow.Width);
             // The handle top is the fraction of the range times the free travel. For example,
             // Value 50 of 0..100 with 280px of travel puts the handle top at 140.
-            int pxHandleTop = (int)((rcScrollArea.Height - pxHandleHeight) * ((float)(Value - Minimum) / (float)iRange));
+            int pxHandleTop = (int)((rcScrollArea.Height - pxHandleHeight) * ((float)(Value - Minimum) / iRange));
             // The handle top is offset past the padding, the up arrow and the gap, so that it ends
             // in client coordinates.
             pxHandleTop += rcUpArrow.Height + pxArrowBuffer + this.Padding.Top;

@@ -31,14 +31,14 @@ namespace CoolControls
                     float fRatio;
                     if (IconImage.Width > IconImage.Height)
                     {
-                        fRatio = ((float)IconImage.Height / (float)IconImage.Width);
+                        fRatio = ((float)IconImage.Height / IconImage.Width);
                         // For example, a 64x32 image with MaxSize 16 gives a ratio of 0.5 and a
                         // new size of 16x8.
                         oNewSize = new Size(MaxSize, (int)(fRatio * MaxSize));
                     }
                     else
                     {
-                        fRatio = ((float)IconImage.Width / (float)IconImage.Height);
+                        fRatio = ((float)IconImage.Width / IconImage.Height);
                         oNewSize = new Size((int)(fRatio * MaxSize), MaxSize);
                     }
 
