@@ -1130,4 +1130,13 @@ namespace BellaTra {
         }
         #endregion
     }
+
+    internal class SignupFormState
+    {
+        public string FirstName;
+        public string LastName;
+        public string Timezone;
+        public string Password;
+        public string Email;
+    }
 }

@@ -3,14 +3,6 @@ using System.Windows.Forms;
 using BellaTra.Properties;
 namespace BellaTra
 {
-    internal class SignupFormState
-    {
-        public string FirstName;
-        public string LastName;
-        public string Timezone;
-        public string Password;
-        public string Email;
-    }
 	public class frmReminder : System.Windows.Forms.Form
 	{
 		public frmReminder()
