@@ -774,22 +774,22 @@ namespace BellaTra {
         private void UpdateMenuCacheLabels(Task task) {
             // Labels and users are listed for the current filter's workspace, not the task's own
             // workspace.
-            this.MenuCachedLabels = List.ToCachedMenuList(MenuFactory.GenerateLabelMenu(Program.CurrentFilter.idCurrentDashboard, task.idLabels, true));
+            this.MenuCachedLabels = ListConversions.ToCachedMenuList(MenuFactory.GenerateLabelMenu(Program.CurrentFilter.idCurrentDashboard, task.idLabels, true));
             this.cxLabels.DropDownItems.Clear();
             this.cxLabels.DropDownItems.AddRange(this.MenuCachedLabels.Select<ApiObjectToolStripItem, ToolStripItem>(s => s.MenuItem).ToArray());
         }
         private void UpdateMenuCacheUsers(Task task) {
-            this.MenuCachedUsers = List.ToCachedMenuList(MenuFactory.GenerateUserMenu(Program.CurrentFilter.idCurrentDashboard, task.idResponsible));
+            this.MenuCachedUsers = ListConversions.ToCachedMenuList(MenuFactory.GenerateUserMenu(Program.CurrentFilter.idCurrentDashboard, task.idResponsible));
             this.cxAssignTo.DropDownItems.Clear();
             this.cxAssignTo.DropDownItems.AddRange(this.MenuCachedUsers.Select<ApiObjectToolStripItem, ToolStripItem>(s => s.MenuItem).ToArray());
         }
         private void UpdateMenuCacheStars(Task task) {
-            this.MenuCachedStars = List.ToCachedMenuList(MenuFactory.GenerateStarMenu(task.Star));
+            this.MenuCachedStars = ListConversions.ToCachedMenuList(MenuFactory.GenerateStarMenu(task.Star));
             this.cxStar.DropDownItems.Clear();
             this.cxStar.DropDownItems.AddRange(this.MenuCachedStars.Select<ApiObjectToolStripItem, ToolStripItem>(s => s.MenuItem).ToArray());
         }
         private void UpdateMenuCacheDashboards(Task task) {
-            this.MenuCachedDashboards = List.ToCachedMenuList(MenuFactory.GenerateDashboardMenu(task.idDashboard, true));
+            this.MenuCachedDashboards = ListConversions.ToCachedMenuList(MenuFactory.GenerateDashboardMenu(task.idDashboard, true));
             this.cxDashboard.DropDownItems.Clear();
             this.cxDashboard.DropDownItems.AddRange(this.MenuCachedDashboards.Select<ApiObjectToolStripItem, ToolStripItem>(s => s.MenuItem).ToArray());
         }

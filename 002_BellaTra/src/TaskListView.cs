@@ -347,7 +347,7 @@ namespace BellaTra
             {
                 // These menus are built from the hovered row, so nHover must point at a valid
                 // task. Failures are only logged.
-                MenuCachedLabels = Collections.List.ToCachedMenuList(Factories.MenuFactory.GenerateLabelMenu(Items[nHover].idDashboard, Items[nHover].idLabels, false));
+                MenuCachedLabels = Collections.ListConversions.ToCachedMenuList(Factories.MenuFactory.GenerateLabelMenu(Items[nHover].idDashboard, Items[nHover].idLabels, false));
                 cxLabels.Items.Clear();
                 cxLabels.Items.AddRange(MenuCachedLabels.Select(s => s.MenuItem).ToArray());
             }
@@ -361,7 +361,7 @@ namespace BellaTra
         {
             try
             {
-                MenuCachedUsers = Collections.List.ToCachedMenuList(Factories.MenuFactory.GenerateUserMenu(Items[nHover].idDashboard, Items[nHover].idResponsible));
+                MenuCachedUsers = Collections.ListConversions.ToCachedMenuList(Factories.MenuFactory.GenerateUserMenu(Items[nHover].idDashboard, Items[nHover].idResponsible));
                 cxUsers.Items.Clear();
                 cxUsers.Items.AddRange(MenuCachedUsers.Select(s => s.MenuItem).ToArray());
             }
@@ -375,7 +375,7 @@ namespace BellaTra
         {
             try
             {
-                MenuCachedStars = Collections.List.ToCachedMenuList(Factories.MenuFactory.GenerateStarMenu(Items[nHover].Star));
+                MenuCachedStars = Collections.ListConversions.ToCachedMenuList(Factories.MenuFactory.GenerateStarMenu(Items[nHover].Star));
                 cxStars.Items.Clear();
                 cxStars.Items.AddRange(MenuCachedStars.Select(s => s.MenuItem).ToArray());
             }
@@ -705,7 +705,7 @@ namespace BellaTra
                     {
                         Collections.MasterLabelList MasterLabels = Program.p.Labels;
                         Collections.LabelList LabelItems =
-                            Collections.List.ToLabelList(
+                            Collections.ListConversions.ToLabelList(
                                 MasterLabels
                                     .Where(s => t.idLabels.Contains(s.Value.id)) // Remove labels that aren't the labels we want
                                     .Select(s => s.Value) // Convert to a Label object

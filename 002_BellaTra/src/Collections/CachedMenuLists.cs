@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace BellaTra.Collections
 {
-    public static partial class List
+    public static partial class ListConversions
     {
         /// <summary>
         /// Every element is cast to User, so a sequence holding any other type throws

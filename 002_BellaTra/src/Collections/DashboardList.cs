@@ -8,7 +8,7 @@ using BellaTra.Exceptions;
 
 namespace BellaTra.Collections
 {
-    public static partial class List
+    public static partial class ListConversions
     {
         public static DashboardList ToDashboardList(this IEnumerable ien)
         {

@@ -153,7 +153,7 @@ namespace BellaTra.Collections
                 }
             }
             // Distinct removes labels shared by several tasks.
-            return List.ToLabelList(source.Distinct<Label>());
+            return ListConversions.ToLabelList(source.Distinct<Label>());
         }
 
         /// <summary>

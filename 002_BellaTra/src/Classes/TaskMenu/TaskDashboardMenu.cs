@@ -29,7 +29,7 @@ namespace BellaTra.Classes.TaskMenu
             this.menu.DropDownItemClicked += this.handlerClicked;
             // This needs at least one task. The first task's dashboard is the one the menu marks,
             // even when the tasks sit on different dashboards.
-            this.CachedMenuItems = List.ToCachedMenuList(MenuFactory.GenerateDashboardMenu(this.tasks[0].idDashboard, true));
+            this.CachedMenuItems = ListConversions.ToCachedMenuList(MenuFactory.GenerateDashboardMenu(this.tasks[0].idDashboard, true));
             this.menu.DropDownItems.Clear();
             this.menu.DropDownItems.AddRange(this.CachedMenuItems.Select<ApiObjectToolStripItem, ToolStripItem>(s => s.MenuItem).ToArray<ToolStripItem>());
         }

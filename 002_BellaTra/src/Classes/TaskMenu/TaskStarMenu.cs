@@ -33,7 +33,7 @@ namespace BellaTra.Classes.TaskMenu
             this.menu.DropDownItemClicked += handlerClicked;
 
             // The tasks' shared star count is checked; mixed counts (-1) check nothing.
-            CachedMenuItems = List.ToCachedMenuList(MenuFactory.GenerateStarMenu(tasks.GetStar()));
+            CachedMenuItems = ListConversions.ToCachedMenuList(MenuFactory.GenerateStarMenu(tasks.GetStar()));
 
             this.menu.DropDownItems.Clear();
             this.menu.DropDownItems.AddRange(

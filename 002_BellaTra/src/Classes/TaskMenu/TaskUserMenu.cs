@@ -38,7 +38,7 @@ namespace BellaTra.Classes.TaskMenu
             // The user list is built for the current dashboard, with the tasks' present
             // responsible user passed in, and cached so a clicked item can be mapped back to a
             // user id.
-            CachedMenuItems = List.ToCachedMenuList(
+            CachedMenuItems = ListConversions.ToCachedMenuList(
                 MenuFactory.GenerateUserMenu(Program.CurrentFilter.idCurrentDashboard, tasks.GetResponsible()));
 
             // Existing items are cleared first so that building the menu again does not append a
