@@ -23,12 +23,12 @@ namespace BellaTra.Model.Filters
         ;
 
         /// <summary>
-        /// A task counts as active if undone, or if done today, judged by an activity of type 7 on
-        /// it dated today. This scans every activity for each task checked.
+        /// A task counts as active if undone, or if done today, judged by a Complete activity on it
+        /// dated today. This scans every activity for each task checked.
         /// </summary>
         private static Predicate<Task> FilterActiveOrToday = s => 
             s.Status == Model.Base.TaskStatusValue.Undone || 
-            (s.Status == Model.Base.TaskStatusValue.Done && Program.p.Activities.Any(t=>t.idTask == s.id && t.Type == 7 && t.TimeCreate.Value.Date == DateTime.Today))
+            (s.Status == Model.Base.TaskStatusValue.Done && Program.p.Activities.Any(t=>t.idTask == s.id && t.Type == (int)Model.Base.TaskActivityType.Complete && t.TimeCreate.Value.Date == DateTime.Today))
         ;
 
         private static Predicate<Task> FilterAssignedByMe = s =>
@@ -170,11 +170,11 @@ namespace BellaTra.Model.Filters
 
             //Rendering performance can be impacted heavily by this processing step, which is why we 
             //need to manage it carefully and watch for bugs that will cause it to perform poorly.
-            double moment = ((DateTime.Now) - start).TotalMilliseconds;
+            double elapsedMs = ((DateTime.Now) - start).TotalMilliseconds;
             // 33 ms is about one frame at 30 frames per second; slower runs get logged as
             // performance entries.
-            if(moment > 33)
-                Program.Log.WriteLine("Filtering tasks took " + moment + "ms", LogErrorType.Perf);
+            if(elapsedMs > 33)
+                Program.Log.WriteLine("Filtering tasks took " + elapsedMs + "ms", LogErrorType.Perf);
 
             return results;
         }
