@@ -49,8 +49,8 @@ namespace BellaTra.Collections
                 return null;
             }
 
-            Bitmap ActivityList = new Bitmap(rcElementSize.Width, rcElementSize.Height);
-            Graphics g = Graphics.FromImage(ActivityList);
+            Bitmap bitmap = new Bitmap(rcElementSize.Width, rcElementSize.Height);
+            Graphics g = Graphics.FromImage(bitmap);
             this.SetGraphicSettings(g);
 
             // Draw the item count if necessary
@@ -61,7 +61,7 @@ namespace BellaTra.Collections
                 GDIHelper.FillRoundRect(g, Brushes.Black, rcElementMore.Left, rcElementMore.Top, rcElementMore.Width, rcElementMore.Height, 2);
             }
 
-            return ActivityList;
+            return bitmap;
         }
 
 

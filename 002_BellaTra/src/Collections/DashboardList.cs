@@ -12,16 +12,16 @@ namespace BellaTra.Collections
     {
         public static DashboardList ToDashboardList(this IEnumerable ien)
         {
-            DashboardList ul = new DashboardList();
+            DashboardList dl = new DashboardList();
             // Each element must be a Dashboard, or the cast throws.
-            foreach (Dashboard u in ien) ul.Add(u);
-            return ul;
+            foreach (Dashboard d in ien) dl.Add(d);
+            return dl;
         }
         public static DashboardList ToDashboardList(this MasterDashboardList ien)
         {
-            DashboardList ul = new DashboardList();
-            foreach (Dashboard u in ien.Values) ul.Add(u);
-            return ul;
+            DashboardList dl = new DashboardList();
+            foreach (Dashboard d in ien.Values) dl.Add(d);
+            return dl;
         }
     }
 

@@ -26,18 +26,18 @@ namespace BellaTra.Collections {
         #region Static Methods
         public static LabelList FromJSON(String JSONString) {
             try {
-                LabelList returns = new LabelList();
+                LabelList labels = new LabelList();
                 JObject obj = JObject.Parse(JSONString);
-                JToken[] jsons;
+                JToken[] tokens;
                 if(obj["labels"] != null)
-                    jsons = obj["labels"].ToArray();
+                    tokens = obj["labels"].ToArray();
                 else
                     throw new ParseException("No label-related JSON objects were found in the given string.");
                 // An empty labels array yields an empty list; any failure is rewrapped as a
                 // ParseException below.
-                foreach(JToken json in jsons)
-                    returns.Add(Label.FromJSON(json.ToString()));
-                return returns;
+                foreach(JToken token in tokens)
+                    labels.Add(Label.FromJSON(token.ToString()));
+                return labels;
             }
             catch(Exception ex) {
                 throw new ParseException("Cannot Parse LabelList from JSON -- " + ex.Message, ex);
@@ -106,15 +106,15 @@ namespace BellaTra.Collections {
                 System.Drawing.Drawing2D.Matrix m = g.Transform;
                 g.TranslateTransform(TargetBounds.X, TargetBounds.Y);
 
-                Int32 lStart = 0;
+                Int32 drawnCount = 0;
                 Point adjust = new Point(0, 0);
                 Int32 lastHeight = 0;
                 foreach(Label l in this) {
-                    Boolean LastShow = (lStart == Count - 1);
+                    Boolean isLast = (drawnCount == Count - 1);
 
                     // The trailing label counts the labels not yet drawn; with 5 labels and 2
                     // drawn it reads "+3".
-                    trailing.Title = "+" + (Count - lStart).ToString();
+                    trailing.Title = "+" + (Count - drawnCount).ToString();
 
                     Size lfs = l.LabelFullSize;
                     Size tfs = trailing.LabelFullSize;
@@ -132,7 +132,7 @@ namespace BellaTra.Collections {
                         // Without wrapping, room for the "+n" label is reserved unless this is the
                         // last label; when it does not fit, the counter is drawn in its place and
                         // the loop ends.
-                        if(adjust.X + lfs.Width + (!LastShow ? tfs.Width : 0) > TargetBounds.Width) {
+                        if(adjust.X + lfs.Width + (!isLast ? tfs.Width : 0) > TargetBounds.Width) {
                             trailing.Draw(g, adjust, Active);
                             lastHeight = Math.Max(lastHeight, lfs.Height);
                             adjust.X += tfs.Width;
@@ -143,9 +143,9 @@ namespace BellaTra.Collections {
                     lastHeight = Math.Max(lastHeight, lfs.Height);
                     l.Draw(g, adjust, Active);
                     // No padding follows the last label so the returned width ends at its edge.
-                    adjust.X += (l.LabelFullSize.Width + (!LastShow ? pxLabelPadding : 0));
+                    adjust.X += (l.LabelFullSize.Width + (!isLast ? pxLabelPadding : 0));
 
-                    lStart++;
+                    drawnCount++;
                 }
 
                 g.Transform = m;

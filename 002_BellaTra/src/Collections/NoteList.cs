@@ -15,23 +15,23 @@ namespace BellaTra.Collections
             try
             {
                 NoteList noteList = new NoteList();
-                JToken[] results;
+                JToken[] tokens;
                 // A reply without a "notes" key is an error rather than an empty list, while
                 // "notes": [] gives an empty NoteList.
                 if (JObject.Parse(JSONString)["notes"] != null)
                 {
-                    results = JObject.Parse(JSONString)["notes"].ToArray();
+                    tokens = JObject.Parse(JSONString)["notes"].ToArray();
                 }
                 else
                 {
                     throw new ParseException("No note-related JSON objects were found in the given string.");
                 }
 
-                foreach (JToken temp in results)
+                foreach (JToken token in tokens)
                 {
                     // Each note is parsed on its own, so one bad entry fails the whole list; no
                     // partial list is returned.
-                    noteList.Add(Note.FromJSON(temp.ToString()));
+                    noteList.Add(Note.FromJSON(token.ToString()));
                 }
                 return noteList;
             }

@@ -23,10 +23,10 @@ namespace BellaTra.Collections
             try
             {
                 list = new TaskList();
-                JObject obj2 = JObject.Parse(JSONString);
+                JObject json = JObject.Parse(JSONString);
                 // A missing "tasks" key raises ParseException, while an empty array gives an empty
                 // list. One bad task fails the whole parse.
-                JToken[] tokenArray = (obj2["tasks"] != null) ? obj2["tasks"].ToArray<JToken>() : null;
+                JToken[] tokenArray = (json["tasks"] != null) ? json["tasks"].ToArray<JToken>() : null;
                 if (tokenArray == null)
                 {
                     throw new ParseException("No task-related JSON objects were found in the given string.");
@@ -49,9 +49,9 @@ namespace BellaTra.Collections
         public TaskList GetList(List<int> IndexSelector)
         {
             TaskList list = new TaskList();
-            foreach (int num in IndexSelector)
+            foreach (int index in IndexSelector)
             {
-                list.Add(base[num]);
+                list.Add(base[index]);
             }
             return list;
         }
@@ -69,8 +69,8 @@ namespace BellaTra.Collections
         /// </summary>
         public TaskList Merge(TaskList OverwriteList)
         {
-            List<Task> source = new List<Task>();
-            List<Task> list2 = new List<Task>();
+            List<Task> addedTasks = new List<Task>();
+            List<Task> keptTasks = new List<Task>();
             foreach (Task task in OverwriteList)
             {
                 // A deleted task that is not already here has nothing to remove, so it is skipped.
@@ -80,42 +80,42 @@ namespace BellaTra.Collections
                     {
                         continue;
                     }
-                    source.Add(task);
+                    addedTasks.Add(task);
                 }
             }
             foreach (Task task in this)
             {
-                Task task2 = OverwriteList.FirstOrDefault<Task>(s => s.id == task.id);
-                if (task2 == null)
+                Task overwriteTask = OverwriteList.FirstOrDefault<Task>(s => s.id == task.id);
+                if (overwriteTask == null)
                 {
-                    list2.Add(task);
+                    keptTasks.Add(task);
                 }
                 else
                 {
-                    if (task2.Deleted)
+                    if (overwriteTask.Deleted)
                     {
                         continue;
                     }
-                    list2.Add(task2);
+                    keptTasks.Add(overwriteTask);
                 }
             }
-            TaskList collection = new TaskList();
-            collection.AddRange(list2);
-            collection.AddRange(source);
-            return collection;
+            TaskList merged = new TaskList();
+            merged.AddRange(keptTasks);
+            merged.AddRange(addedTasks);
+            return merged;
         }
 
         public bool Delete()
         {
-            bool flag = true;
+            bool allDeleted = true;
             foreach (Task task in this)
             {
                 if (!task.Delete())
                 {
-                    flag = false;
+                    allDeleted = false;
                 }
             }
-            return flag;
+            return allDeleted;
         }
 
         public TaskStatusValue GetStatus()
@@ -125,35 +125,35 @@ namespace BellaTra.Collections
             {
                 return TaskStatusValue.NULL;
             }
-            bool flag = true;
+            bool noneUndone = true;
             foreach (Task task in this)
             {
                 if (task.Status == TaskStatusValue.Undone)
                 {
-                    flag = false;
+                    noneUndone = false;
                 }
             }
             // The result is Done only if no task is Undone, so any other status counts toward
             // Done.
-            return (flag ? TaskStatusValue.Done : TaskStatusValue.Undone);
+            return (noneUndone ? TaskStatusValue.Done : TaskStatusValue.Undone);
         }
 
         public LabelList GetLabelList()
         {
-            LabelList source = new LabelList();
+            LabelList labels = new LabelList();
             foreach (Task task in this)
             {
-                foreach (long num in task.idLabels)
+                foreach (long idLabel in task.idLabels)
                 {
                     // Label ids not found in Program.p.Labels are skipped.
-                    if (Program.p.Labels.ContainsKey(num))
+                    if (Program.p.Labels.ContainsKey(idLabel))
                     {
-                        source.Add(Program.p.Labels[num]);
+                        labels.Add(Program.p.Labels[idLabel]);
                     }
                 }
             }
             // Distinct removes labels shared by several tasks.
-            return ListConversions.ToLabelList(source.Distinct<Label>());
+            return ListConversions.ToLabelList(labels.Distinct<Label>());
         }
 
         /// <summary>
@@ -161,19 +161,19 @@ namespace BellaTra.Collections
         /// </summary>
         public long GetResponsible()
         {
-            long num = -1L;
+            long idResponsible = -1L;
             if (base.Count > 0)
             {
-                num = base[0].idResponsible;
+                idResponsible = base[0].idResponsible;
             }
             foreach (Task task in this)
             {
-                if (num != task.idResponsible)
+                if (idResponsible != task.idResponsible)
                 {
-                    num = -1L;
+                    idResponsible = -1L;
                 }
             }
-            return num;
+            return idResponsible;
         }
 
         /// <summary>
@@ -181,97 +181,97 @@ namespace BellaTra.Collections
         /// </summary>
         public int GetStar()
         {
-            int num = -1;
+            int star = -1;
             if (base.Count > 0)
             {
-                num = base[0].Star;
+                star = base[0].Star;
             }
             foreach (Task task in this)
             {
-                if (num != task.Star)
+                if (star != task.Star)
                 {
-                    num = -1;
+                    star = -1;
                 }
             }
-            return num;
+            return star;
         }
 
         public bool SetStatus(TaskStatusValue Status)
         {
-            bool flag = true;
+            bool allSet = true;
             foreach (Task task in this)
             {
                 if (!task.SetStatus(Status))
                 {
-                    flag = false;
+                    allSet = false;
                 }
             }
-            return flag;
+            return allSet;
         }
 
         public bool SetResponsible(long idResponsible)
         {
-            bool flag = true;
+            bool allSet = true;
             foreach (Task task in this)
             {
                 if (!task.SetResponsible(idResponsible))
                 {
-                    flag = false;
+                    allSet = false;
                 }
             }
-            return flag;
+            return allSet;
         }
 
         public bool SetStars(int Stars)
         {
-            bool flag = true;
+            bool allSet = true;
             foreach (Task task in this)
             {
                 if (!task.SetStars(Stars))
                 {
-                    flag = false;
+                    allSet = false;
                 }
             }
-            return flag;
+            return allSet;
         }
 
         public bool SetDashboard(long idDashboard)
         {
-            bool flag = true;
+            bool allSet = true;
             foreach (Task task in this)
             {
                 if (!task.SetDashboard(idDashboard))
                 {
-                    flag = false;
+                    allSet = false;
                 }
             }
-            return flag;
+            return allSet;
         }
 
         public bool SetDeadline(ApiDateTime Deadline)
         {
-            bool flag = true;
+            bool allSet = true;
             foreach (Task task in this)
             {
                 if (!task.SetDeadline(Deadline))
                 {
-                    flag = false;
+                    allSet = false;
                 }
             }
-            return flag;
+            return allSet;
         }
 
         public bool UnsetDeadline()
         {
-            bool flag = true;
+            bool allSet = true;
             foreach (Task task in this)
             {
                 if (!task.UnsetDeadline())
                 {
-                    flag = false;
+                    allSet = false;
                 }
             }
-            return flag;
+            return allSet;
         }
     }
 }

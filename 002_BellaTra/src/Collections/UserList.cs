@@ -14,23 +14,23 @@ namespace BellaTra.Collections {
         #region Static Methods
         public static UserList FromJSON(String JSONString) {
             try {
-                UserList returns = new UserList();
+                UserList users = new UserList();
                 JObject obj = JObject.Parse(JSONString);
-                JToken[] jsons;
-                // The service returns users under one of three keys; the first present is used and
+                JToken[] tokens;
+                // The service users users under one of three keys; the first present is used and
                 // the others are ignored.
                 if(obj["users"] != null)
-                    jsons = obj["users"].ToArray();
+                    tokens = obj["users"].ToArray();
                 else if(obj["accesslist"] != null)
-                    jsons = obj["accesslist"].ToArray();
+                    tokens = obj["accesslist"].ToArray();
                 else if(obj["colleagues"] != null)
-                    jsons = obj["colleagues"].ToArray();
+                    tokens = obj["colleagues"].ToArray();
                 else
                     throw new ParseException("No user-related JSON objects were found in the given string.");
                 // An empty array yields an empty list rather than an error.
-                foreach(JToken json in jsons)
-                    returns.Add((User)User.FromJSON(json.ToString()));
-                return returns;
+                foreach(JToken token in tokens)
+                    users.Add((User)User.FromJSON(token.ToString()));
+                return users;
             }
             catch(Exception ex) {
                 // Every failure, including the missing-key case above, is rewrapped so callers

@@ -24,17 +24,17 @@ namespace BellaTra.Model
         /// </summary>
         public static int IntFromToken(JToken Token)
         {
-            int toret = 0;
-            if (int.TryParse((String)Token, out toret))
-                return toret;
+            int value = 0;
+            if (int.TryParse((String)Token, out value))
+                return value;
             return 0;
         }
 
         public static long LongFromToken(JToken Token)
         {
-            long toret = 0;
-            if (long.TryParse((String)Token, out toret))
-                return toret;
+            long value = 0;
+            if (long.TryParse((String)Token, out value))
+                return value;
             return 0;
         }
 

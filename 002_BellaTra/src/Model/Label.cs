@@ -141,21 +141,21 @@ namespace BellaTra.Model
         {
             try
             {
-                JObject q = JObject.Parse(JSONString);
+                JObject json = JObject.Parse(JSONString);
                 Label l = new Label();
 
-                l.id = ApiHelper.IdFromToken(q.SelectToken("label.id_label"));
-                l.idDashboard = ApiHelper.IdFromToken(q.SelectToken("label.id_dashboard"));
-                l.idCreator = ApiHelper.IdFromToken(q.SelectToken("label.id_creator"));
-                l.Title = ApiHelper.StringFromToken(q.SelectToken("label.title"));
-                l.TimeCreate = ApiHelper.DateFromToken(q.SelectToken("label.time_create"));
-                l.TimeLastchange = ApiHelper.DateFromToken(q.SelectToken("label.time_lastchange"));
-                l.Deleted = ApiHelper.FlagFromToken(q.SelectToken("label.deleted"));
+                l.id = ApiHelper.IdFromToken(json.SelectToken("label.id_label"));
+                l.idDashboard = ApiHelper.IdFromToken(json.SelectToken("label.id_dashboard"));
+                l.idCreator = ApiHelper.IdFromToken(json.SelectToken("label.id_creator"));
+                l.Title = ApiHelper.StringFromToken(json.SelectToken("label.title"));
+                l.TimeCreate = ApiHelper.DateFromToken(json.SelectToken("label.time_create"));
+                l.TimeLastchange = ApiHelper.DateFromToken(json.SelectToken("label.time_lastchange"));
+                l.Deleted = ApiHelper.FlagFromToken(json.SelectToken("label.deleted"));
                 // Drops the first character of the color string, then reads three pairs of hex
                 // digits as red, green and blue. Example: "#1A2B3C" gives (26, 43, 60). A string
                 // shorter than seven characters, or one with non-hex digits, throws here and
                 // surfaces as a ParseException.
-                string sColor = ApiHelper.StringFromToken(q.SelectToken("label.color")).Substring(1);
+                string sColor = ApiHelper.StringFromToken(json.SelectToken("label.color")).Substring(1);
                 // Convert HTML color
                 l.Color = Color.FromArgb(Convert.ToInt16(sColor.Substring(0, 2), 16), Convert.ToInt16(sColor.Substring(2, 2), 16), Convert.ToInt16(sColor.Substring(4, 2), 16));
 

@@ -192,22 +192,19 @@ namespace BellaTra.Model
 
         private static User GetUser(long idIndex)
         {
-            String Fullname = "(deleted user)";
-            User Userself;
-            // Unknown creator ids produce a fresh User with only the placeholder first name; the
-            // Fullname local is unused.
+            User user;
+            // Unknown creator ids produce a fresh User with only the placeholder first name.
             if (Program.p.Users.ContainsKey(idIndex))
             {
-                Userself = Program.p.Users[idIndex];
-                Fullname = Userself.Fullname;
+                user = Program.p.Users[idIndex];
             }
             else
             {
-                Userself = new User();
-                Userself.Firstname = "(deleted user)";
-                return Userself;
+                user = new User();
+                user.Firstname = "(deleted user)";
+                return user;
             }
-            return Userself;
+            return user;
         }
 
         private bool HoveringDeleteButton

@@ -125,12 +125,12 @@ namespace BellaTra.Model
                 // this gives "Ada L.". The space and the dot appear only when both names are
                 // present, so a lone last name gives just "L".
                 String sLast = string.IsNullOrWhiteSpace(Lastname) ? "" : Lastname.Trim().Substring(0, 1);
-                bool FoundLast = sFirst.Length > 0 && sLast.Length > 0;
+                bool bothNames = sFirst.Length > 0 && sLast.Length > 0;
                 return
                     (sFirst)
-                    + (FoundLast ? " " : "")
+                    + (bothNames ? " " : "")
                     + (sLast)
-                    + (FoundLast ? "." : "");
+                    + (bothNames ? "." : "");
             }
         }
         /// <summary>
@@ -142,8 +142,8 @@ namespace BellaTra.Model
             {
                 String sFirst = string.IsNullOrWhiteSpace(Firstname) ? "" : Firstname.Trim();
                 String sLast = string.IsNullOrWhiteSpace(Lastname) ? "" : Lastname.Trim();
-                bool FoundLast = sFirst.Length > 0 && sLast.Length > 0;
-                String sFinal = sFirst + (FoundLast ? " " : "") + sLast;
+                bool bothNames = sFirst.Length > 0 && sLast.Length > 0;
+                String sFinal = sFirst + (bothNames ? " " : "") + sLast;
                 // When both names are blank, the email is shown instead. The result can still be
                 // null if Email is unset.
                 if (string.IsNullOrWhiteSpace(sFinal)) return this.Email;

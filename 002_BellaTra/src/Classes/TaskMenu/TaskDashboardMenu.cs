@@ -36,14 +36,14 @@ namespace BellaTra.Classes.TaskMenu
 
         private void menu_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
-            long num = this.CachedMenuItems.IdFromClicked(e.ClickedItem);
+            long idDashboard = this.CachedMenuItems.IdFromClicked(e.ClickedItem);
             // Picking the dashboard that is currently filtered does nothing, nor does an item of
             // another (earlier) menu on the same item (-1).
-            if (num != Program.CurrentFilter.idCurrentDashboard && num != -1)
+            if (idDashboard != Program.CurrentFilter.idCurrentDashboard && idDashboard != -1)
             {
                 Program.MainWindow.taskList.ClearSelection(true);
                 // One error is logged for the whole batch, whichever tasks failed.
-                if (!this.tasks.SetDashboard(num))
+                if (!this.tasks.SetDashboard(idDashboard))
                 {
                     Program.Log.ErrorBulkActionFailure();
                 }

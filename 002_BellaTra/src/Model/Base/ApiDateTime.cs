@@ -82,17 +82,17 @@ namespace BellaTra.Model.Base
         /// </summary>
         public string ToFriendlyTimeAgo()
         {
-            string str = "";
+            string suffix = "";
             TimeSpan span;
             if (DateTime.Now > this.Value)
             {
                 span = DateTime.Now - this.Value;
-                str = "ago";
+                suffix = "ago";
             }
             else
             {
                 span = this.Value - DateTime.Now;
-                str = "from now";
+                suffix = "from now";
             }
             // This is true only when the difference is exactly zero ticks.
             if (span.TotalSeconds == 0.0)
@@ -101,48 +101,48 @@ namespace BellaTra.Model.Base
             }
             if (span.TotalSeconds < 10.0)
             {
-                return ("Moments " + str);
+                return ("Moments " + suffix);
             }
             if (span.TotalMinutes < 1.0)
             {
-                return ("Less than a minute " + str);
+                return ("Less than a minute " + suffix);
             }
             if (span.TotalMinutes < 58.0)
             {
-                double num = Math.Floor(span.TotalMinutes);
-                return (num.ToString() + string.Format(" minute{0} ", (num == 1.0) ? "" : "s") + str);
+                double minutes = Math.Floor(span.TotalMinutes);
+                return (minutes.ToString() + string.Format(" minute{0} ", (minutes == 1.0) ? "" : "s") + suffix);
             }
             if (span.TotalMinutes < 65.0)
             {
-                return ("About an hour " + str);
+                return ("About an hour " + suffix);
             }
-            double num2 = 0.0;
+            double count = 0.0;
             if (span.TotalHours < 22.0)
             {
-                num2 = Math.Floor(span.TotalHours);
-                return (num2.ToString() + string.Format(" hour{0} ", (num2 == 1.0) ? "" : "s") + str);
+                count = Math.Floor(span.TotalHours);
+                return (count.ToString() + string.Format(" hour{0} ", (count == 1.0) ? "" : "s") + suffix);
             }
             if (span.TotalHours < 26.0)
             {
-                return ("About a day " + str);
+                return ("About a day " + suffix);
             }
             if (span.TotalDays < 26.0)
             {
-                num2 = Math.Floor(span.TotalDays);
-                return (num2.ToString() + string.Format(" day{0} ", (num2 == 1.0) ? "" : "s") + str);
+                count = Math.Floor(span.TotalDays);
+                return (count.ToString() + string.Format(" day{0} ", (count == 1.0) ? "" : "s") + suffix);
             }
             if (span.TotalDays < 34.0)
             {
-                return ("About a month " + str);
+                return ("About a month " + suffix);
             }
             if (span.TotalDays < 350.0)
             {
-                num2 = Math.Floor(span.TotalDays / 30.0);
-                return (num2.ToString() + string.Format(" month{0} ", (num2 == 1.0) ? "" : "s") + str);
+                count = Math.Floor(span.TotalDays / 30.0);
+                return (count.ToString() + string.Format(" month{0} ", (count == 1.0) ? "" : "s") + suffix);
             }
             if (span.TotalDays < 380.0)
             {
-                return ("About a year " + str);
+                return ("About a year " + suffix);
             }
             // Beyond about a year the result has no "ago" or "from now".
             return (this.Value.ToShortDateString() + " at " + this.Value.ToShortTimeString());
@@ -152,11 +152,11 @@ namespace BellaTra.Model.Base
         {
             try
             {
-                JObject obj2 = JObject.Parse(JSONString);
+                JObject json = JObject.Parse(JSONString);
                 // This expects {"time":{"value":...}}. A missing key or bad JSON becomes a
                 // ParseException, but an unparseable date string yields an invalid instance
                 // instead.
-                return ParseFromApi(ApiHelper.StringFromToken(obj2["time"]["value"]).Trim());
+                return ParseFromApi(ApiHelper.StringFromToken(json["time"]["value"]).Trim());
             }
             catch (Exception exception)
             {
