@@ -64,12 +64,12 @@ namespace BellaTra.Controllers
         }
         public static bool HasPermissions(long idLabel)
         {
-            var v = Program.p.Labels[idLabel];
-            if (v == null) return false;
+            var label = Program.p.Labels[idLabel];
+            if (label == null) return false;
             // The creator always has rights; anyone else needs rights on the label's dashboard.
-            if (v.idCreator == Program.p.Self.id)
+            if (label.idCreator == Program.p.Self.id)
                 return true;
-            return DashboardController.HasPermissions(v.idDashboard);
+            return DashboardController.HasPermissions(label.idDashboard);
         }
     }
 }

@@ -25,8 +25,7 @@ namespace BellaTra.Controllers
         /// <param name="Since"></param>
         public static long FullSynchronize(DateTime Since)
         {
-            IQueueAction QA = new FullSyncAction(Since);
-            return Program.p.Queue.Add(QA);
+            return Program.p.Queue.Add(new FullSyncAction(Since));
         }
         /// <summary>
         /// Performs a quick synchronization with the remote API.
@@ -36,8 +35,7 @@ namespace BellaTra.Controllers
         {
             // Queues a sync limited to one dashboard. It returns whatever value Queue.Add gives
             // for the new job.
-            IQueueAction QA = new QuickSyncAction(idDashboard);
-            return Program.p.Queue.Add(QA);
+            return Program.p.Queue.Add(new QuickSyncAction(idDashboard));
         }
     }
 }

@@ -231,7 +231,7 @@ namespace BellaTra.Controllers
             {
                 // HasPermissions has already confirmed the key exists, so this lookup finds an
                 // entry. The null test only catches an entry stored as null.
-                Task Task = (Task)Program.p.Tasks[Note.idTaskExt];
+                Task Task = Program.p.Tasks[Note.idTaskExt];
                 if (Task != null)
                 {
                     // New notes go first, so the list stays newest-first.
@@ -250,8 +250,8 @@ namespace BellaTra.Controllers
         public static bool DeleteNote(Note Note)
         {
             ITask Task = Program.p.Tasks[Note.idTaskExt];
-            // Program.p.Tasks is indexed before the null check, so a null Note throws at line 220
-            // rather than returning false.
+            // Program.p.Tasks is indexed before the null check, so a null Note throws at the
+            // indexer above rather than returning false.
             if (HasPermissions(Task.id) && Note != null)
             {
                 Program.p.Queue.Add(new NoteDeleteAction(Note));
@@ -271,7 +271,7 @@ namespace BellaTra.Controllers
         {
             if (Program.p.Tasks.ContainsKey(idTask))
             {
-                Task Task = (Task)Program.p.Tasks[idTask];
+                Task Task = Program.p.Tasks[idTask];
                 if (Task.idCreator == Program.p.Self.id || Task.idResponsible == Program.p.Self.id)
                     return true;
                 else

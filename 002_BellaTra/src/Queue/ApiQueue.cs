@@ -544,13 +544,13 @@ namespace BellaTra.Queue
         /// <returns>Whether or not it suceeded.</returns>
         public bool Login(string Username, string Password)
         {
-            UserLogin temp;
+            UserLogin login;
 
             // A null result means the login was refused. It throws instead of returning false, so
             // callers must catch ServiceException.
-            if ((temp = Api.Users_Login(Transport, Username, Password)) != null)
+            if ((login = Api.Users_Login(Transport, Username, Password)) != null)
             {
-                this.Token = temp.Token;
+                this.Token = login.Token;
 
                 if (_LoggedIn != null) // if an event handler has been tied
                     _LoggedIn(this, null);
@@ -569,12 +569,12 @@ namespace BellaTra.Queue
         /// <returns>Whether or not it suceeded.</returns>
         public bool LoginFB(long FBUID, string FBAccessToken)
         {
-            UserLogin temp;
+            UserLogin login;
 
             // Same contract as Login: the method returns true on success and throws otherwise.
-            if ((temp = Api.Users_FBLogin(Transport, FBUID, FBAccessToken)) != null)
+            if ((login = Api.Users_FBLogin(Transport, FBUID, FBAccessToken)) != null)
             {
-                this.Token = temp.Token;
+                this.Token = login.Token;
 
                 if (_LoggedIn != null) // if an event handler has been tied
                     _LoggedIn(this, null);

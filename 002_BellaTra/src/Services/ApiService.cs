@@ -39,15 +39,15 @@ namespace BellaTra.Services
 			if (Page == -1)
 			{
 				TaskList result = new TaskList();
-				TaskList r;
-				int p = 1;
+				TaskList pageTasks;
+				int pageNumber = 1;
 				do
 				{
-					r = Tasks_Showlist (transport, Token, Since, p);
-					if (r!=null) { result.AddRange (r); }
-					p++;
+					pageTasks = Tasks_Showlist (transport, Token, Since, pageNumber);
+					if (pageTasks!=null) { result.AddRange (pageTasks); }
+					pageNumber++;
 				}
-				while (r != null && r.Count >= 100);
+				while (pageTasks != null && pageTasks.Count >= 100);
 				return result;
 			}
 			ParamList list = CreateBasicParamsList(Token);
@@ -83,7 +83,7 @@ namespace BellaTra.Services
 			{
 				list.Add("deadline", Deadline.ToString());
 			}
-			list.Add("all_day", ((bool)Deadline.AllDay ? "1" : "0"));
+			list.Add("all_day", (Deadline.AllDay ? "1" : "0"));
 			if (Reminder != TaskReminderValue.NULL) list.Add("reminder", ((int)Reminder).ToString());
 			if (Status != TaskStatusValue.NULL) list.Add("status", ((int)Status).ToString());
 			if (RepeatingInterval != TaskRepeatingIntervalValue.NULL)
@@ -125,7 +125,7 @@ namespace BellaTra.Services
 			ParamList list = CreateBasicParamsList(Token);
 			list.Add("id_task", idTask);
 			list.Add("deadline", Deadline.ToApiString());
-			list.Add("all_day", ((bool)Deadline.AllDay ? "1" : "0"));
+			list.Add("all_day", (Deadline.AllDay ? "1" : "0"));
 			return Task.FromJSON(transport.DoRequest("tasks/set_deadline", list));
 		}
 		public IStatsResult Tasks_NoteDelete(ITransport transport, string Token, long idNote)
@@ -332,7 +332,7 @@ namespace BellaTra.Services
     {
       ParamList list = CreateBasicParamsList(Token);
       list.Add("id_dashboard", idDashboard);
-      list.Add("value", ((bool)Activated ? "1" : "0"));
+      list.Add("value", (Activated ? "1" : "0"));
       return Dashboard.FromJSON(transport.DoRequest("dashboards/set_smart_labels", list));
     }
     public IDashboard Dashboards_View(ITransport transport, string Token, long idDashboard)
@@ -448,8 +448,7 @@ namespace BellaTra.Services
     /// <returns></returns>
     private ParamList CreateBasicParamsList(string Token)
     {
-      ParamList result = new BellaTra.Collections.ParamList() { {"token", Token } };
-      return result;
+      return new BellaTra.Collections.ParamList() { {"token", Token } };
     }
    #endregion
   }

@@ -85,56 +85,54 @@ namespace BellaTra.Services
         {
             foreach(var v in CanonicalLexiconDate) 
             {
-                var vdup = v;
-                if (!TokenReference.ContainsKey(vdup.Value))
-                    TokenReference.Add(vdup.Value, LanguageToken.Date);
+                if (!TokenReference.ContainsKey(v.Value))
+                    TokenReference.Add(v.Value, LanguageToken.Date);
             }
 
             foreach (var v in CanonicalLexiconTime)
             {
-                var vdup = v;
-                if (!TokenReference.ContainsKey(vdup.Value))
-                    TokenReference.Add(vdup.Value, LanguageToken.Time);
+                if (!TokenReference.ContainsKey(v.Value))
+                    TokenReference.Add(v.Value, LanguageToken.Time);
             }
         }
 
         public ITask TaskFromString(string Input)
         {
-            ITask retr = new Model.Task();
+            ITask task = new Model.Task();
             // Materialised to a list because refinement changes token types by index.
             var tokens = TokensFromString(Input).ToList();
             RefineTokens(ref tokens);
 
             // title
-            retr.Title = tokens.FirstOrDefault(s => s.TokenType == LanguageToken.Title).Chunk;
+            task.Title = tokens.FirstOrDefault(s => s.TokenType == LanguageToken.Title).Chunk;
 
             // deadline
-            var dinput = string.Join(" ", tokens
+            var deadlineText = string.Join(" ", tokens
                             .Where(s => s.TokenType == LanguageToken.Date || s.TokenType == LanguageToken.Time)
                             .Select(s => s.Chunk)
                             .ToArray());
-            retr.Deadline = ApiDateTime.ParseFromUser(dinput);
-            if (!retr.Deadline.Valid)
-                retr.Deadline = DateFromWords(dinput.Split(' '));
+            task.Deadline = ApiDateTime.ParseFromUser(deadlineText);
+            if (!task.Deadline.Valid)
+                task.Deadline = DateFromWords(deadlineText.Split(' '));
 
             // stars, person responsible and labels
             var star = tokens.FirstOrDefault(s => s.TokenType == LanguageToken.Star);
             if (star != null)
-                retr.Star = int.Parse(star.Chunk.Trim('*'));
+                task.Star = int.Parse(star.Chunk.Trim('*'));
             foreach (var person in tokens.Where(s => s.TokenType == LanguageToken.Responsible))
             {
                 var user = Program.p.Users.Values.FirstOrDefault(u => u.Initials == person.Chunk.ToLower());
                 if (user != null)
-                    retr.idResponsible = user.id;
+                    task.idResponsible = user.id;
             }
             foreach (var tag in tokens.Where(s => s.TokenType == LanguageToken.Label))
             {
                 var label = Program.p.Labels.Values.FirstOrDefault(l => !l.Deleted && l.Title.ToLower() == tag.Chunk.ToLower());
-                if (label != null && !retr.idLabels.Contains(label.id))
-                    retr.idLabels.Add(label.id);
+                if (label != null && !task.idLabels.Contains(label.id))
+                    task.idLabels.Add(label.id);
             }
 
-            return retr;
+            return task;
         }
 
         /// <summary>
@@ -172,58 +170,58 @@ namespace BellaTra.Services
             // get elements from split
             foreach (var typed in words)
             {
-                var st = typed.ToLower();
+                var lower = typed.ToLower();
                 // skip empty striings
-                if (string.IsNullOrWhiteSpace(st))
+                if (string.IsNullOrWhiteSpace(lower))
                     continue;
 
                 // "@initials" names the person responsible and "#title" a label, as the TaskTag
                 // buttons write them.
-                if (st.Length > 1 && (st[0] == '@' || st[0] == '#'))
+                if (lower.Length > 1 && (lower[0] == '@' || lower[0] == '#'))
                 {
-                    yield return new WordChunk(st[0] == '@' ? LanguageToken.Responsible : LanguageToken.Label, typed.Substring(1), ChunkDataType.String);
+                    yield return new WordChunk(lower[0] == '@' ? LanguageToken.Responsible : LanguageToken.Label, typed.Substring(1), ChunkDataType.String);
                     continue;
                 }
 
                 // The order of checks matters: a day number such as "3rd" or "12" must be caught
                 // before the short-time pattern, which would also match "12".
-                if (Regex.IsMatch(st, RegexSelectDateNumber))
+                if (Regex.IsMatch(lower, RegexSelectDateNumber))
                 {
-                    yield return new WordChunk(LanguageToken.Number, st, ChunkDataType.Number);
+                    yield return new WordChunk(LanguageToken.Number, lower, ChunkDataType.Number);
                     continue;
                 }
 
-                if (Regex.IsMatch(st, RegexSelectStar))
+                if (Regex.IsMatch(lower, RegexSelectStar))
                 {
-                    yield return new WordChunk(LanguageToken.Star, st, ChunkDataType.String);
+                    yield return new WordChunk(LanguageToken.Star, lower, ChunkDataType.String);
                     continue;
                 }
                 // Neither time pattern is anchored, so a word that contains two digits forming an
                 // hour 00-23 is tagged as Time only when it reads as a date or time: "17:00" and
                 // "12/20/2026" are, "2015" is not.
-                if ((Regex.IsMatch(st, RegexSelectTime) || Regex.IsMatch(st, RegexSelectTimeShort)) && ApiDateTime.ParseFromUser(st).Valid)
+                if ((Regex.IsMatch(lower, RegexSelectTime) || Regex.IsMatch(lower, RegexSelectTimeShort)) && ApiDateTime.ParseFromUser(lower).Valid)
                 {
-                    yield return new WordChunk(LanguageToken.Time, st, ChunkDataType.Time);
+                    yield return new WordChunk(LanguageToken.Time, lower, ChunkDataType.Time);
                     continue;
                 }
                 // The token table comes before the lexicons, so a word in both, such as "sat",
                 // gets its conditional type and keeps its raw text.
-                if (TokenReference.ContainsKey(st))
+                if (TokenReference.ContainsKey(lower))
                 {
-                    yield return new WordChunk(TokenReference[st], st, ChunkDataType.String);
+                    yield return new WordChunk(TokenReference[lower], lower, ChunkDataType.String);
                     continue;
                 }
                 // Abbreviations and plurals are stored in canonical form, for example "fri"
                 // becomes "friday".
-                if (CanonicalLexiconDate.ContainsKey(st))
+                if (CanonicalLexiconDate.ContainsKey(lower))
                 {
-                    yield return new WordChunk(LanguageToken.Date, CanonicalLexiconDate[st], ChunkDataType.String);
+                    yield return new WordChunk(LanguageToken.Date, CanonicalLexiconDate[lower], ChunkDataType.String);
                     continue;
                 }
 
-                if (CanonicalLexiconTime.ContainsKey(st))
+                if (CanonicalLexiconTime.ContainsKey(lower))
                 {
-                    yield return new WordChunk(LanguageToken.Time, CanonicalLexiconTime[st], ChunkDataType.String);
+                    yield return new WordChunk(LanguageToken.Time, CanonicalLexiconTime[lower], ChunkDataType.String);
                     continue;
                 }
 

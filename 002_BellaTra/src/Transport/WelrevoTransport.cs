@@ -100,15 +100,13 @@ namespace BellaTra.Transport
                 Decoder utf8 = Encoding.UTF8.GetDecoder();
                 using Stream Buff = httpWRes.GetResponseStream();
 
-                string s_Result = null;
                 int i_Read = 0;
                 do
                 {
                     i_Read = Buff.Read(b_Result, 0, b_Result.Length);
                     if (i_Read != 0)
                     {
-                        s_Result = new string(c_Result, 0, utf8.GetChars(b_Result, 0, i_Read, c_Result, 0));
-                        s_Buff.Append(s_Result);
+                        s_Buff.Append(new string(c_Result, 0, utf8.GetChars(b_Result, 0, i_Read, c_Result, 0)));
                     }
                 }
                 while (i_Read > 0);
@@ -178,7 +176,7 @@ namespace BellaTra.Transport
             newStream.Close();
 
             // Retrieve the response headers; disposed on every way out, as in GetHTTPRequest.
-            using HttpWebResponse httpWRes = (HttpWebResponse)(httpWReq.GetResponse() as HttpWebResponse);
+            using HttpWebResponse httpWRes = httpWReq.GetResponse() as HttpWebResponse;
             
             StringBuilder s_Buff = new StringBuilder();
             byte[] b_Result = new byte[8192];
@@ -186,15 +184,13 @@ namespace BellaTra.Transport
             Decoder utf8 = Encoding.UTF8.GetDecoder();
             using Stream Buff = httpWRes.GetResponseStream();
             
-            string s_Result = null;
             int i_Read = 0;
             do
             {
                 i_Read = Buff.Read(b_Result, 0, b_Result.Length);
                 if (i_Read != 0)
                 {
-                    s_Result = new string(c_Result, 0, utf8.GetChars(b_Result, 0, i_Read, c_Result, 0));
-                    s_Buff.Append(s_Result);
+                    s_Buff.Append(new string(c_Result, 0, utf8.GetChars(b_Result, 0, i_Read, c_Result, 0)));
                 }
             }
             while (i_Read > 0);
@@ -218,13 +214,13 @@ namespace BellaTra.Transport
             byte[] Boundary = System.Text.Encoding.ASCII.GetBytes(
                 "\r\n--" + boundary + "\r\n");
 
-            HttpWebRequest webRequest2 = (HttpWebRequest)WebRequest.Create(sUrl);
-            webRequest2.ContentType = "multipart/form-data; boundary=" + boundary;
-            webRequest2.Method = "POST";
-            webRequest2.KeepAlive = true;
-            webRequest2.Credentials = System.Net.CredentialCache.DefaultCredentials;
+            HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(sUrl);
+            webRequest.ContentType = "multipart/form-data; boundary=" + boundary;
+            webRequest.Method = "POST";
+            webRequest.KeepAlive = true;
+            webRequest.Credentials = System.Net.CredentialCache.DefaultCredentials;
             if( this.Proxy != null )
-                webRequest2.Proxy = this.Proxy;
+                webRequest.Proxy = this.Proxy;
 
 
             Params.Sort();
@@ -232,7 +228,7 @@ namespace BellaTra.Transport
             // but never signs itself.
             Params.Add("api_sig", GenerateSignature(Params));
 
-            using Stream requestStream = webRequest2.GetRequestStream();
+            using Stream requestStream = webRequest.GetRequestStream();
             foreach (KeyValuePair<string, object> post in Params)
             {
                 requestStream.Write(Boundary, 0, Boundary.Length);
@@ -271,11 +267,11 @@ namespace BellaTra.Transport
             requestStream.Close();
 
             // Response, stream and reader are disposed on every way out.
-            using WebResponse webResponse2 = webRequest2.GetResponse();
-            using Stream stream2 = webResponse2.GetResponseStream();
-            using StreamReader reader2 = new StreamReader(stream2);
-            string res = reader2.ReadToEnd();
-            webResponse2.Close();
+            using WebResponse webResponse = webRequest.GetResponse();
+            using Stream responseStream = webResponse.GetResponseStream();
+            using StreamReader reader = new StreamReader(responseStream);
+            string res = reader.ReadToEnd();
+            webResponse.Close();
 
             ApiError.ErrorScanJSON(res);
             return res;
@@ -338,7 +334,7 @@ namespace BellaTra.Transport
         /// <returns>Full API Request string (URL) for use in WebRequest methods.</returns>
         public  String  GenerateURLRequest(String Action, ParamList Params)
         {
-            string Realparamstochars = "";
+            string query = "";
             String sRequest = "";
 
             sRequest = GenerateURLRequest(Action) + "?";
@@ -347,9 +343,9 @@ namespace BellaTra.Transport
                 // A null value throws at ToString here, since this check does not guard it,
                 // whereas an empty value leaves the pair out of the URL but it is still signed.
                 if (!String.IsNullOrEmpty(op.Key) && !String.IsNullOrEmpty(op.Value.ToString()))
-                    Realparamstochars += HttpUtility.UrlEncode(op.Key) + "=" + HttpUtility.UrlEncode(op.Value.ToString()) + "&";
+                    query += HttpUtility.UrlEncode(op.Key) + "=" + HttpUtility.UrlEncode(op.Value.ToString()) + "&";
             }
-            return sRequest + Realparamstochars + "api_sig=" + GenerateSignature(Params);
+            return sRequest + query + "api_sig=" + GenerateSignature(Params);
         }
 
         public String GenerateURLRequest(String Action)

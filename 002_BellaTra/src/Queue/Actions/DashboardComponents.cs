@@ -82,12 +82,12 @@ namespace BellaTra.Queue.Actions
 
         public override bool DoAction(ApiService Api, ITransport Transport, String Token)
         {
-            IDashboard d = Api.Dashboards_SetTitle(Transport, Token, dashboard.id, dashboard.Title);
+            IDashboard result = Api.Dashboards_SetTitle(Transport, Token, dashboard.id, dashboard.Title);
 
             // Success requires the server to echo back the same title; a differing title counts as
             // failure.
-            if (d != null &&
-                dashboard.Title == d.Title)
+            if (result != null &&
+                dashboard.Title == result.Title)
             {
                 return true;
             }
@@ -131,16 +131,16 @@ namespace BellaTra.Queue.Actions
 
         public override bool DoAction(ApiService Api, ITransport Transport, String Token)
         {
-            IDashboard r = Api.Dashboards_Create(Transport, Token, dashboard.Title);
+            IDashboard result = Api.Dashboards_Create(Transport, Token, dashboard.Title);
 
-            if( r != null )
+            if( result != null )
             {
                 // The queued action id is used as the key of the locally created dashboard, which
                 // is re-keyed to the id the server issued before syncing.
                 if( Program.p.Dashboards.ContainsKey(id) )
-                    Program.p.Dashboards[this.id].SetId(r.id);
+                    Program.p.Dashboards[this.id].SetId(result.id);
 
-                Program.p.Dashboards.SyncWith(r as Dashboard);
+                Program.p.Dashboards.SyncWith(result as Dashboard);
                 return true;
             }
             else
@@ -169,14 +169,14 @@ namespace BellaTra.Queue.Actions
 
         public override bool DoAction(ApiService Api, ITransport Transport, String Token)
         {
-            IDashboard r = Api.Dashboards_Confirm(Transport, Token, dashboard.id);
+            IDashboard result = Api.Dashboards_Confirm(Transport, Token, dashboard.id);
 
             // An id of 0 in the reply counts as failure even when an object comes back.
-            if (r != null && r.id != 0)
+            if (result != null && result.id != 0)
             {
                 // Only this action's reference is replaced; the stored dashboard collection is not
                 // updated here.
-                dashboard = r;
+                dashboard = result;
                 return true;
             }
             else
@@ -222,11 +222,11 @@ namespace BellaTra.Queue.Actions
 
         public override bool DoAction(ApiService Api, ITransport Transport, String Token)
         {
-            IDashboard r = Api.Dashboards_InviteUserById(Transport, Token, dashboard.id, 
+            IDashboard result = Api.Dashboards_InviteUserById(Transport, Token, dashboard.id, 
                                                             dashboard.idInviteUser );
 
             // Any non-null reply counts as success; nothing in it is compared.
-            if (r != null)
+            if (result != null)
             {
                 return true;
             }
@@ -254,10 +254,10 @@ namespace BellaTra.Queue.Actions
 
         public override bool DoAction(ApiService Api, ITransport Transport, String Token)
         {
-            IDashboard r = Api.Dashboards_InviteUserByEmail(Transport, Token, dashboard.id, 
+            IDashboard result = Api.Dashboards_InviteUserByEmail(Transport, Token, dashboard.id, 
                                                             dashboard.InviteUserEmail);
 
-            if (r != null)
+            if (result != null)
             {
                 return true;
             }
@@ -281,11 +281,11 @@ namespace BellaTra.Queue.Actions
 
         public override bool DoAction(ApiService Api, ITransport Transport, String Token)
         {
-            IDashboard d = Api.Dashboards_SetSmartLabels(Transport, Token, dashboard.id, dashboard.SmartLabels);
+            IDashboard result = Api.Dashboards_SetSmartLabels(Transport, Token, dashboard.id, dashboard.SmartLabels);
 
             // Success requires the server to report the same SmartLabels value that was sent.
-            if (d != null &&
-                dashboard.SmartLabels == d.SmartLabels)
+            if (result != null &&
+                dashboard.SmartLabels == result.SmartLabels)
             {
                 return true;
             }
@@ -303,12 +303,12 @@ namespace BellaTra.Queue.Actions
 
         public override bool DoAction(ApiService Api, ITransport Transport, String Token)
         {
-            IDashboard d = Api.Dashboards_View(Transport, Token, dashboard.id);
+            IDashboard result = Api.Dashboards_View(Transport, Token, dashboard.id);
 
-            if (d != null)
+            if (result != null)
             {
                 // The cast throws if the API returns an IDashboard that is not a Dashboard.
-                Program.p.Dashboards.SyncWith((Dashboard)d);
+                Program.p.Dashboards.SyncWith((Dashboard)result);
                 return true;
             }
             else

@@ -137,7 +137,7 @@ namespace BellaTra.Queue.Actions
             {
                 // Any exception, including a partial merge into Program.p, ends here and is
                 // logged, not rethrown.
-                Program.Log.WriteLine(MethodBase.GetCurrentMethod().Name.ToString() + "() -- FullSync failed, needs to retry -- " + Exc.Message, LogErrorType.NULL);
+                Program.Log.WriteLine(MethodBase.GetCurrentMethod().Name + "() -- FullSync failed, needs to retry -- " + Exc.Message, LogErrorType.NULL);
 
                 // In the event of a timeout or a connection error, don't throw an expensive exception, just return false.
                 // The action will be left Unfinished in the queue, and retried later.
@@ -168,7 +168,7 @@ namespace BellaTra.Queue.Actions
             }
             catch (Exception Exc)
             {
-                Program.Log.WriteLine(MethodBase.GetCurrentMethod().Name.ToString() + "() -- SyncActivitiesAction failed, needs to retry -- " + Exc.Message, LogErrorType.NULL);
+                Program.Log.WriteLine(MethodBase.GetCurrentMethod().Name + "() -- SyncActivitiesAction failed, needs to retry -- " + Exc.Message, LogErrorType.NULL);
                 // In the event of a timeout or a connection error, don't throw an expensive exception, just return false.
                 // The action will be left Unfinished in the queue, and retried later.
                 return false;
@@ -225,7 +225,7 @@ namespace BellaTra.Queue.Actions
             }
             catch (Exception Exc)
             {
-                Program.Log.WriteLine(MethodBase.GetCurrentMethod().Name.ToString() + "() -- QuickSync failed, needs to retry -- " + Exc.Message, LogErrorType.NULL);
+                Program.Log.WriteLine(MethodBase.GetCurrentMethod().Name + "() -- QuickSync failed, needs to retry -- " + Exc.Message, LogErrorType.NULL);
                 // In the event of a timeout or a connection error, don't throw an expensive exception, just return false.
                 // The action will be left Unfinished in the queue, and retried later.
                 return false;
