@@ -732,7 +732,7 @@ namespace BellaTra {
 		    this.cxLabels.Enabled = false;
 		
 		    // append the version number
-		    this.cxVer.Text += Application.ProductVersion.ToString();
+		    this.cxVer.Text += Application.ProductVersion;
 	    }
 	    public void UpdateAccountButton() {
 		    // May be called from worker threads; the update is marshalled to the UI thread because

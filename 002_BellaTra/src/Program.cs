@@ -157,8 +157,7 @@ namespace BellaTra
             if (!noExistingProcess)
             {
                 Mutex.OpenExisting("BellaTra");
-                string Message = "Desktop application is already running";
-                MessageBox.Show(Message);
+                MessageBox.Show("Desktop application is already running");
                 Application.Exit();
                 return null; //Already running
             }
@@ -217,8 +216,8 @@ namespace BellaTra
         public static void UnitTest_AutoUpdate_Parsing()
         {
             System.IO.FileStream fs = new FileStream(@"c:\users\devuser\desktop\bellatra\tags\PDTV 1.0.0.4\changes.txt", FileMode.Open);
-            AutoUpdate.AppVersionList vv = AutoUpdate.AppVersionList.FromIni(fs);
-            foreach (AutoUpdate.AppVersion v in vv)
+            AutoUpdate.AppVersionList versions = AutoUpdate.AppVersionList.FromIni(fs);
+            foreach (AutoUpdate.AppVersion v in versions)
             {
                 MessageBox.Show(v.ToString());
             }
@@ -227,11 +226,11 @@ namespace BellaTra
         {
             Model.Base.ApiDateTime d = new Model.Base.ApiDateTime(DateTime.Today);
             StringBuilder o = new StringBuilder();
-            string previousUnix = d.ToApiString();
+            string apiString = d.ToApiString();
             // The API string is a date ("ddd, dd MMM yyyy HH:mm:ss K"), read back as one.
-            DateTime perUnix = DateTime.ParseExact(previousUnix, "ddd, dd MMM yyyy HH:mm:ss K", new System.Globalization.CultureInfo("en-US"));
-            o.AppendLine(perUnix.ToString());
-            Model.Base.ApiDateTime parsed = new Model.Base.ApiDateTime(perUnix);
+            DateTime parsedDate = DateTime.ParseExact(apiString, "ddd, dd MMM yyyy HH:mm:ss K", new System.Globalization.CultureInfo("en-US"));
+            o.AppendLine(parsedDate.ToString());
+            Model.Base.ApiDateTime parsed = new Model.Base.ApiDateTime(parsedDate);
             o.AppendLine("Original Date: " + d.ToString());
             o.AppendLine("Original Unix Date: " + d.ToApiString());
 
@@ -328,9 +327,9 @@ namespace BellaTra
             else
                 return MD5(Email.ToLower());
         }
-        private static bool ValidateProfileName(string Email)
+        private static bool ValidateProfileName(string ProfileName)
         {
-            return !String.IsNullOrEmpty(Email);
+            return !String.IsNullOrEmpty(ProfileName);
         }
 
         static void SystemEvents_SessionEnding(object sender, Microsoft.Win32.SessionEndingEventArgs e)
@@ -340,9 +339,9 @@ namespace BellaTra
 
         internal static void SyncUpdatesView(Queue.Actions.SynchronizeAction action)
         {
-            Action NotifyUpdates;
-            Action UpdateNotifyUpdates;
-            NotifyUpdates = () =>
+            Action updateSidebar;
+            Action updateFooter;
+            updateSidebar = () =>
             {
                 MainWindow.sidebar.cxDashboards.Items.Clear();
                 if (action.Dashboards != null)
@@ -386,7 +385,7 @@ namespace BellaTra
                 }
                 MainWindow.sidebar.UpdateCurrentDashboard();
             };
-            UpdateNotifyUpdates = () =>
+            updateFooter = () =>
             {
                 MainWindow.UpdateFooterNotifications();
             };
@@ -395,8 +394,8 @@ namespace BellaTra
             // until each finishes. Nothing happens when the main window is absent or disposed.
             if (Program.MainWindow != null && !MainWindow.IsDisposed)
             {
-                MainWindow.Invoke(NotifyUpdates);
-                MainWindow.Invoke(UpdateNotifyUpdates);
+                MainWindow.Invoke(updateSidebar);
+                MainWindow.Invoke(updateFooter);
             }
         }
 
@@ -575,11 +574,11 @@ namespace BellaTra
 
             arrbyt = System.Text.Encoding.UTF8.GetBytes(strText);
             arrbytHash = md5.ComputeHash(arrbyt);
-            StringBuilder mApp = new StringBuilder();
+            StringBuilder hex = new StringBuilder();
 
             for (int i = 0; i < arrbytHash.Length; i++)
-                mApp.Append(arrbytHash[i].ToString("X2"));
-            return mApp.ToString().ToLower(); 
+                hex.Append(arrbytHash[i].ToString("X2"));
+            return hex.ToString().ToLower(); 
         }
     }
 }

@@ -33,14 +33,14 @@ namespace BellaTra.AutoUpdate {
         /// Gets the printable version coding of the running application
         /// </summary>
         public static String GetCurrentPrintableVersion() {
-            return "v" + Application.ProductVersion.ToString();
+            return "v" + Application.ProductVersion;
         }
 
         /// <summary>
         /// Gets the plain version coding of the running application
         /// </summary>
         public static String GetCurrentPlainVersion() {
-            return Application.ProductVersion.ToString();
+            return Application.ProductVersion;
         }
 
         #region Operator Overrides

@@ -24,7 +24,6 @@ namespace BellaTra.AutoUpdate
         {
             var sb = new StringBuilder();
             byte[] bytes = new Byte[1024];
-            string outputString = null;
             int chunkSize = 0;
 
             // Reads 1024-byte chunks until Read returns 0; each chunk is decoded as ASCII on its
@@ -34,8 +33,7 @@ namespace BellaTra.AutoUpdate
                 chunkSize = IniStream.Read(bytes, 0, bytes.Length);
                 if (chunkSize > 0)
                 {
-                    outputString = Encoding.ASCII.GetString(bytes, 0, chunkSize);
-                    sb.Append(outputString);
+                    sb.Append(Encoding.ASCII.GetString(bytes, 0, chunkSize));
                 }
             } while (chunkSize > 0);
 
@@ -52,17 +50,17 @@ namespace BellaTra.AutoUpdate
         {
             // Character-by-character state machine: atStart until the first '[', atVersion while
             // reading the version number, then description text until the next '['.
-            AppVersionList l = new AppVersionList();
+            AppVersionList versions = new AppVersionList();
             // Placeholder only; it is replaced by the parsed version before any description is
             // attached.
-            AppVersion nl = new AppVersion();
+            AppVersion version = new AppVersion();
 
             bool atStart = true;
             bool atVersion = false;
             bool atTrailingSpace = false;
             bool justSpace = false;
 
-            string buildNumber = "";
+            string versionNumber = "";
             string cumulativeString = "";
 
             foreach (char ch in IniText)
@@ -85,14 +83,14 @@ namespace BellaTra.AutoUpdate
                         // A version whose description is empty or blank is not added to the list.
                         if (String.IsNullOrWhiteSpace(cumulativeString) == false)
                         {
-                            nl.Description = cumulativeString.Trim();
-                            l.Add(nl);
+                            version.Description = cumulativeString.Trim();
+                            versions.Add(version);
                         }
 
                         cumulativeString = "";
                         // Must reset before the next version is read, or its description would
                         // carry over.
-                        nl = new AppVersion();
+                        version = new AppVersion();
 
                         atVersion = true;
                     }
@@ -106,8 +104,8 @@ namespace BellaTra.AutoUpdate
                 {
                     if (ch == ']' || ch == ' ')
                     {
-                        nl = AppVersion.ParseVersionNumber(buildNumber);
-                        buildNumber = "";
+                        version = AppVersion.ParseVersionNumber(versionNumber);
+                        versionNumber = "";
                         atVersion = false;
 
                         // The character right after the separating space starts the description.
@@ -117,7 +115,7 @@ namespace BellaTra.AutoUpdate
                     }
                     else
                     {
-                        buildNumber += ch;
+                        versionNumber += ch;
                     }
                 }
                 else if (atTrailingSpace)
@@ -136,11 +134,11 @@ namespace BellaTra.AutoUpdate
             // save the last AppVersion and description
             if (!atStart && !atTrailingSpace && !justSpace && !atVersion)
             {
-                nl.Description = cumulativeString.Trim();
-                l.Add(nl);
+                version.Description = cumulativeString.Trim();
+                versions.Add(version);
             }
 
-            return l;
+            return versions;
         }
 
     }

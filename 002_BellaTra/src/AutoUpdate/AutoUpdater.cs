@@ -20,14 +20,9 @@ namespace BellaTra.AutoUpdate
         /// </summary>
         public static void CheckForUpdatesAsync()
         {
-            // Invoke runs on the calling thread, so this blocks until the check and any dialog
+            // The check runs on the calling thread, so this blocks until the check and any dialog
             // finish.
-            Action CheckUpdate = () =>
-            {
-                CheckForUpdates();
-            };
-
-            CheckUpdate.Invoke();
+            CheckForUpdates();
         }
 
         /// <summary>
@@ -49,9 +44,9 @@ namespace BellaTra.AutoUpdate
 
                     // Picks the highest version using the type's comparison operators; an empty
                     // list leaves Latest null.
-                    foreach (AppVersion i in AppVersions)
-                        if (Latest == null || Latest < i)
-                            Latest = i;
+                    foreach (AppVersion version in AppVersions)
+                        if (Latest == null || Latest < version)
+                            Latest = version;
 
                     if (Latest > CurrentVersion)
                     {
@@ -93,8 +88,7 @@ namespace BellaTra.AutoUpdate
                 // either way.
                 if (Program.Transport.ConnectedToInternet)
                 {
-                    string VersionListString = Program.Transport.GetHTTPRequest(VersionUrl);
-                    return AppVersionList.FromIni(VersionListString);
+                    return AppVersionList.FromIni(Program.Transport.GetHTTPRequest(VersionUrl));
                 }
                 else
                     throw new Exception("Not connected to the internet");

@@ -53,8 +53,8 @@ namespace BellaTra.Exceptions
         /// <summary>
         /// The second parameter is the inner exception that is passed to the base class.
         /// </summary>
-        public InternalException(String message, Exception InternalException)
-            : base(message, InternalException)
+        public InternalException(String message, Exception InnerException)
+            : base(message, InnerException)
         {
             Console.WriteLine(message);
         }

@@ -22,8 +22,8 @@ namespace BellaTra.WelrevoDiagnostics
 
             bool isCommandName = true;
             bool isInsideQuotes = false;
-            string temp = "";
-            string result = "";
+            string currentArg = "";
+            string commandName = "";
 
             // The command name runs up to the first space or quote, and a quote there also opens
             // the first quoted argument.
@@ -42,7 +42,7 @@ namespace BellaTra.WelrevoDiagnostics
                         isInsideQuotes = true;
                     }
                     else
-                        result += c;
+                        commandName += c;
                     
                 }
                 else if (isInsideQuotes)
@@ -52,11 +52,11 @@ namespace BellaTra.WelrevoDiagnostics
                     if (c == '"')
                     {
                         isInsideQuotes = false;
-                        CommandArgs.Add(temp);
-                        temp = ""; // Ready for next
+                        CommandArgs.Add(currentArg);
+                        currentArg = ""; // Ready for next
                     }
                     else
-                        temp += c;
+                        currentArg += c;
                 }
                 else
                 {
@@ -64,14 +64,14 @@ namespace BellaTra.WelrevoDiagnostics
                     {
                         // A quote ends any unquoted text before it, which is trimmed and kept only
                         // if it is not blank.
-                        if (!String.IsNullOrWhiteSpace(temp))
-                            CommandArgs.Add(temp.Trim());
+                        if (!String.IsNullOrWhiteSpace(currentArg))
+                            CommandArgs.Add(currentArg.Trim());
                             
                         isInsideQuotes = true;
-                        temp = "";
+                        currentArg = "";
                     }
                     else
-                        temp += c;
+                        currentArg += c;
 
                 }
 
@@ -81,14 +81,14 @@ namespace BellaTra.WelrevoDiagnostics
             // and the single argument "hi there".
             if (isInsideQuotes)
             {
-                if (temp.Length > 0)
-                    CommandArgs.Add(temp);
+                if (currentArg.Length > 0)
+                    CommandArgs.Add(currentArg);
             }
             else
             {
                 // Unquoted text is not split on spaces, so 'go a b' yields one argument "a b".
-                if (!String.IsNullOrEmpty(temp))
-                    CommandArgs.Add(temp.Trim());
+                if (!String.IsNullOrEmpty(currentArg))
+                    CommandArgs.Add(currentArg.Trim());
             }
             
 
@@ -97,7 +97,7 @@ namespace BellaTra.WelrevoDiagnostics
             if (CommandArgs.Count > 0)
                 this.CommandArgs = CommandArgs.ToArray();
 
-            Command = result.Trim();
+            Command = commandName.Trim();
 
         }
     }

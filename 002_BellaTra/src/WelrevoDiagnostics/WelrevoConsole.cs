@@ -38,7 +38,7 @@ namespace BellaTra.WelrevoDiagnostics
         /// Command names are matched case-sensitively and exactly as typed, since the dictionary
         /// uses the default string comparer.
         /// </summary>
-        private Dictionary<string, Command> htCommands = new Dictionary<string, Command>();
+        private Dictionary<string, Command> commands = new Dictionary<string, Command>();
         private CoolTextBox OutputBox;
 
         public delegate void Command(string[] arg);
@@ -49,12 +49,12 @@ namespace BellaTra.WelrevoDiagnostics
         /// </summary>
         public bool RegisterCommand(string Command, Command Function)
         {
-            if (htCommands.ContainsKey(Command))
+            if (commands.ContainsKey(Command))
                 return false;
 
             try
             {
-                htCommands.Add(Command, Function);
+                commands.Add(Command, Function);
                 return true;
             } catch {
                 return false;
@@ -71,8 +71,8 @@ namespace BellaTra.WelrevoDiagnostics
             // line is written before lookup so unknown commands still appear in the output.
             ParsedCommand pCommand = new ParsedCommand(CommandString);
             WriteLine("> " + CommandString);
-            if (htCommands.ContainsKey(pCommand.Command))
-                htCommands[pCommand.Command].Invoke(pCommand.CommandArgs);
+            if (commands.ContainsKey(pCommand.Command))
+                commands[pCommand.Command].Invoke(pCommand.CommandArgs);
             else
                 WriteLine("Unknown command, '" + pCommand.Command + "'");
         }
@@ -102,13 +102,13 @@ namespace BellaTra.WelrevoDiagnostics
             if (args != null)
             {
                 StringBuilder bldr = new StringBuilder();
-                bool f = true;
+                bool first = true;
                 foreach (string s in args)
                 {
                     // The flag suppresses the separator before the first item, so "a b" joins to
                     // exactly "a b" with no leading space.
-                    if (f)
-                        f = false;
+                    if (first)
+                        first = false;
                     else
                         bldr.Append(" ");
                     bldr.Append(s);
@@ -156,7 +156,7 @@ namespace BellaTra.WelrevoDiagnostics
 
         public void Help(string[] args)
         {
-            List<string> CommandsToPrint = htCommands.Keys.ToList();
+            List<string> CommandsToPrint = commands.Keys.ToList();
             // Remove is a no-op if the name was never registered, so this stays valid if the
             // command is dropped.
             CommandsToPrint.Remove("horse_ebooks");
@@ -171,14 +171,14 @@ namespace BellaTra.WelrevoDiagnostics
 
         public void UpdateInfo(string[] args)
         {
-            AppVersionList plist = AutoUpdater.GetLatestVersionList();
+            AppVersionList versions = AutoUpdater.GetLatestVersionList();
             bool found;
             // With an argument, only versions whose version string matches it exactly are printed;
             // several matches each print their changelog.
             if (args != null && args.Count() > 0)
             {
                 found = false;
-                foreach (AppVersion v in plist)
+                foreach (AppVersion v in versions)
                     if (v.ToVersionString() == args[0])
                     {
                         found = true;
@@ -189,7 +189,7 @@ namespace BellaTra.WelrevoDiagnostics
                     WriteLine("No version found: " + args[0]);
             }
             else
-                foreach (AppVersion v in plist)
+                foreach (AppVersion v in versions)
                     WriteLine(v.ToVersionString() + (v.ToVersionString() == AppVersion.GetCurrentPlainVersion() ? "<<" : ""));
         }
 
