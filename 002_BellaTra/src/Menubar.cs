@@ -738,8 +738,7 @@ namespace BellaTra {
 		    // May be called from worker threads; the update is marshalled to the UI thread because
 		    // control properties must only be set there.
 		    if (this.InvokeRequired) {
-			    MethodInvoker d = new MethodInvoker(this.UpdateAccountButton);
-                this.Invoke(d);
+                this.Invoke(new MethodInvoker(this.UpdateAccountButton));
 		    } else {
 			    this.btnAccount.Visible = true;
                 this.btnAccount.Text = Program.p.Self.Shortname;

@@ -211,7 +211,7 @@ namespace BellaTra
         HotspotType CurrentHoverType = HotspotType.NULL;
         int nHover = -1; // Index of which task the user is hovering their mouse over, -1 if user in not hovering
         int inSelected = -1; // Virgin highlighted task
-        int inDeselected = -1; // Virtual position of mouse during SHIFT clicks
+        int inAnchor = -1; // Anchor of SHIFT-click ranges and arrow-key moves
         List<int> HighlightList = new List<int>();
         List<Hotspot> Hotspots = new List<Hotspot>(); // Generated areas of the tasks that a user can click on
         private Rectangle rUsableArea; // Area inside the scrollbar
@@ -273,7 +273,7 @@ namespace BellaTra
         {
             this.HighlightList.Clear();
             this.inSelected = -1;
-            this.inDeselected = -1;
+            this.inAnchor = -1;
             this.nHover = -1;
 
             // Clearing the detail view uses id -1 for no task.
@@ -288,12 +288,12 @@ namespace BellaTra
 
                 // Select-all keeps the existing anchor when there is one. Otherwise it anchors on
                 // row 0.
-                if (inDeselected > -1) inSelected = inDeselected;
-                else if (inSelected > -1) inDeselected = inSelected;
+                if (inAnchor > -1) inSelected = inAnchor;
+                else if (inSelected > -1) inAnchor = inSelected;
                 else
                 {
                     inSelected = 0;
-                    inDeselected = 0;
+                    inAnchor = 0;
                 }
 
                 Program.MainWindow.taskView.OpenTask(Items[inSelected].id);
@@ -602,10 +602,10 @@ namespace BellaTra
             else if (nHover == TaskIndex) nSelector = 2; // Hover
             else if (HighlightList.Contains(TaskIndex) && !this.Focused) nSelector = 1; // Selected without Focus
             else if (HighlightList.Contains(TaskIndex)) nSelector = 3; // Selected with Focus
-            else if (inDeselected == TaskIndex) nSelector = 0; // Deselected (SHIFT held)
+            else if (inAnchor == TaskIndex) nSelector = 0; // The anchor, not selected (SHIFT held)
 
             if (nSelector == 0) GDIHelper.DrawRoundRect(g, new Pen(Color.FromArgb(218, 218, 218)), pTop.X + 1, (pTop.Y + 1), rUsableArea.Width - 2, pxTaskHeight - 2, 4);
-            if (nSelector > 0) GDIHelper.DrawSelector(g, (float)pTop.X, (float)pTop.Y, (float)(rUsableArea.Width), (float)(pxTaskHeight), nSelector);
+            if (nSelector > 0) GDIHelper.DrawSelector(g, pTop.X, pTop.Y, rUsableArea.Width, pxTaskHeight, nSelector);
 
             var TaskHotspots = GetTaskHotspots(TaskIndex, SpecificSpot);
 
@@ -789,7 +789,7 @@ namespace BellaTra
             Program.MainWindow.taskList.Items.Insert(0, Task);
             // A task inserted at the top shifts every stored index down by one, so the selection
             // still points at the same tasks.
-            if (inDeselected >= 0) inDeselected++;
+            if (inAnchor >= 0) inAnchor++;
             if (inSelected >= 0) inSelected++;
             for (int i=0; i<HighlightList.Count; i++) HighlightList[i]++;
             NormalizeHighlight();
@@ -807,23 +807,23 @@ namespace BellaTra
         }
 
         /// <summary>
-        /// This also adds the anchor (inDeselected) to HighlightList when it is the focused row; a
+        /// This also adds the anchor to HighlightList when it is the focused row; a
         /// row just deselected with Ctrl-click stays out.
         /// </summary>
         private void NormalizeHighlight()
         {
-            // Normalize deselected
-            if (inDeselected != -1 && inDeselected == inSelected) HighlightList.Add(inDeselected);
+            // Normalize the anchor
+            if (inAnchor != -1 && inAnchor == inSelected) HighlightList.Add(inAnchor);
             if (Items != null && Items.Count > 0)
             {
                 if (HighlightList.Count > 0)
                 {
                     // Indexes below 0 or past the end are dropped, for example after tasks are
                     // deleted or the filter changes.
-                    List<int> styleDistinctNegative = HighlightList.Where(s => s < 0).ToList();
-                    styleDistinctNegative.AddRange(HighlightList.Where(s => s > Items.Count - 1).ToList());
-                    styleDistinctNegative = styleDistinctNegative.OrderByDescending(s => s).Distinct().ToList();
-                    foreach (int s in styleDistinctNegative) HighlightList.Remove(s);
+                    List<int> outOfRange = HighlightList.Where(s => s < 0).ToList();
+                    outOfRange.AddRange(HighlightList.Where(s => s > Items.Count - 1).ToList());
+                    outOfRange = outOfRange.OrderByDescending(s => s).Distinct().ToList();
+                    foreach (int s in outOfRange) HighlightList.Remove(s);
                     // Duplicates are removed, so bulk actions act on each task only once.
                     HighlightList = HighlightList.Distinct().ToList();
 
@@ -832,9 +832,9 @@ namespace BellaTra
                         inSelected = Items.Count - 1;
                     }
 
-                    if (inDeselected > Items.Count - 1)
+                    if (inAnchor > Items.Count - 1)
                     {
-                        inDeselected = Items.Count - 1;
+                        inAnchor = Items.Count - 1;
                     }
 
                     if (inSelected >= 0)
@@ -848,7 +848,7 @@ namespace BellaTra
             {
                 // With an empty or null list, every selection state is reset to -1.
                 HighlightList.Clear();
-                inSelected = -1; inDeselected = -1;
+                inSelected = -1; inAnchor = -1;
             }
         }
 
@@ -895,16 +895,16 @@ namespace BellaTra
             sbRight.SmallChange = pxTaskHeight * 2/3;
 
             bmDefaultAvatar = new Bitmap(16, 16);
-            Graphics g2 = Graphics.FromImage(bmDefaultAvatar);
-            g2.SmoothingMode = SmoothingMode.HighQuality;
-            g2.DrawImage(Properties.Resources.default_avatar, 0, 0, 16, 16);
+            Graphics g = Graphics.FromImage(bmDefaultAvatar);
+            g.SmoothingMode = SmoothingMode.HighQuality;
+            g.DrawImage(Properties.Resources.default_avatar, 0, 0, 16, 16);
             // The four corner pixels are faded to alpha 50 so the square default avatar looks
             // rounded.
             bmDefaultAvatar.SetPixel(0, 0, Color.FromArgb(50, bmDefaultAvatar.GetPixel(0, 0)));
             bmDefaultAvatar.SetPixel(bmDefaultAvatar.Width - 1, 0, Color.FromArgb(50, bmDefaultAvatar.GetPixel(bmDefaultAvatar.Width - 1, 0)));
             bmDefaultAvatar.SetPixel(0, bmDefaultAvatar.Height - 1, Color.FromArgb(50, bmDefaultAvatar.GetPixel(0, bmDefaultAvatar.Height - 1)));
             bmDefaultAvatar.SetPixel(bmDefaultAvatar.Width - 1, bmDefaultAvatar.Height - 1, Color.FromArgb(50, bmDefaultAvatar.GetPixel(bmDefaultAvatar.Width - 1, bmDefaultAvatar.Height - 1)));
-            g2.Dispose();
+            g.Dispose();
             if (!DesignMode)
             {
                 if (this.Parent != null)
@@ -972,7 +972,7 @@ namespace BellaTra
                 // If it's adjasent tasks (i.e. if it's just the mouse traveled downwards), trigger a combined redraw for both tasks
                 if (nHover >= 0 && nFormerHover >= 0 && Math.Min(nHover, nFormerHover) == Math.Max(nHover, nFormerHover) - 1)
                 {
-                    Rectangle rCombinedTasks = GetDerivedTaskHitBox((int)Math.Min(nHover, nFormerHover));
+                    Rectangle rCombinedTasks = GetDerivedTaskHitBox(Math.Min(nHover, nFormerHover));
                     rCombinedTasks.Height += pxTaskHeight;
                     TriggerRedraw(rCombinedTasks);
                 }
@@ -1013,19 +1013,19 @@ namespace BellaTra
                     HighlightList.Clear();
                     inSelected = nHover;
                     HighlightList.Add(inSelected);
-                    inDeselected = inSelected;
+                    inAnchor = inSelected;
                 }
                 else
                 {
                     // A right-click on an empty selection selects the row. A right-click on a
                     // selected row keeps the group, so bulk menus act on all of them.
-                    if (HighlightList.Count == 0) inSelected = inDeselected = nHover;
+                    if (HighlightList.Count == 0) inSelected = inAnchor = nHover;
                     else
                         if (HighlightList.Contains(nHover)) inSelected = nHover;
                         else
                         {
                             HighlightList.Clear();
-                            inSelected = inDeselected = nHover;
+                            inSelected = inAnchor = nHover;
                             HighlightList.Add(inSelected);
                         }
                     NormalizeHighlight();
@@ -1044,24 +1044,24 @@ namespace BellaTra
                     if (e.Button == MouseButtons.Right)
                     {
                         inSelected = nHover;
-                        inDeselected = nHover;
+                        inAnchor = nHover;
                     }
                     else
                     {
                         HighlightList.Remove(nHover);
                         if (inSelected == nHover) inSelected = -1;
-                        inDeselected = nHover;
+                        inAnchor = nHover;
                     }
 
-                    // inDeselected is set in both branches above, so this index is always the
+                    // inAnchor is set in both branches above, so this index is always the
                     // clicked row.
-                    Program.MainWindow.taskView.OpenTask(Items[inDeselected].id);
-                    ScrollToIndex(inDeselected);
+                    Program.MainWindow.taskView.OpenTask(Items[inAnchor].id);
+                    ScrollToIndex(inAnchor);
                 }
                 else
                 {
                     inSelected = nHover;
-                    inDeselected = nHover;
+                    inAnchor = nHover;
                     HighlightList.Add(inSelected);
                     Program.MainWindow.taskView.OpenTask(Items[inSelected].id);
                     ScrollToIndex(inSelected);
@@ -1070,21 +1070,21 @@ namespace BellaTra
             else if (!bControlKey && bShiftKey)
             {
                 // If there is no selected or deselected item, treat as a normal click
-                if (inSelected == -1 && inDeselected == -1)
+                if (inSelected == -1 && inAnchor == -1)
                 {
                     HighlightList.Clear();
                     HighlightList.Add(nHover);
                     inSelected = nHover;
-                    inDeselected = inSelected;
+                    inAnchor = inSelected;
                 }
                 else
                 {
-                    // Shift-click selects the whole range from the anchor (inDeselected) to the
+                    // Shift-click selects the whole range from the anchor to the
                     // clicked row, replacing the earlier selection.
-                    int low = (nHover < inDeselected) ? nHover : inDeselected;
-                    int high = (nHover > inDeselected) ? nHover : inDeselected;
-                    if (inSelected == -1) inSelected = inDeselected;
-                    if (inDeselected == -1) inDeselected = inSelected;
+                    int low = (nHover < inAnchor) ? nHover : inAnchor;
+                    int high = (nHover > inAnchor) ? nHover : inAnchor;
+                    if (inSelected == -1) inSelected = inAnchor;
+                    if (inAnchor == -1) inAnchor = inSelected;
                     
                     HighlightList.Clear();
                     for (int i = low; i <= high; i++)
@@ -1099,15 +1099,15 @@ namespace BellaTra
             else if (bControlKey && bShiftKey)
             {
                 // With no focused row (after a Ctrl-click deselect) the range starts at the anchor.
-                if (inSelected == -1) inSelected = inDeselected;
+                if (inSelected == -1) inSelected = inAnchor;
                 int iLow = (nHover < inSelected) ? nHover : inSelected;
                 int iHigh = (nHover > inSelected) ? nHover : inSelected;
-                if (inSelected == -1 && inDeselected == -1)
+                if (inSelected == -1 && inAnchor == -1)
                 {
                     HighlightList.Clear();
                     HighlightList.Add(nHover);
                     inSelected = nHover;
-                    inDeselected = inSelected;
+                    inAnchor = inSelected;
                 }
                 else
                 {
@@ -1138,7 +1138,7 @@ namespace BellaTra
 
                 // Hotspot menus open at the bottom edge of the clicked row, 30 pixels left of the
                 // pointer.
-                Point ptTopRight = new Point(e.X - 30, (nHover + 1) * pxTaskHeight - sbRight.Value);
+                Point ptMenu = new Point(e.X - 30, (nHover + 1) * pxTaskHeight - sbRight.Value);
                 // idTaskMenu ties the menu that opens to the clicked task, so later menu clicks
                 // find it again. Clicks on no menu hotspot reset it to -1.
                 idTaskMenu = Items[nHover].id;
@@ -1150,18 +1150,18 @@ namespace BellaTra
                         break;
                     case HotspotType.Star: // Show Star
                         UpdateMenuCacheStars();
-                        cxStars.Show(this, ptTopRight);
+                        cxStars.Show(this, ptMenu);
                         break;
                     case HotspotType.Responsible: // Show Users
                         UpdateMenuCacheUsers();
-                        cxUsers.Show(this, ptTopRight);
+                        cxUsers.Show(this, ptMenu);
                         break;
                     case HotspotType.Labels: // Show Labels
                         // cxLabels_ItemClicked changes this copy; the task's own list changes only
                         // when SetLabels saves it.
                         idLabelsMenu = (Items[nHover].idLabels ?? new List<long>()).ToList();
                         UpdateMenuCacheLabels();
-                        cxLabels.Show(this, ptTopRight);
+                        cxLabels.Show(this, ptMenu);
                         break;
                     default:
                         idTaskMenu = -1;
@@ -1311,7 +1311,7 @@ namespace BellaTra
             // Escape clears the selection and the detail view together.
             if (keyData == Keys.Escape)
             {
-                inDeselected = -1;
+                inAnchor = -1;
                 inSelected = -1;
                 HighlightList.Clear();
                 this.TriggerRedraw();
@@ -1320,20 +1320,16 @@ namespace BellaTra
             }
 
             // Select all tasks with CTRL+A
-            if (msg.WParam == (IntPtr)0x41 && (Control.ModifierKeys & Keys.Control) == Keys.Control)
+            if (msg.WParam == (IntPtr)Keys.A && (Control.ModifierKeys & Keys.Control) == Keys.Control)
             {
                 SelectAll();
                 return true;
             }
 
             // Handle arrow keys
-            // 25 - Left
-            // 26 - Up
-            // 27 - Right
-            // 28 - Down
-            if (msg.WParam == (IntPtr)0x26 || msg.WParam == (IntPtr)0x28 || msg.WParam == (IntPtr)0x21 || msg.WParam == (IntPtr)0x22 || msg.WParam == (IntPtr)0x24 || msg.WParam == (IntPtr)0x23)
+            if (msg.WParam == (IntPtr)Keys.Up || msg.WParam == (IntPtr)Keys.Down || msg.WParam == (IntPtr)Keys.PageUp || msg.WParam == (IntPtr)Keys.PageDown || msg.WParam == (IntPtr)Keys.Home || msg.WParam == (IntPtr)Keys.End)
             {
-                if (HighlightList.Count == 0 && inDeselected == -1 && inSelected == -1) return true;
+                if (HighlightList.Count == 0 && inAnchor == -1 && inSelected == -1) return true;
 
                 int iProposedIndex = 0;
 
@@ -1347,49 +1343,47 @@ namespace BellaTra
                 // Precompute all our necessary values
                 int HomeIndex = 0;
                 int EndIndex = Items.Count - 1;
-                int MouseIndex;
-                int MouseMoveDown;
+                int UpIndex;
+                int DownIndex;
                 int PageUpIndex;
                 int PageDownIndex;
                 int VisualAnchor;
                 // When the anchor is outside the highlight (after a Ctrl-move), arrow keys move
                 // from the anchor. Otherwise they move from inSelected.
-                if (inDeselected != -1 && !HighlightList.Contains(inDeselected))
+                if (inAnchor != -1 && !HighlightList.Contains(inAnchor))
                 {
-                    MouseIndex = inDeselected - 1;
-                    MouseIndex = Math.Max(0, MouseIndex);
-                    MouseMoveDown = inDeselected + 1;
-                    MouseMoveDown = Math.Min(Items.Count - 1, MouseMoveDown);
-                    PageUpIndex = inDeselected - (iJump);
+                    UpIndex = inAnchor - 1;
+                    UpIndex = Math.Max(0, UpIndex);
+                    DownIndex = inAnchor + 1;
+                    DownIndex = Math.Min(Items.Count - 1, DownIndex);
+                    PageUpIndex = inAnchor - (iJump);
                     PageUpIndex = Math.Max(0, PageUpIndex);
-                    PageDownIndex = inDeselected + (iJump);
+                    PageDownIndex = inAnchor + (iJump);
                     PageDownIndex = Math.Min(Items.Count - 1, PageDownIndex);
-                    VisualAnchor = inDeselected;
+                    VisualAnchor = inAnchor;
                 }
                 else
                 {
-                    MouseIndex = inSelected - 1;
-                    MouseIndex = Math.Max(0, MouseIndex);
-                    MouseMoveDown = inSelected + 1;
-                    MouseMoveDown = Math.Min(Items.Count - 1, MouseMoveDown);
+                    UpIndex = inSelected - 1;
+                    UpIndex = Math.Max(0, UpIndex);
+                    DownIndex = inSelected + 1;
+                    DownIndex = Math.Min(Items.Count - 1, DownIndex);
                     PageUpIndex = inSelected - (iJump);
                     PageUpIndex = Math.Max(0, PageUpIndex);
                     PageDownIndex = inSelected + (iJump);
                     PageDownIndex = Math.Min(Items.Count - 1, PageDownIndex);
-                    if (HighlightList.Contains(inDeselected))
-                        VisualAnchor = inDeselected;
+                    if (HighlightList.Contains(inAnchor))
+                        VisualAnchor = inAnchor;
                     else
                         VisualAnchor = inSelected;
                 }
 
-                // The WParam values are the Windows virtual-key codes for Up, Down, PageUp,
-                // PageDown, Home and End.
-                if (msg.WParam == (IntPtr)0x26) iProposedIndex = MouseIndex;
-                else if (msg.WParam == (IntPtr)0x28) iProposedIndex = MouseMoveDown;
-                else if (msg.WParam == (IntPtr)0x21) iProposedIndex = PageUpIndex;
-                else if (msg.WParam == (IntPtr)0x22) iProposedIndex = PageDownIndex;
-                else if (msg.WParam == (IntPtr)0x24) iProposedIndex = HomeIndex;
-                else if (msg.WParam == (IntPtr)0x23) iProposedIndex = EndIndex;
+                if (msg.WParam == (IntPtr)Keys.Up) iProposedIndex = UpIndex;
+                else if (msg.WParam == (IntPtr)Keys.Down) iProposedIndex = DownIndex;
+                else if (msg.WParam == (IntPtr)Keys.PageUp) iProposedIndex = PageUpIndex;
+                else if (msg.WParam == (IntPtr)Keys.PageDown) iProposedIndex = PageDownIndex;
+                else if (msg.WParam == (IntPtr)Keys.Home) iProposedIndex = HomeIndex;
+                else if (msg.WParam == (IntPtr)Keys.End) iProposedIndex = EndIndex;
 
                 // Without Ctrl, the earlier highlight is cleared before the new range or item is
                 // added.
@@ -1411,16 +1405,16 @@ namespace BellaTra
                     // inSelected only if it is already highlighted.
                     if ((Control.ModifierKeys & Keys.Control) == Keys.Control)
                     {
-                        inDeselected = iProposedIndex;
-                        if (HighlightList.Contains(inDeselected))
-                            inSelected = inDeselected;
+                        inAnchor = iProposedIndex;
+                        if (HighlightList.Contains(inAnchor))
+                            inSelected = inAnchor;
                         else
                             inSelected = -1;
                     }
                     else
                     {
                         inSelected = iProposedIndex;
-                        inDeselected = inSelected;
+                        inAnchor = inSelected;
                         HighlightList.Clear();
                         HighlightList.Add(inSelected);
                     }

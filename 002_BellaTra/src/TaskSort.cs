@@ -67,8 +67,8 @@ namespace BellaTra
         private SortBy _CurrentSortOrder = SortBy.Deadline;
         private bool _CurrentSortAscending = true;
 
-        private System.Drawing.Drawing2D.LinearGradientBrush lgbBottomLine1 = null;
-        private System.Drawing.Drawing2D.LinearGradientBrush lgbBottomLine2 = null;
+        private System.Drawing.Drawing2D.LinearGradientBrush lgbBottomLineLeft = null;
+        private System.Drawing.Drawing2D.LinearGradientBrush lgbBottomLineRight = null;
 
 
         public TaskSort()
@@ -102,10 +102,10 @@ namespace BellaTra
             btnSortDir.Top = btnSortBy.Top = ClientRectangle.Height - btnSortDir.Height - 3;
             Height = Padding.Top + Padding.Bottom + btnSortDir.Height;
             // Set up the LinearGradientBrushes. Since the same Color/Rectangle is used for all 2 unique lines, just set it up here once.
-            lgbBottomLine1 = new LinearGradientBrush(new Point(0, 0), new Point((ClientRectangle.Width / 2), 0),
+            lgbBottomLineLeft = new LinearGradientBrush(new Point(0, 0), new Point((ClientRectangle.Width / 2), 0),
                 Color.FromArgb(255, 255, 255), Color.FromArgb(209, 209, 209));
             // New brushes are created on every resize and the previous ones are not disposed.
-            lgbBottomLine2 = new LinearGradientBrush(new Point(0, 0), new Point((ClientRectangle.Width / 2), 0), 
+            lgbBottomLineRight = new LinearGradientBrush(new Point(0, 0), new Point((ClientRectangle.Width / 2), 0), 
                 Color.FromArgb(209, 209, 209), Color.FromArgb(255, 255, 255));
 
             // Only the bottom row, where the gradient line is drawn, is repainted after a resize.
@@ -114,14 +114,14 @@ namespace BellaTra
 
         private void TaskSort_Paint(object sender, PaintEventArgs e)
         {
-            if (lgbBottomLine1 != null && lgbBottomLine2 != null)
+            if (lgbBottomLineLeft != null && lgbBottomLineRight != null)
             {
                 // The line is drawn in two halves that fade from white to grey and back, meeting
                 // in the middle; the first half runs one pixel past the midpoint so no gap shows.
-                using (Pen line1 = new Pen(lgbBottomLine1))
-                    e.Graphics.DrawLine(line1, new Point(0, ClientRectangle.Height - 1), new Point(ClientRectangle.Width / 2 + 1, ClientRectangle.Height - 1));
-                using (Pen line2 = new Pen(lgbBottomLine2))
-                    e.Graphics.DrawLine(line2, new Point(ClientRectangle.Width / 2, ClientRectangle.Height - 1), new Point(ClientRectangle.Width, ClientRectangle.Height - 1));
+                using (Pen lineLeft = new Pen(lgbBottomLineLeft))
+                    e.Graphics.DrawLine(lineLeft, new Point(0, ClientRectangle.Height - 1), new Point(ClientRectangle.Width / 2 + 1, ClientRectangle.Height - 1));
+                using (Pen lineRight = new Pen(lgbBottomLineRight))
+                    e.Graphics.DrawLine(lineRight, new Point(ClientRectangle.Width / 2, ClientRectangle.Height - 1), new Point(ClientRectangle.Width, ClientRectangle.Height - 1));
             }
         }
         #endregion
@@ -278,7 +278,7 @@ namespace BellaTra
                             case SortBy.Priority:
                                 // Priority compares stars with the sign reversed, then the
                                 // deadline reversed, before the direction factor is applied.
-                                if ((diff = -Comparer<float>.Default.Compare((float)t1.Star, (float)t2.Star)) != 0)
+                                if ((diff = -Comparer<float>.Default.Compare(t1.Star, t2.Star)) != 0)
                                     return diff * ascDescAdj;
                                 if ((diff = -Comparer<DateTime>.Default.Compare(t1.Deadline.Value, t2.Deadline.Value)) != 0)
                                     return diff * ascDescAdj;
@@ -292,7 +292,7 @@ namespace BellaTra
                                     return -ascDescAdj;
                                 if ((diff = Comparer<DateTime>.Default.Compare(t1.Deadline.Value, t2.Deadline.Value)) != 0)
                                     return diff * ascDescAdj;
-                                if ((diff = Comparer<float>.Default.Compare((float)t1.Star, (float)t2.Star)) != 0)
+                                if ((diff = Comparer<float>.Default.Compare(t1.Star, t2.Star)) != 0)
                                     return diff * ascDescAdj;
                                 break;
                         }
