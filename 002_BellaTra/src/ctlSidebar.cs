@@ -322,8 +322,7 @@ namespace BellaTra
         {
             if (this.InvokeRequired)
             {
-                Action act = new Action(UpdateCurrentDashboard);
-                this.Invoke(act);
+                this.Invoke(new Action(UpdateCurrentDashboard));
             }
             else
             {
@@ -647,8 +646,7 @@ namespace BellaTra
         {
             if (InvokeRequired)
             {
-                Action dele = new Action(UpdateScrollbar);
-                Invoke(dele);
+                Invoke(new Action(UpdateScrollbar));
             }
             else
             {
@@ -900,19 +898,19 @@ namespace BellaTra
             pxCategoryHeight = (int)g.MeasureString("G", fonCategory).Height;
             pxFilterHeight = (int)g.MeasureString("G", fonFilter).Height;
 
-            SidebarCategory cat1 = new SidebarCategory();
-            SidebarCategory cat2 = new SidebarCategory();
-            SidebarCategory cat3 = new SidebarCategory();
+            SidebarCategory catFilters = new SidebarCategory();
+            SidebarCategory catLabels = new SidebarCategory();
+            SidebarCategory catPeople = new SidebarCategory();
 
-            cat1.Title = "Filters";
-            cat2.Title = "Labels";
-            cat3.Title = "People";
+            catFilters.Title = "Filters";
+            catLabels.Title = "Labels";
+            catPeople.Title = "People";
 
             // The category order is fixed: index 0 holds smart filters, 1 labels and 2 people.
             // SelectFilter, HitTest and the label context menu all rely on these indices.
-            catCategories.Add(cat1);
-            catCategories.Add(cat2);
-            catCategories.Add(cat3);
+            catCategories.Add(catFilters);
+            catCategories.Add(catLabels);
+            catCategories.Add(catPeople);
 
             BuildSmartFilters();
         }
@@ -978,15 +976,15 @@ namespace BellaTra
                 if (!catCategories[c].Collapsed)
                 {
                     //Items
-                    int pxFirstHiddenIndex = -1;
+                    int firstHiddenIndex = -1;
                     for (int i = 0; i < catCategories[c].Filters.Count; i++)
                     {
                         //Set up category bounding rectangles
                         if (catCategories[c].Filters[i].Hidden)
                         {
-                            if (pxFirstHiddenIndex == -1)
+                            if (firstHiddenIndex == -1)
                             {
-                                pxFirstHiddenIndex = i;
+                                firstHiddenIndex = i;
                             }
                         }
 
@@ -1036,21 +1034,21 @@ namespace BellaTra
                             e.Graphics.DrawString(catCategories[c].Filters[i].Title, fonFilter, bFilter, rcItemLabel, sf);
                             if (catCategories[c].Filters[i].ItemCount > 0)
                             {
-                                int px = (int)e.Graphics.MeasureString(catCategories[c].Filters[i].Title, fonFilter, new Size(rcItemLabel.Width, rcItemLabel.Height), sf).Width + 1;
-                                e.Graphics.DrawString(strCount, fonFilter, new SolidBrush(Color.FromArgb(65, 80, 200)), new Point(px + rcItemLabel.Left, rcItemLabel.Top));
+                                int pxTitleWidth = (int)e.Graphics.MeasureString(catCategories[c].Filters[i].Title, fonFilter, new Size(rcItemLabel.Width, rcItemLabel.Height), sf).Width + 1;
+                                e.Graphics.DrawString(strCount, fonFilter, new SolidBrush(Color.FromArgb(65, 80, 200)), new Point(pxTitleWidth + rcItemLabel.Left, rcItemLabel.Top));
                             }
                             pxOffset += pxFilterHeight + pxFilterPadding;
                         }
 
                     }
 
-                    if (pxFirstHiddenIndex == -1) pxFirstHiddenIndex = catCategories[c].Filters.Count;
+                    if (firstHiddenIndex == -1) firstHiddenIndex = catCategories[c].Filters.Count;
 
                     // The "More" row is placed back above the hidden items when they are expanded.
-                    // The count used is Filters.Count - pxFirstHiddenIndex, which is correct only
+                    // The count used is Filters.Count - firstHiddenIndex, which is correct only
                     // because hidden items are sorted last.
                     Rectangle rcMore = new Rectangle(32, pxOffset -
-                      (!catCategories[c].SubCollapsed ? (catCategories[c].Filters.Count - pxFirstHiddenIndex) *
+                      (!catCategories[c].SubCollapsed ? (catCategories[c].Filters.Count - firstHiddenIndex) *
                       (pxFilterPadding + pxFilterHeight) : 0), pxUsableArea.Width, pxFilterHeight + pxFilterPadding);
                     rcMore.Width += -rcMore.Left + pxControlPaddingSide;
 
@@ -1085,14 +1083,14 @@ namespace BellaTra
 
             for (int i = 0; i <= pxMaxSize; i++)
             {
-                float percent = (float)(i) / (float)(pxMaxSize);
-                float percent2 = ((float)pxMaxSize - i) / pxMaxSize;
+                float percent = (float)(i) / pxMaxSize;
+                float percentRemaining = ((float)pxMaxSize - i) / pxMaxSize;
                 // The inset grows with the square of the line index, so the lower lines of the
                 // shadow get shorter and it tapers at the ends.
                 int pxOffsetFromMargin = (int)((percent) * (percent) * (pxUsableArea.Width / 3f));
 
                 GDIHelper.DrawGradientLine(e.Graphics,
-                    Color.FromArgb((int)(((float)percent2) * pxMaxOpacity), 150, 150, 150),
+                    Color.FromArgb((int)(percentRemaining * pxMaxOpacity), 150, 150, 150),
                     new PointF(pxOffsetFromMargin + pxControlPaddingSide, pxUsableArea.Top - 7 + i),
                     new PointF(ClientRectangle.Width - pxOffsetFromMargin, pxUsableArea.Top - 7 + i));
             }
@@ -1367,11 +1365,11 @@ namespace BellaTra
 
         private void cxDashboards_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
-            long did = MenuCachedDashboards.IdFromClicked(e.ClickedItem);
-            // -2 is what IdFromClicked returns for items that are not workspaces. -1 is still
-            // passed on, because it selects the overview.
-            if (did != -2)
-                SwitchDashboard(did);
+            long idDashboard = MenuCachedDashboards.IdFromClicked(e.ClickedItem);
+            // -2 is the id of the separator and the placeholder, which are not workspaces. -1 is
+            // still passed on, because it selects the overview.
+            if (idDashboard != -2)
+                SwitchDashboard(idDashboard);
         }
     }
 }

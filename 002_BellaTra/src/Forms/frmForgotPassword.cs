@@ -27,23 +27,23 @@ namespace BellaTra.Forms
             // header band and the previous clip is restored on each pass.
             for (int i = 0; i < base.ClientRectangle.Width; i += Properties.Resources.header_background.Width)
             {
-                Region region = e.Graphics.Clip;
-                Region header = new Region(new System.Drawing.Rectangle(0, 0, base.ClientRectangle.Width, 80));
+                Region oldClip = e.Graphics.Clip;
+                Region header = new Region(new System.Drawing.Rectangle(0, 0, base.ClientRectangle.Width, pxHeaderHeight));
                 e.Graphics.Clip = header;
                 e.Graphics.DrawImage(this.bmBG, new System.Drawing.Point(i, 0));
                 // The paper stack is right-aligned and redrawn over each tile.
                 e.Graphics.DrawImage(this.bmStack, new System.Drawing.Point(base.ClientRectangle.Width - this.bmStack.Width, 0));
-                e.Graphics.Clip = region;
+                e.Graphics.Clip = oldClip;
                 // The graphics keep copies of the regions, so both are released here.
                 header.Dispose();
-                region.Dispose();
+                oldClip.Dispose();
             }
             // The logo is centred vertically in the header and aligned with the title's left edge.
-            e.Graphics.DrawImage(this.bmLogo, new System.Drawing.Point(this.lblTitle.Left, (80 - this.bmLogo.Height) / 2));
-            e.Graphics.DrawLine(Pens.Black, new System.Drawing.Point(0, 80), new System.Drawing.Point(base.ClientRectangle.Width, 80));
+            e.Graphics.DrawImage(this.bmLogo, new System.Drawing.Point(this.lblTitle.Left, (pxHeaderHeight - this.bmLogo.Height) / 2));
+            e.Graphics.DrawLine(Pens.Black, new System.Drawing.Point(0, pxHeaderHeight), new System.Drawing.Point(base.ClientRectangle.Width, pxHeaderHeight));
             // This mirrors the header-to-title gap below the title, e.g. top 88 and height 26 give
             // (88-80)+(88+26)=122, 8 px below the title.
-            int y = (this.lblTitle.Top - 80) + (this.lblTitle.Top + this.lblTitle.Height);
+            int y = (this.lblTitle.Top - pxHeaderHeight) + (this.lblTitle.Top + this.lblTitle.Height);
             e.Graphics.DrawLine(new Pen(Color.FromArgb(0xdd, 0xe4, 0xea)), new System.Drawing.Point(0, y), new System.Drawing.Point(base.ClientRectangle.Width, y));
             e.Graphics.DrawLine(Pens.White, new System.Drawing.Point(0, y + 1), new System.Drawing.Point(base.ClientRectangle.Width, y + 1));
         }
