@@ -22,8 +22,8 @@ namespace BellaTra
         {
             // The new workspace is created and then switched to straight away, so the sidebar
             // shows it before the dialog closes.
-            long dashboard = Program.p.Dashboards.Create(txtDashboard.Text);
-            Program.MainWindow.sidebar.SwitchDashboard(dashboard);
+            long idDashboard = Program.p.Dashboards.Create(txtDashboard.Text);
+            Program.MainWindow.sidebar.SwitchDashboard(idDashboard);
             Close();
         }
 

@@ -31,13 +31,9 @@ namespace BellaTra
 
         private void frmBugReport_Shown(object sender, EventArgs e)
         {
-            // The action is invoked directly, so the report is built on the UI thread and the
-            // dialog stays unresponsive until the logs and process list are gathered.
-            Action act = new Action(() =>
-            {
-                InitializeReport();
-            });
-            act();
+            // The report is built on the UI thread, so the dialog stays unresponsive until the
+            // logs and process list are gathered.
+            InitializeReport();
         }
 
         private void frmBugReport_FormClosing(object sender, FormClosingEventArgs e)
@@ -363,22 +359,20 @@ namespace BellaTra
 
         private static IEnumerable<KeyValuePair<string, string>> GetCPUInfo()
         {
-            var c = GetSystemMOS("Processor");
-            ManagementObject mo;
+            var searcher = GetSystemMOS("Processor");
 
-            foreach (ManagementObject temp in c.Get())
+            foreach (ManagementObject mo in searcher.Get())
             {
-                mo = temp;
                 yield return new KeyValuePair<string, string>(mo["name"].ToString(), mo["value"].ToString());
             }
         }
 
-        private static ManagementObjectSearcher GetSystemMOS(string QueryColumn)
+        private static ManagementObjectSearcher GetSystemMOS(string WmiClass)
         {
             // The argument is appended to "win32_" to name the WMI class, so "Processor" queries
             // win32_Processor.
-            WqlObjectQuery cpu = new WqlObjectQuery("select * from win32_" + QueryColumn);
-            return new ManagementObjectSearcher(cpu);
+            WqlObjectQuery query = new WqlObjectQuery("select * from win32_" + WmiClass);
+            return new ManagementObjectSearcher(query);
         }
 
         private void btnSend_Click(object sender, EventArgs e)
@@ -388,11 +382,7 @@ namespace BellaTra
 
             // This runs synchronously on the UI thread; the Invoke inside CompileAndSendReport
             // therefore executes inline, and the form is frozen for the whole HTTP post.
-            Action run = new Action(() =>
-            {
-                CompileAndSendReport();
-            });
-            run();
+            CompileAndSendReport();
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
@@ -404,7 +394,7 @@ namespace BellaTra
         {
             // The cast throws if Program.Transport isn't a WelrevoTransport, and this method has
             // no catch around it.
-            WelrevoTransport p = (WelrevoTransport)Program.Transport;
+            WelrevoTransport transport = (WelrevoTransport)Program.Transport;
             ParamList post = new ParamList();
 
             post.Add("subject", txtSubject.Text);
@@ -417,7 +407,7 @@ namespace BellaTra
 
             // The response is not examined; the dialog closes after the call returns whatever it
             // holds.
-            string ret = p.PostHTTPRequest(Properties.Settings.Default.BugReportUrl, post);
+            transport.PostHTTPRequest(Properties.Settings.Default.BugReportUrl, post);
             Action act = new Action(() =>
             {
                 // Clearing the dirty flag before Close keeps FormClosing from asking to discard

@@ -77,7 +77,7 @@ namespace BellaTra
             this.Name = "frmTestNLP";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Test window";
-            this.Load += new System.EventHandler(this.frmTest_Load);
+            this.Load += new System.EventHandler(this.frmTestNLP_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
 

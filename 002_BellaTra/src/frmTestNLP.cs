@@ -16,7 +16,7 @@ namespace BellaTra
             InitializeComponent();
         }
 
-        private void frmTest_Load(object sender, EventArgs e)
+        private void frmTestNLP_Load(object sender, EventArgs e)
         {
         }
 
@@ -25,9 +25,9 @@ namespace BellaTra
             lbList.Items.Clear();
             // Tokens are listed after RefineTokens so the list shows the refined chunks rather
             // than the raw split.
-            List<NLP.WordChunk> ll = naturallanguageparser.TokensFromString(txtDate.Text).ToList();
-            naturallanguageparser.RefineTokens(ref ll);
-            lbList.Items.AddRange(ll.Select((s) =>
+            List<NLP.WordChunk> tokens = naturallanguageparser.TokensFromString(txtDate.Text).ToList();
+            naturallanguageparser.RefineTokens(ref tokens);
+            lbList.Items.AddRange(tokens.Select((s) =>
             {
                 return s.ToString();
             }).ToArray());

@@ -12,7 +12,7 @@ namespace BellaTra
         /// <summary>
         /// One queue per window, so boxes raised from every button share a single queue.
         /// </summary>
-        NotificationsQueue nq = new NotificationsQueue();
+        NotificationsQueue notifications = new NotificationsQueue();
         public frmTestNotify()
         {
             InitializeComponent();
@@ -46,7 +46,7 @@ namespace BellaTra
 
         private void btnOverdue_Click(object sender, EventArgs e)
         {
-            nq.Add(
+            notifications.Add(
                 GetMessage(),
                 NotificationBoxType.Late
             );
@@ -54,7 +54,7 @@ namespace BellaTra
 
         private void btnNotification_Click(object sender, EventArgs e)
         {
-            nq.Add(
+            notifications.Add(
                 GetMessage(true),
                 NotificationBoxType.Notification
             );
@@ -62,7 +62,7 @@ namespace BellaTra
 
         private void btnReminder_Click(object sender, EventArgs e)
         {
-            nq.Add(
+            notifications.Add(
                 GetMessage(),
                 NotificationBoxType.Reminder
             );

@@ -135,14 +135,14 @@ namespace BellaTra
         {
             // These locals hide the fields of the same name.
             BellaTra.Model.Note note = new BellaTra.Model.Note("Test Note");
-            BellaTra.Collections.ActivityList col = new ActivityList();
+            BellaTra.Collections.ActivityList activities = new ActivityList();
             BellaTra.Model.Activity act = new BellaTra.Model.Activity();
             act.Type = 1;
             act.Message = "Sam.T created this task.";
-            col.Add(act);
+            activities.Add(act);
 
             TaskView.Add(note);
-            TaskView.Add(col);
+            TaskView.Add(activities);
 
         }
 

@@ -37,7 +37,6 @@ namespace BellaTra.Controls
 		{
 			if (Width <= 0 || Height <= 0)
 				return;
-			System.Drawing.Drawing2D.GraphicsPath TempPath;
 			// The previous rendering is released, and what draws this one is released at the end.
 			if (bmBackground != null)
 				bmBackground.Dispose();
@@ -46,8 +45,6 @@ namespace BellaTra.Controls
 
 			g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
 			g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
-
-			TempPath = CoolControls.GDIHelper.GenerateRoundRect(new RectangleF(this.Padding.Left, this.Padding.Top, Width - this.Padding.Left - this.Padding.Right, Height - this.Padding.Top - this.Padding.Bottom), 3);
 
 			// Clipping to the padded area keeps the two inner lines out of the padding.
 			g.SetClip(new Rectangle(Padding.Left, Padding.Top, Width - Padding.Left - Padding.Right, Height - Padding.Top - Padding.Bottom));
@@ -71,8 +68,8 @@ namespace BellaTra.Controls
 					// Alpha fades linearly, and each ring grows 0.9 px outward per step. For
 					// example, i=0 gives 255-42.5=212, and i=5 gives 0, so the last ring is
 					// invisible.
-					float fColor = 255 - (((float)(i + 1) / (float)6) * 255);
-					using (Pen pen = new Pen(Color.FromArgb((int)fColor, HighlightColor)))
+					float alpha = 255 - (((float)(i + 1) / 6) * 255);
+					using (Pen pen = new Pen(Color.FromArgb((int)alpha, HighlightColor)))
 						CoolControls.GDIHelper.DrawRoundRect(g, pen, this.Padding.Left - (0.9f * i), Padding.Top - (0.9f * i), ClientRectangle.Width - this.Padding.Left - this.Padding.Right + (0.9f * i * 2), ClientRectangle.Height - Padding.Top - this.Padding.Bottom + (0.9f * i * 2), 0.3f);
 				}					
 			}
@@ -81,7 +78,6 @@ namespace BellaTra.Controls
 			Pen p = new Pen(Highlighted ? Color.FromArgb(76, 152, 229) : Color.FromArgb(240, 240, 240));
 			CoolControls.GDIHelper.DrawRoundRect(g, p, Padding.Left, Padding.Top, ClientRectangle.Width - Padding.Left - Padding.Right, ClientRectangle.Height - Padding.Top - Padding.Bottom, 2F);
 			p.Dispose();
-			TempPath.Dispose();
 			g.Dispose();
 			Invalidate(false);
 		}

@@ -18,11 +18,11 @@ namespace BellaTra.Controls
         private List<ApiObjectToolStripItem> MenuCachedLabels = new List<ApiObjectToolStripItem>();
         private List<ApiObjectToolStripItem> MenuCachedStars = new List<ApiObjectToolStripItem>();
 
-        CoolControls.CoolTextBox bu;
+        CoolControls.CoolTextBox _Textbox;
         public CoolControls.CoolTextBox Textbox
         {
-            get { return bu; }
-            set { bu = value; }
+            get { return _Textbox; }
+            set { _Textbox = value; }
         }
         #region List Handling
         /// <summary>
@@ -54,15 +54,15 @@ namespace BellaTra.Controls
         #region Textbox Text Altering
         private void RemoveAllStars()
         {
-            List<string> slist = new List<string>();
-            slist.Add("*5");
-            slist.Add("*4");
-            slist.Add("*3");
-            slist.Add("*2");
-            slist.Add("*1");
+            List<string> stars = new List<string>();
+            stars.Add("*5");
+            stars.Add("*4");
+            stars.Add("*3");
+            stars.Add("*2");
+            stars.Add("*1");
             // Each "*n" from 5 down to 1 is removed wherever it occurs in the text, so "fix *3
             // bug" becomes "fix  bug".
-            foreach (string str in slist)
+            foreach (string str in stars)
             {
                 Textbox.Text = Textbox.Text.Replace(str, "");
                 Console.WriteLine(str);
@@ -214,9 +214,7 @@ namespace BellaTra.Controls
 
             if (u != null)
             {
-                string ini = u.Initials;
-
-                Textbox.Text += (string.IsNullOrEmpty(Textbox.Text) ? "" : " ") + "@" + ini;
+                Textbox.Text += (string.IsNullOrEmpty(Textbox.Text) ? "" : " ") + "@" + u.Initials;
                 Textbox.Focus();
                 Textbox.Select(Textbox.Text.Length, 0);
             }

@@ -40,14 +40,14 @@ namespace BellaTra.Factories
                 // Each 16x16 icon is filled with one solid colour, because both gradient stops are
                 // the label's colour.
                 Image LabelIcon = new Bitmap(16, 16);
-                using (LinearGradientBrush myclinearGradientBrush = new LinearGradientBrush(new Point(0, 0), new Point(0, 16), Current.Color, Current.Color))
+                using (LinearGradientBrush brush = new LinearGradientBrush(new Point(0, 0), new Point(0, 16), Current.Color, Current.Color))
                 using (Graphics g = Graphics.FromImage(LabelIcon))
-                    g.FillRectangle(myclinearGradientBrush, new Rectangle(0, 0, LabelIcon.Width, LabelIcon.Height));
+                    g.FillRectangle(brush, new Rectangle(0, 0, LabelIcon.Width, LabelIcon.Height));
                 GDIHelper.SinglePixelRoundedCorner(ref LabelIcon);
 
-                ToolStripMenuItem toret = new ToolStripMenuItem(FormatMenuText(Current.Title), LabelIcon);
-                toret.Checked = idCurrentLabels.Contains(Current.id);
-                yield return new ApiObjectToolStripItem(Current.id, toret);
+                ToolStripMenuItem menuItem = new ToolStripMenuItem(FormatMenuText(Current.Title), LabelIcon);
+                menuItem.Checked = idCurrentLabels.Contains(Current.id);
+                yield return new ApiObjectToolStripItem(Current.id, menuItem);
             }
 
             if (ExcludeOptions == false)
@@ -80,9 +80,9 @@ namespace BellaTra.Factories
             {
                 Bitmap Avatar = Program.GetUserAvatar16(Current.id, true);
 
-                ToolStripMenuItem toret = new ToolStripMenuItem(FormatMenuText(Current.Shortname), Avatar);
-                toret.Checked = (Current.id == idSelectedUser);
-                yield return new ApiObjectToolStripItem(Current.id, toret);
+                ToolStripMenuItem menuItem = new ToolStripMenuItem(FormatMenuText(Current.Shortname), Avatar);
+                menuItem.Checked = (Current.id == idSelectedUser);
+                yield return new ApiObjectToolStripItem(Current.id, menuItem);
             }
 
             Double Miliseconds = (DateTime.Now - Start).TotalMilliseconds; if (Miliseconds > 33) Program.Log.WriteLine("[Warning] User menu generation took longer than 33ms", LogErrorType.Perf);
@@ -99,9 +99,9 @@ namespace BellaTra.Factories
 
             foreach (Dashboard Current in Program.p.Dashboards.Values)
             {
-                ToolStripMenuItem toret = new ToolStripMenuItem(FormatMenuText(Current.Title));
-                toret.Checked = (Current.id == idDashboard);
-                yield return new ApiObjectToolStripItem(Current.id, toret);
+                ToolStripMenuItem menuItem = new ToolStripMenuItem(FormatMenuText(Current.Title));
+                menuItem.Checked = (Current.id == idDashboard);
+                yield return new ApiObjectToolStripItem(Current.id, menuItem);
             }
 
             if (ExcludeOverview == false && Program.p.Dashboards.Count > 0)
@@ -118,9 +118,9 @@ namespace BellaTra.Factories
             // If no workspaces are loaded yet, only the placeholder entry is shown.
             if (Program.p.Dashboards.Count == 0)
             {
-                ToolStripMenuItem fresh = new ToolStripMenuItem("Loading Workspaces...");
-                fresh.Enabled = true;
-                yield return new ApiObjectToolStripItem(-2, fresh);
+                ToolStripMenuItem loadingItem = new ToolStripMenuItem("Loading Workspaces...");
+                loadingItem.Enabled = true;
+                yield return new ApiObjectToolStripItem(-2, loadingItem);
             }
 
             Double Miliseconds = (DateTime.Now - Start).TotalMilliseconds; if (Miliseconds > 33) Program.Log.WriteLine("[Warning] Dashboard menu generation took longer than 33ms", LogErrorType.Perf);
