@@ -100,21 +100,21 @@ namespace CoolControls
         /// <returns>The graphics path with the round rectangle loaded</returns>
         public static GraphicsPath GenerateRoundRect(RectangleF r, float radius)
         {
-            GraphicsPath temporary = new GraphicsPath();
+            GraphicsPath path = new GraphicsPath();
 
             // Each side runs between the ends of the corner arcs. Radius values above half the
             // width or height give overlapping arcs.
-            temporary.AddLine(r.X + radius, r.Y, r.X + r.Width - radius * 2, r.Y);
-            temporary.AddArc(r.X + r.Width - radius * 2, r.Y, radius * 2, radius * 2, 270, 90);
-            temporary.AddLine(r.X + r.Width, r.Y + radius, r.X + r.Width, r.Bottom - radius * 2);
-            temporary.AddArc(r.X + r.Width - radius * 2, r.Y + r.Height - radius * 2, radius * 2, radius * 2, 0, 90);
-            temporary.AddLine(r.X + r.Width - radius * 2, r.Y + r.Height, r.X + radius, r.Y + r.Height);
-            temporary.AddArc(r.X, r.Y + r.Height - radius * 2, radius * 2, radius * 2, 90, 90);
-            temporary.AddLine(r.X, r.Y + r.Height - radius * 2, r.X, r.Y + radius);
-            temporary.AddArc(r.X, r.Y, radius * 2, radius * 2, 180, 90);
-            temporary.CloseFigure();
+            path.AddLine(r.X + radius, r.Y, r.X + r.Width - radius * 2, r.Y);
+            path.AddArc(r.X + r.Width - radius * 2, r.Y, radius * 2, radius * 2, 270, 90);
+            path.AddLine(r.X + r.Width, r.Y + radius, r.X + r.Width, r.Bottom - radius * 2);
+            path.AddArc(r.X + r.Width - radius * 2, r.Y + r.Height - radius * 2, radius * 2, radius * 2, 0, 90);
+            path.AddLine(r.X + r.Width - radius * 2, r.Y + r.Height, r.X + radius, r.Y + r.Height);
+            path.AddArc(r.X, r.Y + r.Height - radius * 2, radius * 2, radius * 2, 90, 90);
+            path.AddLine(r.X, r.Y + r.Height - radius * 2, r.X, r.Y + radius);
+            path.AddArc(r.X, r.Y, radius * 2, radius * 2, 180, 90);
+            path.CloseFigure();
 
-            return temporary;
+            return path;
         }
 
         /// <summary>
@@ -126,19 +126,19 @@ namespace CoolControls
         /// <returns>The graphics path with the round rectangle loaded</returns>
         public static GraphicsPath GenerateLeftButtonPiece(RectangleF r, float radius)
         {
-            GraphicsPath temporary = new GraphicsPath();
+            GraphicsPath path = new GraphicsPath();
 
             // Only the left corners are rounded. The right side is a straight edge from the top to
             // the bottom.
-            temporary.AddLine(r.X + radius, r.Y, r.X + r.Width - radius, r.Y);
-            temporary.AddLine(r.X + r.Width, r.Y, r.X + r.Width, r.Y + r.Height);
-            temporary.AddLine(r.X + r.Width - radius, r.Bottom, r.X + radius, r.Y + r.Height);
-            temporary.AddArc(r.X, r.Y + r.Height - radius * 2, radius * 2, radius * 2, 90, 90);
-            temporary.AddLine(r.X, r.Y + r.Height - radius * 2, r.X, r.Y + radius);
-            temporary.AddArc(r.X, r.Y, radius * 2, radius * 2, 180, 90);
-            temporary.CloseFigure();
+            path.AddLine(r.X + radius, r.Y, r.X + r.Width - radius, r.Y);
+            path.AddLine(r.X + r.Width, r.Y, r.X + r.Width, r.Y + r.Height);
+            path.AddLine(r.X + r.Width - radius, r.Bottom, r.X + radius, r.Y + r.Height);
+            path.AddArc(r.X, r.Y + r.Height - radius * 2, radius * 2, radius * 2, 90, 90);
+            path.AddLine(r.X, r.Y + r.Height - radius * 2, r.X, r.Y + radius);
+            path.AddArc(r.X, r.Y, radius * 2, radius * 2, 180, 90);
+            path.CloseFigure();
 
-            return temporary;
+            return path;
         }
 
         /// <summary>
@@ -150,19 +150,19 @@ namespace CoolControls
         /// <returns>The graphics path with the round rectangle loaded</returns>
         public static GraphicsPath GenerateRightButtonPiece(RectangleF r, float radius)
         {
-            GraphicsPath temporary = new GraphicsPath();
+            GraphicsPath path = new GraphicsPath();
 
             // Only the right corners are rounded. The left side starts and ends at the rectangle's
             // own corner.
-            temporary.AddLine(r.X, r.Y, r.X + r.Width - radius * 2, r.Y);
-            temporary.AddArc(r.X + r.Width - radius * 2, r.Y, radius * 2, radius * 2, 270, 90);
-            temporary.AddLine(r.X + r.Width, r.Y + radius, r.X + r.Width, r.Bottom - radius * 2);
-            temporary.AddArc(r.X + r.Width - radius * 2, r.Y + r.Height - radius * 2, radius * 2, radius * 2, 0, 90);
-            temporary.AddLine(r.X + r.Width - radius, r.Y + r.Height, r.X, r.Y + r.Height);
-            temporary.AddLine(r.X, r.Y + r.Height - radius * 2, r.X, r.Y + radius);
-            temporary.CloseFigure();
+            path.AddLine(r.X, r.Y, r.X + r.Width - radius * 2, r.Y);
+            path.AddArc(r.X + r.Width - radius * 2, r.Y, radius * 2, radius * 2, 270, 90);
+            path.AddLine(r.X + r.Width, r.Y + radius, r.X + r.Width, r.Bottom - radius * 2);
+            path.AddArc(r.X + r.Width - radius * 2, r.Y + r.Height - radius * 2, radius * 2, radius * 2, 0, 90);
+            path.AddLine(r.X + r.Width - radius, r.Y + r.Height, r.X, r.Y + r.Height);
+            path.AddLine(r.X, r.Y + r.Height - radius * 2, r.X, r.Y + radius);
+            path.CloseFigure();
 
-            return temporary;
+            return path;
         }
 
         /// <summary>
